@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using TypeAndStore;
+using static LanriRex.TypeAndStore;
 using System.IO;
 using System.Web;
 

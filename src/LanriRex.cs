@@ -8,7 +8,7 @@ namespace LanriRex
     /// Wraps a NotifyIcon, re-raising its events through the public On* events and starting the
     /// main executable on request.
     /// </summary>
-    class LanriRex
+    class LanriRexTray
     {
         /***
             Private vars
@@ -19,19 +19,19 @@ namespace LanriRex
         private string MELRINO_FILE_NAME = "MelriNo";
 
 
-        public LanriRex()
+        public LanriRexTray()
         {
             // Set defaults
             InitDefaults();
         }
 
-        public LanriRex(string pTrayText)
+        public LanriRexTray(string pTrayText)
         {
             InitDefaults();
             SysTrayIcon.Text = pTrayText;
         }
 
-        public LanriRex(string pTrayText, Icon pIcon)
+        public LanriRexTray(string pTrayText, Icon pIcon)
         {
             InitDefaults();
             SysTrayIcon.Text = pTrayText;
@@ -41,7 +41,7 @@ namespace LanriRex
         /// <summary>
         /// pAnimate is accepted but not used.
         /// </summary>
-        public LanriRex(string pTrayText, Icon pIcon, bool pAnimate)
+        public LanriRexTray(string pTrayText, Icon pIcon, bool pAnimate)
         {
             InitDefaults();
             SysTrayIcon.Text = pTrayText;

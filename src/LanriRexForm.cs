@@ -21,7 +21,7 @@ namespace LanriRex
         #region Variables
         private string m_CurrentDirectory = "";
 
-        private LanriRex g_LanriRex;
+        private LanriRexTray g_LanriRex;
         private BibleIOManager m_BibleIOManager;
 
         private TypeAndStore.BIB_VER_INDEX m_VersionIndex;
@@ -107,7 +107,7 @@ namespace LanriRex
             // icon.
             if (g_LanriRex == null)
             {
-                g_LanriRex = new LanriRex("MelriNo", null, true);
+                g_LanriRex = new LanriRexTray("MelriNo", null, true);
             }
 
             if (g_LanriRex != null)
