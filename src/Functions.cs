@@ -17,6 +17,7 @@ namespace LanriRex
 {
     class Functions
     {
+        public const string SPACE = " ";
         public static Color m_ColorDefault = Color.Orange;
         public static Pen m_Background = new Pen(Color.FromArgb(226, 224, 208), 1);
         private static Pen m_GrayPenFirst = new Pen(Color.Gray, 1);
