@@ -1,0 +1,56 @@
+namespace LanriRex
+{
+    using System;
+    using System.ComponentModel;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Toolbar text box of the Blank family: no edit menu, Ctrl+C and Ctrl+X swallowed, and a
+    /// double-click empties it.
+    /// </summary>
+    public class BlankToolStripTextBox : ToolStripTextBox
+    {
+        private IContainer components;
+
+        public BlankToolStripTextBox()
+        {
+            this.InitializeComponent();
+        }
+
+        public BlankToolStripTextBox(IContainer container)
+        {
+            container.Add(this);
+            this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Clearing raises TextChanged, so owners see the box emptied as if typed.
+        /// </summary>
+        private void TextBox_DoubleClick(object sender, EventArgs e)
+        {
+            this.Text = "";
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            // Returning true marks Ctrl+C and Ctrl+X handled, as BlankTextBox does.
+            return ((keyData == (Keys.Control | Keys.C)) || (keyData == (Keys.Control | Keys.X)) || base.ProcessCmdKey(ref msg, keyData));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            // An empty strip replaces the built-in copy/paste menu.
+            this.TextBox.ContextMenuStrip = new ContextMenuStrip();
+            this.TextBox.DoubleClick += new EventHandler(this.TextBox_DoubleClick);
+        }
+    }
+}
