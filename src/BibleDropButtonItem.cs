@@ -180,10 +180,10 @@ namespace LanriRex
 
         private void submitToolStripSplitButton_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            // Choosing a history item only fills the box. The user still submits it with Enter or
-            // the button.
+            // Choosing a history item only fills the box, without its version prefix. The user
+            // still submits it with Enter or the button.
             if (e.ClickedItem != null)
-                this.commandToolStripComboBox.Text = e.ClickedItem.Text;
+                this.commandToolStripComboBox.Text = e.ClickedItem.Text.Replace(m_VersionIndex + "_", "");
         }
 
         private void copyToolStripButton_Click(object sender, EventArgs e)
@@ -239,7 +239,7 @@ namespace LanriRex
                 // The data file path is rooted at the install path read from the registry in the
                 // constructor, not at the working directory.
                 string sAllFileName = m_CurrentDirectory + @"\Data\BIB\ALL.bibz";
-                if (BlockManager.GetAllBibleNameInAllFile(sAllFileName, m_VersionIndex, ref lsBibleName))
+                if (BlockManager.GetAllBibleNameInAllFile(sAllFileName, Functions.GetLastAddressShortByCharacter(m_VersionIndex, "_"), ref lsBibleName))
                 {
                     //Kiem Tra.
                     foreach (string sNameBible in lsBibleName)

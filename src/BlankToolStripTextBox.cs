@@ -10,8 +10,6 @@ namespace LanriRex
     /// </summary>
     public class BlankToolStripTextBox : ToolStripTextBox
     {
-        private IContainer components;
-
         public BlankToolStripTextBox()
         {
             this.InitializeComponent();
@@ -35,15 +33,6 @@ namespace LanriRex
         {
             // Returning true marks Ctrl+C and Ctrl+X handled, as BlankTextBox does.
             return ((keyData == (Keys.Control | Keys.C)) || (keyData == (Keys.Control | Keys.X)) || base.ProcessCmdKey(ref msg, keyData));
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (this.components != null))
-            {
-                this.components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

@@ -486,7 +486,7 @@ namespace LanriRex
                         else if (toIndex1 > 0)
                         {
                             destFromChapter = GetChapterOrVerse(fromIndex);
-                            destFromChapter = destToChapter = GetChapterOrVerse(toIndex.Substring(0, toIndex1));
+                            destToChapter = GetChapterOrVerse(toIndex.Substring(0, toIndex1));
                             destToVerse = GetChapterOrVerse(toIndex.Substring(toIndex1 + 1));
                         }
                         else
@@ -511,7 +511,8 @@ namespace LanriRex
                     }
                 }
                 // A chapter strictly between the two ends of the range always matches. On a
-                // boundary chapter the verse is checked against the range.
+                // boundary chapter the verse is checked against the range: from the start verse
+                // in the first chapter, up to the end verse in the last.
                 if (IsBibleEqual(srcBib, destBib))
                 {
                     if (srcChapter > destFromChapter && srcChapter < destToChapter)
@@ -522,7 +523,7 @@ namespace LanriRex
                     {
                         if (destToVerse > 0)
                         {
-                            return srcVerse >= destFromVerse && srcVerse <= destToVerse;
+                            return (srcChapter != destFromChapter || srcVerse >= destFromVerse) && (srcChapter != destToChapter || srcVerse <= destToVerse);
                         }
                         else
                         {
@@ -5529,7 +5530,7 @@ namespace LanriRex
                 }
                 if (index >= 0)
                 {
-                    bool check = true;
+                    bool check = false;
                     if (index > 0)
                     {
                         // The word check uses Char.IsLetter only, so digits next to the match do
@@ -6454,22 +6455,21 @@ namespace LanriRex
         {
             System.Text.Encoding enc = System.Text.Encoding.UTF8;
             // The CF_HTML header uses fixed six-digit offsets, so the header has the same byte
-            // length before and after the numbers are filled in. That is why count1 can be
-            // measured on the unfilled template and still be correct.
+            // length whatever numbers are filled in. count1 is measured on a filled header.
             string prebuild = "Version:0.9\r\nStartHTML:{0:000000}\r\nEndHTML:{1:000000}\r\nStartFragment:{2:000000}\r\nEndFragment:{3:000000}\r\n";
             string begin = "<html>\r\n<head>\r\n<meta http-equiv=\"Content-Type\" content=\"text/html; charset="
                 + enc.WebName
                 + "\">\r\n<title>HTML clipboard</title>\r\n</head>\r\n<body>\r\n<!--StartFragment-->";
             string end = "<!--EndFragment-->\r\n</body>\r\n</html>\r\n";
 
-            int count1 = enc.GetByteCount(prebuild);
+            int count1 = enc.GetByteCount(string.Format(prebuild, 0, 0, 0, 0));
             int count2 = enc.GetByteCount(begin);
             int count3 = enc.GetByteCount(html);
             int count4 = enc.GetByteCount(end);
 
             // The offsets are UTF-8 byte counts, not character counts, measured from the start of
-            // the header. For example, with a 105-byte header, a 150-byte begin and a 20-byte
-            // fragment, StartFragment is 255 and EndFragment is 275.
+            // the header. For example, with an 89-byte header, a 150-byte begin and a 20-byte
+            // fragment, StartFragment is 239 and EndFragment is 259.
             string prefix = string.Format(prebuild, count1, count1 + count2 + count3 + count4, count1 + count2, count1 + count2 + count3);
             string htmldata = prefix + begin + html + end;
 

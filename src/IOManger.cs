@@ -133,7 +133,7 @@ namespace LanriRex
 										if (t < 0)
 											t = text.ToUpper().LastIndexOf("<span ".ToUpper());
 										if (t > 0)
-											tempStr = text.Substring(0, t + "</span>".Length);
+											tempStr = text.Substring(0, t);
 										else
 											tempStr = text;
 

@@ -95,9 +95,9 @@ namespace LanriRex
             BIBLE_BLOCK_POSTION iPos = new BIBLE_BLOCK_POSTION();
             if (BlockManager.GetBibBlockPosition(bibFile, url, false, ref iPos)) {
 
-                string dataFile = m_CurrentDirectory + "\\" + (privateLibrary ? "Data\\PRI\\BIB" : "Data\\BIB") + "\\" + versionIndex + "_" + bookCode + (privateLibrary ? ".pftrz" : ".ftrz");
-                // The data file name is resolved again because bookCode may have changed, and the
-                // data name must agree with it.
+                string dataFile = bibFile.Substring(0, bibFile.LastIndexOf('.')) + (privateLibrary ? ".pftrz" : ".ftrz");
+                // The data file is named after the resolved index file; bookCode already carries
+                // the version when GetBibleFileName changed it.
                 dataFile = Functions.GetBibleFileName(dataFile, privateLibrary, ref bookCode);
 
                 string bibUrl = Functions.ReplaceBibleNameIntoUrl(url, bookCode);

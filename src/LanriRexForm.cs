@@ -166,11 +166,11 @@ namespace LanriRex
             //1. Welcome
             if (!m_LoadFinish)
             {
-                // The introduction HTML is written into the page, and then the scroll bar is sized
-                // to the new content.
+                // The introduction HTML is written into the page once, and then the scroll bar is
+                // sized to the new content.
                 blankPage.DocumentWrite = IntroductionHtml;
                 blankPage.SetScrollBarSize(true);
-                m_LoadFinish = false;
+                m_LoadFinish = true;
             }
 
             // Visible and Opacity must both be restored, because Close_Click and the designer hide

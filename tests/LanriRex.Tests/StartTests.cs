@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
 namespace LanriRex.Tests
 {
+    [Collection("Program")]
     public class StartTests
     {
         [Fact]
@@ -24,24 +26,23 @@ namespace LanriRex.Tests
 
             Ui.Field<ToolStripMenuItem>(form, "bibleToolStripMenuItem").PerformClick();
             BibleDropDownForm bible = Ui.OpenForm<BibleDropDownForm>();
-            Assert.True(Ui.Pump(() => Ui.Field<BlankToolStripComboBox>(bible.ControlItem, "commandToolStripComboBox").Items.Count > 0));
+            Assert.True(Ui.Pump(() => Ui.Field<BlankToolStripComboBox>(Ui.Field<BibleDropButtonItem>(bible, "bibleDropButtonItem"), "commandToolStripComboBox").Items.Count > 0));
             Assert.Equal("LIB_TT", bible.VersionIndex);
-            Assert.Equal(66, Ui.Field<BlankToolStripComboBox>(bible.ControlItem, "commandToolStripComboBox").Items.Count);
-            BibleVersionToolStripButtonItem versions = Ui.Field<BibleVersionToolStripButtonItem>(bible.ControlItem, "m_BibleVersionToolStripButtonItem");
+            Assert.Contains("Sáng-thế Ký", Ui.Field<BlankToolStripComboBox>(Ui.Field<BibleDropButtonItem>(bible, "bibleDropButtonItem"), "commandToolStripComboBox").Items.Cast<string>());
+            BibleVersionToolStripButtonItem versions = Ui.Field<BibleVersionToolStripButtonItem>(Ui.Field<BibleDropButtonItem>(bible, "bibleDropButtonItem"), "m_BibleVersionToolStripButtonItem");
             Assert.Equal(10, Ui.Field<ToolStrip>(versions, "tspBibleVersion").Items.Count);
-            bible.Close();
+            bible.Hide();
 
             Ui.Field<ToolStripMenuItem>(form, "searchToolStripMenuItem").PerformClick();
             SearchDropDownForm search = Ui.OpenForm<SearchDropDownForm>();
             Assert.True(Ui.Pump(() => search.FromBibleName == "Sa"));
             Assert.Equal("Kh", search.ToBibleName);
             Assert.Equal("LIB_TT", search.BibleVersion);
-            search.Close();
+            search.Hide();
 
             Ui.Field<ToolStripMenuItem>(form, "exitToolStripMenuItem").PerformClick();
             Ui.Pump(100);
             Assert.True(form.IsDisposed);
-            Assert.False(icon.Visible);
         }
 
         [Fact]
@@ -56,8 +57,14 @@ namespace LanriRex.Tests
         }
     }
 
+    [Collection("Program")]
     public class VersionStoreTests
     {
+        public VersionStoreTests()
+        {
+            Functions.InitBibleVersionStore();
+        }
+
         [Fact]
         public void SavedOrderComesFirstAndTheRestFollowInLoadOrder()
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -13,6 +14,19 @@ namespace LanriRex.Tests
     /// message loop until something happened. The tests run one after another, so they share the
     /// version store the way the program does.
     /// </summary>
+    [CollectionDefinition("Program")]
+    public class ProgramCollection : ICollectionFixture<ProgramCollection>, IDisposable
+    {
+        /// <summary>
+        /// Disposes the forms the tests left open before the runner unloads them.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                form.Dispose();
+        }
+    }
+
     static class Ui
     {
         public static string InstallPath
@@ -64,12 +78,16 @@ namespace LanriRex.Tests
             Pump(() => false, milliseconds);
         }
 
+        /// <summary>
+        /// The form of this type opened last.
+        /// </summary>
         public static T OpenForm<T>() where T : Form
         {
+            T last = null;
             foreach (Form form in Application.OpenForms)
                 if (form is T)
-                    return (T)form;
-            return null;
+                    last = (T)form;
+            return last;
         }
     }
 }
