@@ -1205,7 +1205,9 @@ namespace LanriRex
                                             {
                                                 string rgb = Functions.GetColorHtmlFromRGB(tagBlock, contentBlock.Tag);
                                                 zeroPos = Functions.GetNoteIndexOfText(subTagData, zeroPos);
-                                                string subTag = Functions.AddHandCursor("<sup><span style=\"font-family:Times New Roman; font-size:6px; background-color: {0}; width:6px; height:6px; border:1px solid #aaaaaa;\" id=vb100 vbtag={1}> </span></sup>");
+                                                // A position outside the text puts the marker after the verse number.
+                                                zeroPos = (zeroPos < 0 || zeroPos > subTagData.Length ? 0 : zeroPos);
+                                                string subTag = Functions.AddHandCursor("<sup><span style=\"font-family:Times New Roman; font-size:6px; background-color: {0}; width:6px; height:6px; border:1px solid #aaaaaa;\" id=vb100 vbtag=\"{1}\"> </span></sup>");
                                                 subTag = String.Format(subTag, rgb, tagName);
 
                                                 // Each marker is preceded by a space. The title and
@@ -1219,7 +1221,7 @@ namespace LanriRex
                                     else
                                     {
                                         string rgb = Functions.GetColorHtmlFromRGB(tagBlock, contentBlock.Tag);
-                                        string subTag = Functions.AddHandCursor("<sup><span style=\"font-family:Times New Roman; font-size:6px; background-color: {0}; width:6px; height:6px; border:1px solid #aaaaaa;\" id=vb100 vbtag={1}> </span></sup>");
+                                        string subTag = Functions.AddHandCursor("<sup><span style=\"font-family:Times New Roman; font-size:6px; background-color: {0}; width:6px; height:6px; border:1px solid #aaaaaa;\" id=vb100 vbtag=\"{1}\"> </span></sup>");
                                         subTag = String.Format(subTag, rgb, tagName);
 
                                         subTagData = " " + Functions.AddTitleAndContentText(subTag, contentBlock.Title, content) + subTagData;

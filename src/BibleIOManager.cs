@@ -149,6 +149,7 @@ namespace LanriRex {
                 string from1 = "";
                 string to1 = "";
                 string fromBibleText = "";
+                string toBlock = "";
                 int intPos1 = url.IndexOf(" ");
                 // The address is split at its first space into the book and what follows. With no
                 // space, the whole trimmed text is taken as the book and the entire book is looked
@@ -162,17 +163,19 @@ namespace LanriRex {
                     {
                         to1 = from1.Substring(0, intPos2);
                         fromBibleText = from1.Substring(intPos2 + 1);
-                        int intPos3 = to1.IndexOf(":");
-                        if (intPos3 > 0)
-                        {
-                            // For a range such as "1:5-7", to1 becomes "1:5" and the end becomes
-                            // "1:8". The end verse is incremented and given the start's chapter
-                            // prefix, so the end passed on is one past the last wanted verse. A
-                            // range without ':', such as "1-3", is passed on unchanged as "1" to
-                            // "3".
-                            int toChapterOrVerse = Functions.GetChapterOrVerse(fromBibleText) + 1;
-                            fromBibleText = to1.Substring(0, intPos3 + 1) + toChapterOrVerse;
-                        }
+                        // The text is read up to one past the last wanted verse, in the end's
+                        // chapter: "1:5-7" ends at "1:8", "1:2-2:1" at "2:2". A chapter range
+                        // starts at verse 1 and ends at the next chapter: "1-2" reads "1:1" to
+                        // "3:1". The index block is found by the last wanted verse (toBlock),
+                        // because the one after it may not exist.
+                        int intPos3 = fromBibleText.IndexOf(":");
+                        bool chapterRange = (to1.IndexOf(":") < 0 && intPos3 < 0);
+                        if (to1.IndexOf(":") < 0)
+                            to1 += ":1";
+                        string toChapter = Functions.GetFirstShortByCharacter(intPos3 > 0 || chapterRange ? fromBibleText : to1, ":");
+                        int toVerse = (chapterRange ? 1 : Functions.GetChapterOrVerse(fromBibleText.Substring(intPos3 + 1)));
+                        toBlock = toChapter + ":" + toVerse;
+                        fromBibleText = (chapterRange ? (Functions.GetChapterOrVerse(toChapter) + 1) + ":1" : toChapter + ":" + (toVerse + 1));
                     }
                 }
 
@@ -188,7 +191,7 @@ namespace LanriRex {
                 // with its book name replaced, selects the block.
                 if (to1.Length > 0 && fromBibleText.Length > 0)
                 {
-                    found = BlockManager.GetBibBlockPosition(file, bookUrl, to1, fromBibleText, ref blockPos);
+                    found = BlockManager.GetBibBlockPosition(file, bookUrl, to1, toBlock, ref blockPos);
                 }
                 else
                 {

@@ -84,7 +84,7 @@ namespace LanriRex
                 }
 
                 TreeNode bnode = new TreeNode(bibInfo.Text);
-                bnode.Name = bibInfo.Name;
+                bnode.Name = bibInfo.TypeName + "_" + bibInfo.Name;
                 bnode.ImageIndex = 0;
                 this.Nodes.Add(bnode);
                 for (int i = 0; i < num; i++)

@@ -386,9 +386,14 @@ namespace LanriRex
 
         }
 
+        /// <summary>
+        /// The viewers are disposed as they leave the panel; under Mono a viewer left to the
+        /// finalizer disposes its tool strip after its font and ends the program.
+        /// </summary>
         public void ClearControl()
         {
-            this.pnlBackground.Controls.Clear();
+            while (this.pnlBackground.Controls.Count > 0)
+                this.pnlBackground.Controls[0].Dispose();
         }
 
         #region Search handle

@@ -91,6 +91,8 @@ namespace LanriRex
             {
                 m_CurrentTreeNode.ImageIndex = 1;
             }
+
+            base.OnAfterSelect(e);
         }
         
         protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
@@ -101,6 +103,8 @@ namespace LanriRex
                 // the SelectedNode.
                 ctxTreeMenu.Show(this, e.Location);
             }
+
+            base.OnNodeMouseClick(e);
         }
 
         protected override void OnKeyUp(KeyEventArgs e)
