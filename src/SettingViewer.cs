@@ -16,10 +16,6 @@ namespace LanriRex
     {
         #region Declarations
         public EventHandler OnBody_Escape;
-        /// <summary>
-        /// Raised after Save has written the values, with this page as sender.
-        /// </summary>
-        public EventHandler OnSetting_Saved;
 
         /// <summary>
         /// The zoom steps, in the order of the zoom combo items: index = (zoom - 60) / 20.
@@ -179,8 +175,6 @@ namespace LanriRex
             result &= RegistryManager.SetSeeMoreZoom(SeeMoreZoom);
 
             lbStatus.Text = (result ? "Đã lưu thiết lập." : "Không lưu được thiết lập.");
-            if (this.OnSetting_Saved != null)
-                this.OnSetting_Saved(this, EventArgs.Empty);
             return result;
         }
 
