@@ -37,6 +37,11 @@ namespace LanriRex
         private string m_Html = "";
         private string m_HeaderHtml = "";
         private int m_SearchIndex = -1;
+
+        /// <summary>
+        /// The span HighlightAll puts round each match.
+        /// </summary>
+        public const string HIGHLIGHT_SPAN = "<span style=\"background-color: yellow\" id=vb100>";
         #endregion
 
         #region Construct & Destructor
@@ -138,11 +143,12 @@ namespace LanriRex
         }
 
         /// <summary>
-        /// Writes into the open document after what is already there.
+        /// Writes into the open document's body after what is already there, as the browser
+        /// does; into an empty page it writes the whole document.
         /// </summary>
         public string DocumentWrite
         {
-            set { DocumentText = m_Html + value; }
+            set { DocumentBodyInnerHtml = DocumentBodyInnerHtml + value; }
         }
 
         /// <summary>
@@ -330,7 +336,7 @@ namespace LanriRex
             if (text.Trim().Length > 0)
             {
                 DocumentBodyInnerHtml = Functions.ReplaceItemInString(DocumentBodyInnerHtml, text,
-                    "<span style=\"background-color: yellow\" id=vb100>{0}</span>", matchCase);
+                    HIGHLIGHT_SPAN + "{0}</span>", matchCase);
             }
         }
 

@@ -27,11 +27,10 @@ namespace LanriRex
         public EventHandler OnBody_Escape;
 
         /// <summary>
-        /// The highlight spans that are not part of the text: the find bar's (BlankPage) and the
-        /// search words' (Functions.AddForeColorIntoSpan). Tag markers carry vb100 too but are
-        /// different spans, so they stay.
+        /// The search words' highlight span (Functions.AddForeColorIntoSpan); with the find bar's
+        /// (BlankPage.HIGHLIGHT_SPAN) it is not part of the text. Tag markers carry vb100 too but
+        /// are different spans, so they stay.
         /// </summary>
-        private const string FIND_SPAN = "<span style=\"background-color: yellow\" id=vb100>";
         private const string SEARCH_SPAN = "<span style=\"color: red\" id=vb100>";
 
         private IContainer components;
@@ -414,7 +413,7 @@ namespace LanriRex
         /// </summary>
         public string DocumentWrite
         {
-            set { this.bpgPage.DocumentBodyInnerHtml = this.bpgPage.DocumentBodyInnerHtml + value; }
+            set { this.bpgPage.DocumentWrite = value; }
         }
         #endregion
 
@@ -614,7 +613,7 @@ namespace LanriRex
         public void RemoveForeColorFromSpan()
         {
             string html = DocumentBodyInnerHtml;
-            string text = Functions.RemoveForeColorFromSpan(html, FIND_SPAN, FIND_SPAN, "</span>");
+            string text = Functions.RemoveForeColorFromSpan(html, BlankPage.HIGHLIGHT_SPAN, BlankPage.HIGHLIGHT_SPAN, "</span>");
             text = Functions.RemoveForeColorFromSpan(text, SEARCH_SPAN, SEARCH_SPAN, "</span>");
             if (text != html)
                 DocumentBodyInnerHtml = text;
