@@ -2,6 +2,7 @@ namespace LanriRex
 {
     using System;
     using System.ComponentModel;
+    using System.Drawing;
     using System.Windows.Forms;
 
     /// <summary>
@@ -33,6 +34,14 @@ namespace LanriRex
         {
             // Returning true marks Ctrl+C and Ctrl+X handled, as BlankTextBox does.
             return ((keyData == (Keys.Control | Keys.C)) || (keyData == (Keys.Control | Keys.X)) || base.ProcessCmdKey(ref msg, keyData));
+        }
+
+        /// <summary>
+        /// The box keeps the width its designer code gives it when its strip lays it out.
+        /// </summary>
+        public override Size GetPreferredSize(Size constrainingSize)
+        {
+            return new Size(this.Width, base.GetPreferredSize(constrainingSize).Height);
         }
 
         private void InitializeComponent()

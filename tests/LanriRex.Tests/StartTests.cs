@@ -38,6 +38,7 @@ namespace LanriRex.Tests
             Assert.True(Ui.Pump(() => search.FromBibleName == "Sa"));
             Assert.Equal("Kh", search.ToBibleName);
             Assert.Equal("LIB_TT", search.BibleVersion);
+            Assert.Equal(135, Ui.Field<BlankToolStripTextBox>(Ui.Field<SearchDropButtonItem>(search, "searchDropButtonItem"), "commandToolStripTextBox").Width);
             search.Hide();
 
             Ui.Field<ToolStripMenuItem>(form, "exitToolStripMenuItem").PerformClick();
