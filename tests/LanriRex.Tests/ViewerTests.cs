@@ -91,6 +91,7 @@ namespace LanriRex.Tests
             GeneralForm form;
             BibleDocumentViewer viewer = Open("LIB_TT_Sa 1", out form);
             DocumentToolStrip bar = viewer.DocumentControlObject;
+            Assert.Equal(new[] { "Sáng tạo (Wikipedia)", "Ánh sáng (Wikipedia)" }, ((ToolStripDropDownButton)bar.Items["referenceToolStripDropDownButton"]).DropDownItems.Cast<ToolStripItem>().Select(item => item.Text));
 
             bar.CommandText = "Gi 2:1";
             bar.OnCommand_Enter(bar, System.EventArgs.Empty);
@@ -105,6 +106,7 @@ namespace LanriRex.Tests
             ((ToolStripComboBox)bar.Items["bookToolStripComboBox"]).SelectedItem = "Ma-thi-ơ";
             Wait(viewer);
             Assert.Contains("Mat 1:1VE", Body(viewer));
+            Assert.False(bar.Items["referenceToolStripDropDownButton"].Enabled);
             form.Close();
         }
 
