@@ -14,7 +14,7 @@ namespace LanriRex
             {
                 // The DeflateStream is disposed first, so its final block is flushed into
                 // writeStream before that file closes.
-                using (FileStream readStream = File.Open(sourceFileName, FileMode.Open))
+                using (FileStream readStream = File.OpenRead(sourceFileName))
                 using (FileStream writeStream = File.Create(destinationFileName))
                 using (DeflateStream myDeflateStream = new DeflateStream(writeStream, CompressionMode.Compress))
                 {
@@ -36,7 +36,7 @@ namespace LanriRex
         {
             if (File.Exists(sourceFileName))
             {
-                using (FileStream readStream = File.Open(sourceFileName, FileMode.Open))
+                using (FileStream readStream = File.OpenRead(sourceFileName))
                 using (FileStream writeStream = File.Create(destinationFileName))
                 using (DeflateStream myDeflateStream = new DeflateStream(readStream, CompressionMode.Decompress))
                 {

@@ -76,9 +76,9 @@ namespace LanriRex
                 TypeAndStore.BIBLE_BLOCK_POSTION blockPosition = new TypeAndStore.BIBLE_BLOCK_POSTION();
                 if (BlockManager.GetBibBlockPosition(sIndexFileName, url, false, ref blockPosition))
                 {
-                    // The same .idxz/.pidxz path is built and resolved again, and the passage is
-                    // read from the index file, not from a .ftrz file.
-                    string sFile = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\BIB" : @"Data\BIB") + "\\" + versionIndex + "_" + sUrl + (privateLibrary ? ".pidxz" : ".idxz");
+                    // The book's .ftrz/.pftrz text file is built and resolved, and the passage is
+                    // read from it at the index's offsets.
+                    string sFile = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\BIB" : @"Data\BIB") + "\\" + versionIndex + "_" + sUrl + (privateLibrary ? ".pftrz" : ".ftrz");
 
                     //Try to find book name and show it in result
                     sFile = Functions.GetBibleFileName(sFile, privateLibrary, ref sUrl);
@@ -376,12 +376,11 @@ namespace LanriRex
             try
             {
                 string sIndexPath = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\DIC" : @"Data\DIC");
-                // Only files with a plain ".idx" extension are searched; .idxz and .pidxz files do
-                // not match this check.
+                // Only the index files are searched: .idxz in Data\DIC, .pidxz in Data\PRI\DIC.
                 foreach (string sFileName in Directory.GetFiles(sIndexPath))
                 {
                     string sExtension = Path.GetExtension(sFileName);
-                    if (sExtension.ToLower() == ".idx")
+                    if (sExtension.ToLower() == (privateLibrary ? ".pidxz" : ".idxz"))
                     {
                         BlockManager.SearchTopicInAllDictionaryInfos(sFileName, topic, ref dicSearchBlock);
                     }

@@ -15,7 +15,7 @@ namespace LanriRex
             {
                 // The GZipStream is declared last, so it is disposed first and writes its trailer
                 // into writeStream before that file closes.
-                using (FileStream readStream = File.Open(sourceFileName, FileMode.Open))
+                using (FileStream readStream = File.OpenRead(sourceFileName))
                 using (FileStream writeStream = File.Create(destinationFileName))
                 using (GZipStream myGZipStream = new GZipStream(writeStream, CompressionMode.Compress))
                 {
@@ -34,7 +34,7 @@ namespace LanriRex
         {
             if (File.Exists(sourceFileName) && !File.Exists(destinationFileName))
             {
-                using (FileStream readStream = File.Open(sourceFileName, FileMode.Open))
+                using (FileStream readStream = File.OpenRead(sourceFileName))
                 using (FileStream writeStream = File.Create(destinationFileName))
                 using (GZipStream myGZipStream = new GZipStream(readStream, CompressionMode.Decompress))
                 {

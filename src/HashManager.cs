@@ -6,6 +6,7 @@ using System.Collections;
 using Microsoft.Win32;
 
 using System.Security.Cryptography;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace LanriRex
@@ -128,7 +129,7 @@ namespace LanriRex
                             value = value.ToString() + spilt + oldvalue.ToString();
                         }
                     }
-                    oldvalue = m_Hashtable[index][key.ToLower()];
+                    oldvalue = key.ToLower() != key.ToUpper() ? m_Hashtable[index][key.ToLower()] : null;
                     if (oldvalue != null)
                     {
                         if (value == null)
@@ -140,9 +141,10 @@ namespace LanriRex
                             value = value.ToString() + spilt + oldvalue.ToString();
                         }
                     }
-                    if (key.Length > 1)
+                    String title = key.Length > 1 ? key[0].ToString().ToUpper() + key.Substring(1).ToLower() : key.ToUpper();
+                    if (title != key.ToUpper() && title != key.ToLower())
                     {
-                        oldvalue = m_Hashtable[index][key[0].ToString().ToUpper() + key.Substring(1).ToLower()];
+                        oldvalue = m_Hashtable[index][title];
                         if (oldvalue != null)
                         {
                             if (value == null)
@@ -273,6 +275,7 @@ namespace LanriRex
                     for (int i = 0; i <= (int)TypeAndStore.DIC_HASH_CHARACTER.ELSE; ++i)
                     {
                         String path = filepath + "\\" + String.Format(name, ((TypeAndStore.DIC_HASH_CHARACTER)i).ToString());
+                        if (m_Hashtable[i] == null) continue;
 
                         FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write);
                         try
@@ -303,7 +306,7 @@ namespace LanriRex
                         try
                         {
                             BinaryFormatter bf = new BinaryFormatter();
-                            bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
+                            bf.Binder = new HashTableDeserializationBinder();
                             m_Hashtable = (Hashtable[])bf.Deserialize(fs);  
                         }
                         finally
@@ -328,7 +331,7 @@ namespace LanriRex
                                 try
                                 {
                                     BinaryFormatter bf = new BinaryFormatter();
-                                    bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
+                                    bf.Binder = new HashTableDeserializationBinder();
                                     m_Hashtable[index] = (Hashtable)bf.Deserialize(fs);
                                 }
                                 finally
@@ -344,7 +347,7 @@ namespace LanriRex
                                     try
                                     {
                                         BinaryFormatter bf = new BinaryFormatter();
-                                        bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
+                                        bf.Binder = new HashTableDeserializationBinder();
                                         m_Hashtable[index] = (Hashtable)bf.Deserialize(fs);
                                     }
                                     finally
@@ -382,7 +385,7 @@ namespace LanriRex
                             try
                             {
                                 BinaryFormatter bf = new BinaryFormatter();
-                                bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
+                                bf.Binder = new HashTableDeserializationBinder();
                                 m_Hashtable[index] = (Hashtable)bf.Deserialize(fs);
                             }
                             finally
@@ -398,7 +401,7 @@ namespace LanriRex
                                 try
                                 {
                                     BinaryFormatter bf = new BinaryFormatter();
-                                    bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
+                                    bf.Binder = new HashTableDeserializationBinder();
                                     m_Hashtable[index] = (Hashtable)bf.Deserialize(fs);  
                                 }
                                 finally
@@ -424,7 +427,7 @@ namespace LanriRex
                     try
                     {
                         BinaryFormatter bf = new BinaryFormatter();
-                        bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
+                        bf.Binder = new HashTableDeserializationBinder();
                         m_Hashtable = (Hashtable[])bf.Deserialize(fs);
                     }
                     finally
@@ -438,18 +441,19 @@ namespace LanriRex
                     String filepath = fileName.Replace("\\" + name, "");
                     for (int i = 0; i <= (int)TypeAndStore.DIC_HASH_CHARACTER.ELSE; ++i)
                     {
+                        String path = filepath + "\\" + String.Format(name, ((TypeAndStore.DIC_HASH_CHARACTER)i).ToString());
+                        if (!File.Exists(path)) continue;
                         if (m_Hashtable[i] != null)
                         {
                             m_Hashtable[i].Clear();
                             m_Hashtable[i] = null;
                         }
-                        String path = filepath + "\\" + String.Format(name, ((TypeAndStore.DIC_HASH_CHARACTER)i).ToString());
                         
                         FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
                         try
                         {
                             BinaryFormatter bf = new BinaryFormatter();
-                            bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
+                            bf.Binder = new HashTableDeserializationBinder();
                             m_Hashtable[i] =(Hashtable) bf.Deserialize(fs);                            
                         }
                         finally
@@ -644,6 +648,21 @@ namespace LanriRex
             return -1;
         }
         #endregion
+    }
+    /// <summary>
+    /// The hash files hold only tables of string keys and values, so only Hashtable and
+    /// Hashtable[] are bound, whatever assembly version is recorded; any other type is refused.
+    /// </summary>
+    internal sealed class HashTableDeserializationBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            if (typeName == typeof(Hashtable).FullName || typeName == typeof(Hashtable[]).FullName)
+            {
+                return Type.GetType(typeName);
+            }
+            throw new SerializationException(typeName);
+        }
     }
     class ResourceStore
     {
