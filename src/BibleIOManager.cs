@@ -235,7 +235,7 @@ namespace LanriRex {
             string bookUrl = url = url.Trim();
             string chapter = "";
             int intPos1 = url.IndexOf(" ");
-            int chapterIntNumber = 0;
+            int chapterIntNumber = -1;
             if (intPos1 > 0)
             {
                 bookUrl = url.Substring(0, intPos1);
@@ -264,9 +264,8 @@ namespace LanriRex {
                 string fileData = IOManger.m_CurrentDirectory + "\\" + (privateLibrary ? "Data\\PRI\\BIB" : "Data\\BIB") + "\\" + bookUrl + (
                     privateLibrary ? ".pftrz" : ".ftrz");
                 fileData = Functions.GetBibleFileName(fileData, privateLibrary, ref bookUrl); // kiểm tra url này có thật trong thư viện này không
-                // chapterIntNumber stays 0 when the address has no chapter, so the block is still
-                // read. The whole file is read only when GetChapterOrVerse returns a negative
-                // number.
+                // chapterIntNumber stays -1 when the address has no chapter, as when
+                // GetChapterOrVerse gets no number, and then the whole file is read.
                 if (chapterIntNumber >= 0)
                     content = IOManger._ReadLine(fileData, blockPos.Begin, blockPos.End);
                 else
@@ -509,21 +508,26 @@ namespace LanriRex {
 
                     // An exportType that is not WORD, PDF or HTML writes nothing, but the
                     // temporary file is still removed and the method returns false.
-                    switch (exportType)
+                    try
                     {
-                        case (int)TypeAndStore.EXPORT_TYPE.WORD:
-                            result = ExportManager.ConvertToWord(htmlFilePath, fileNamePath, pageSize);
-                            break;
-                        case (int)TypeAndStore.EXPORT_TYPE.PDF:
-                            result = ExportManager.ConvertToPdf(htmlFilePath, fileNamePath, pageSize);
-                            break;
-                        case (int)TypeAndStore.EXPORT_TYPE.HTML:
-                            result = ExportManager.ConvertToHtml(htmlFilePath, fileNamePath, pageSize);
-                            break;
+                        switch (exportType)
+                        {
+                            case (int)TypeAndStore.EXPORT_TYPE.WORD:
+                                result = ExportManager.ConvertToWord(htmlFilePath, fileNamePath, pageSize);
+                                break;
+                            case (int)TypeAndStore.EXPORT_TYPE.PDF:
+                                result = ExportManager.ConvertToPdf(htmlFilePath, fileNamePath, pageSize);
+                                break;
+                            case (int)TypeAndStore.EXPORT_TYPE.HTML:
+                                result = ExportManager.ConvertToHtml(htmlFilePath, fileNamePath, pageSize);
+                                break;
+                        }
                     }
-
-                    // Xóa file tam
-                    System.IO.File.Delete(htmlFilePath);
+                    finally
+                    {
+                        // Xóa file tam
+                        System.IO.File.Delete(htmlFilePath);
+                    }
                 }
             }
             catch

@@ -232,7 +232,7 @@ namespace LanriRex
                     {
                         // A new file is written as UTF-8 with an XML declaration and an <all>
                         // root; its last line, </all>, is the one later inserts are placed in
-                        // front of. The item line is written here even when name is empty.
+                        // front of. An empty name writes no item line, as in the branch above.
                         FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write);
                         using (StreamWriter w = new StreamWriter(fs, Encoding.UTF8))
                         {
@@ -244,7 +244,10 @@ namespace LanriRex
                             {
                                 w.WriteLine(newFolder);
                             }
-                            w.WriteLine(newItem);
+                            if (name.Length > 0)
+                            {
+                                w.WriteLine(newItem);
+                            }
                             if (folder.Length > 0)
                             {
                                 w.WriteLine(closeFolder);

@@ -164,6 +164,7 @@ namespace LanriRex {
                     {
                         bool privateLibrary = false;
                         string address = Functions.GetAddressShortWithLibAndPri(bib, ref privateLibrary);
+                        address = Functions.GetFirstShortByCharacter(address, ":");
                         address = address + ":" + chapter;
                         string addr = Functions.GetLastAddressShortByCharacter(address, "_");
 
@@ -248,17 +249,18 @@ namespace LanriRex {
                         if (text.Length > 0)
                         {
                             text = Functions.RemovePBeginAndEnd(text, "<br>");
-                            // Only versions that returned text add a cell, so the first such
-                            // version opens the row.
-                            if (row.Length == 0)
-                            {
-                                string text1 = Functions.GetFirstAddressShortByCharacter(address, "_");
-                                row = string.Format("<tr vburl=\"{0}\">", text1) +
-                                        string.Format("<td valign=\"top\">{0}</td>", text);
-                            }
-                            else {
-                                row += string.Format("<td valign=\"top\">{0}</td>", text);
-                            }
+                        }
+                        // Every version gathered in pass 0 adds a cell, an empty one when it has
+                        // no text for this verse, so the first version opens the row and the cells
+                        // stay under their names.
+                        if (row.Length == 0)
+                        {
+                            string text1 = Functions.GetFirstAddressShortByCharacter(address, "_");
+                            row = string.Format("<tr vburl=\"{0}\">", text1) +
+                                    string.Format("<td valign=\"top\">{0}</td>", text);
+                        }
+                        else {
+                            row += string.Format("<td valign=\"top\">{0}</td>", text);
                         }
                     }
                     src = src + row + "</tr>";

@@ -428,28 +428,33 @@ namespace LanriRex
 
                     // The temporary HTML file goes beside the decompressed output and is named
                     // after the comparison. For example, a comparison named "Notes" is written as
-                    // "Notes.html" and removed once the conversion returns.
+                    // "Notes.html" and removed once the conversion ends.
                     ftrFileName = Path.GetDirectoryName(outputPath) + "\\" + name + ".html";
                     File.WriteAllText(ftrFileName, strContent);
 
                     // Any exportType outside WORD, PDF and HTML matches no case, so the method
                     // returns false but still deletes the temporary HTML file.
-                    switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                    try
                     {
-                        case TypeAndStore.EXPORT_TYPE.WORD:
-                            retValue = ExportManager.ConvertToWord(ftrFileName, fileNamePath, pageSize);
-                            break;
-                        case TypeAndStore.EXPORT_TYPE.PDF:
-                            retValue = ExportManager.ConvertToPdf(ftrFileName, fileNamePath, pageSize);
-                            break;
-                        case TypeAndStore.EXPORT_TYPE.HTML:
-                            retValue = ExportManager.ConvertToHtml(ftrFileName, fileNamePath, pageSize);
-                            break;
+                        switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                        {
+                            case TypeAndStore.EXPORT_TYPE.WORD:
+                                retValue = ExportManager.ConvertToWord(ftrFileName, fileNamePath, pageSize);
+                                break;
+                            case TypeAndStore.EXPORT_TYPE.PDF:
+                                retValue = ExportManager.ConvertToPdf(ftrFileName, fileNamePath, pageSize);
+                                break;
+                            case TypeAndStore.EXPORT_TYPE.HTML:
+                                retValue = ExportManager.ConvertToHtml(ftrFileName, fileNamePath, pageSize);
+                                break;
+                        }
                     }
-
-                    // If a converter throws, this line is skipped and the temporary HTML file
-                    // stays on disk. The method then returns false.
-                    File.Delete(ftrFileName);
+                    finally
+                    {
+                        // The temporary HTML file is removed also when a converter throws; the
+                        // method then returns false.
+                        File.Delete(ftrFileName);
+                    }
                 }
             }
             catch

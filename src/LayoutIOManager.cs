@@ -98,7 +98,7 @@ namespace LanriRex
                 {
                     string tempStr = contentStr.Substring(0, pos);
                     int pos1 = tempStr.LastIndexOf("@");
-                    if (pos1 > 0)
+                    if (pos1 >= 0)
                     {
                         tempStr = tempStr.Substring(pos1 + 1);
                         string textFilePath = m_CurrentDirectory + "\\Data\\PRI\\LAY\\CONTENT\\" + tempStr + ".sme";
@@ -284,8 +284,10 @@ namespace LanriRex
             string folderPicPath = m_CurrentDirectory + "\\Data\\PRI\\LAY";
             //Save info
             string infoFilePath = folderPicPath + "\\ALL.lay";
+            // A missing index is created with its declaration and <layoutlist> lines, which later
+            // saves insert after.
             if (!File.Exists(infoFilePath))
-                File.Create(infoFilePath).Close();
+                File.WriteAllLines(infoFilePath, new string[] { "<?xml version=\"1.0\" encoding=\"utf-8\"?>", "<layoutlist>", "</layoutlist>" }, Encoding.UTF8);
 
             if (File.Exists(infoFilePath))
             {

@@ -311,22 +311,28 @@ namespace LanriRex
                     }
                     txt = EncDecManager.DeobfuscateSISO(txt);
                     // The temporary HTML file goes beside the decompressed file and is deleted
-                    // after conversion. An exception in a converter skips that deletion.
+                    // after conversion, also when a converter throws.
                     dataFile = System.IO.Path.GetDirectoryName(fileName) + "\\" + name + ".html";
                     System.IO.File.WriteAllText(dataFile, txt);
-                    switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                    try
                     {
-                        case TypeAndStore.EXPORT_TYPE.WORD:
-                            rt = ExportManager.ConvertToWord(dataFile, fileNamePath, pageSize);
-                            break;
-                        case TypeAndStore.EXPORT_TYPE.PDF:
-                            rt = ExportManager.ConvertToPdf(dataFile, fileNamePath, pageSize);
-                            break;
-                        case TypeAndStore.EXPORT_TYPE.HTML:
-                            rt = ExportManager.ConvertToHtml(dataFile, fileNamePath, pageSize);
-                            break;
+                        switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                        {
+                            case TypeAndStore.EXPORT_TYPE.WORD:
+                                rt = ExportManager.ConvertToWord(dataFile, fileNamePath, pageSize);
+                                break;
+                            case TypeAndStore.EXPORT_TYPE.PDF:
+                                rt = ExportManager.ConvertToPdf(dataFile, fileNamePath, pageSize);
+                                break;
+                            case TypeAndStore.EXPORT_TYPE.HTML:
+                                rt = ExportManager.ConvertToHtml(dataFile, fileNamePath, pageSize);
+                                break;
+                        }
                     }
-                    System.IO.File.Delete(dataFile);
+                    finally
+                    {
+                        System.IO.File.Delete(dataFile);
+                    }
                 }
             }
             catch

@@ -165,9 +165,8 @@ namespace LanriRex
             if (index > 0)
             {
                 name = url.Substring(0, index);                
-                // This index path is built under the BIB folder, not NIT, while the passage text
-                // below is read from the NIT folder.
-                string _idxName = m_CurrentDirectory + "\\" + (privateLibrary ? "Data\\PRI\\BIB" : "Data\\BIB") + "\\" + name + (privateLibrary ? ".pidxz" : ".idxz");
+                // The index and the passage text below are both read from the NIT folder.
+                string _idxName = m_CurrentDirectory + "\\" + (privateLibrary ? "Data\\PRI\\NIT" : "Data\\NIT") + "\\" + name + (privateLibrary ? ".pidxz" : ".idxz");
                 if (BlockManager.GetAllNitBlockPosition(_idxName, name, ref nitInfo, ref contentBlock))
                 {
                     foreach (TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION p in contentBlock)
@@ -354,26 +353,32 @@ namespace LanriRex
                         str = str.Replace("\r\n", EncDecManager.ObfuscateSISO("\r\n"));
                     str = EncDecManager.DeobfuscateSISO(str);
                     // The temporary html file goes next to the decompressed file and is deleted
-                    // after conversion. An exception during conversion skips that delete.
+                    // after conversion, also when a converter throws.
                     zFile = Path.GetDirectoryName(decompressToFile) + "\\" + name + ".html";
                     File.WriteAllText(zFile, str);
 
-                    switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                    try
                     {
-                        // Chuyển thành file Word
-                        case TypeAndStore.EXPORT_TYPE.WORD:
-                            isSaved = ExportManager.ConvertToWord(zFile, fileNamePath, pageSize);
-                            break;
-                        // Chuyển thành file .pdf                        
-                        case TypeAndStore.EXPORT_TYPE.PDF:
-                            isSaved = ExportManager.ConvertToPdf(zFile, fileNamePath, pageSize);
-                            break;
-                        // Chuyển thành file .html
-                        case TypeAndStore.EXPORT_TYPE.HTML:
-                            isSaved = ExportManager.ConvertToHtml(zFile, fileNamePath, pageSize);
-                            break;
+                        switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                        {
+                            // Chuyển thành file Word
+                            case TypeAndStore.EXPORT_TYPE.WORD:
+                                isSaved = ExportManager.ConvertToWord(zFile, fileNamePath, pageSize);
+                                break;
+                            // Chuyển thành file .pdf                        
+                            case TypeAndStore.EXPORT_TYPE.PDF:
+                                isSaved = ExportManager.ConvertToPdf(zFile, fileNamePath, pageSize);
+                                break;
+                            // Chuyển thành file .html
+                            case TypeAndStore.EXPORT_TYPE.HTML:
+                                isSaved = ExportManager.ConvertToHtml(zFile, fileNamePath, pageSize);
+                                break;
+                        }
                     }
-                    System.IO.File.Delete(zFile);
+                    finally
+                    {
+                        System.IO.File.Delete(zFile);
+                    }
                 }
             }
             catch

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Security;
 using System.Text;
 
 namespace LanriRex
@@ -47,8 +48,9 @@ namespace LanriRex
 			if (File.Exists(textFile)) {
 				try {
 					// This layout must stay as it is, because DeletePrivateNote finds items by a
-					// line that starts with <item url="...
-					string entryItem = string.Format("<item url=\"{0}\" title=\"{1}\" date=\"{2}\" selected=\"{3}\" content=\"{4}\" tag=\"{5}\"/>", url, title, date, selected, contentFileName, tag);
+					// line that starts with <item url="... The title and selected text are escaped
+					// for the attribute, and the XML readers give them back as typed.
+					string entryItem = string.Format("<item url=\"{0}\" title=\"{1}\" date=\"{2}\" selected=\"{3}\" content=\"{4}\" tag=\"{5}\"/>", url, SecurityElement.Escape(title), date, SecurityElement.Escape(selected), contentFileName, tag);
 
 					List<string> lines = new List<string>();
 					lines.AddRange(File.ReadAllLines(textFile));
@@ -104,7 +106,7 @@ namespace LanriRex
 					outFile.WriteLine(entry);
 					entry = string.Format("<note bible=\"{0}\" date=\"{1}\">", bible, date);
 					outFile.WriteLine(entry);
-					entry = string.Format("<item url=\"{0}\" title=\"{1}\" date=\"{2}\" selected=\"{3}\" content=\"{4}\" tag=\"{5}\"/>", url, title, date, selected, contentFileName, tag);
+					entry = string.Format("<item url=\"{0}\" title=\"{1}\" date=\"{2}\" selected=\"{3}\" content=\"{4}\" tag=\"{5}\"/>", url, SecurityElement.Escape(title), date, SecurityElement.Escape(selected), contentFileName, tag);
 					outFile.WriteLine(entry);
 					entry = string.Format("</note>");
 					outFile.WriteLine(entry);
@@ -317,8 +319,8 @@ namespace LanriRex
 		}
 
 		/// <summary>
-		/// Only url and selected are used. The method looks for &lt;note url&gt; groups inside the
-		/// tag file.
+		/// Only tag is used. The method removes the &lt;tag name&gt; line that SaveTag wrote for
+		/// it in the tag file.
 		/// </summary>
 		public bool DeleteTag(string url, string title, string selected, string content, string date, string tag)
 		{
@@ -330,18 +332,8 @@ namespace LanriRex
 				int i = 0;
 				bool found = false;
 				foreach (string line in lines) {
-					if (line.Contains("<note url=\"" + url + "\"")) {
-						for (int j = i + 1; j < lines.Count; j++) {
-							string bLine = lines[j];
-
-							if (bLine.Contains("selected=\"" + selected + "\"")) {
-								i = j;
-								found = true;
-								break;
-							} else if (bLine.Contains("</note>")) {
-								break;
-							}
-						}
+					if (line.Contains("<tag name=\"" + tag + "\"")) {
+						found = true;
 						break;
 					} else {
 						i += 1;
@@ -393,19 +385,21 @@ namespace LanriRex
 					path = Path.GetDirectoryName(path) + "\\" + name + ".html";
 					File.WriteAllText(path, content);
 
-					switch ((TypeAndStore.EXPORT_TYPE)exportType) {
-						case TypeAndStore.EXPORT_TYPE.WORD:
-							success = ExportManager.ConvertToWord(path, fileNamePath, pageSize);
-							break;
-						case TypeAndStore.EXPORT_TYPE.PDF:
-							success = ExportManager.ConvertToPdf(path, fileNamePath, pageSize);
-							break;
-						case TypeAndStore.EXPORT_TYPE.HTML:
-							success = ExportManager.ConvertToHtml(path, fileNamePath, pageSize);
-							break;
+					try {
+						switch ((TypeAndStore.EXPORT_TYPE)exportType) {
+							case TypeAndStore.EXPORT_TYPE.WORD:
+								success = ExportManager.ConvertToWord(path, fileNamePath, pageSize);
+								break;
+							case TypeAndStore.EXPORT_TYPE.PDF:
+								success = ExportManager.ConvertToPdf(path, fileNamePath, pageSize);
+								break;
+							case TypeAndStore.EXPORT_TYPE.HTML:
+								success = ExportManager.ConvertToHtml(path, fileNamePath, pageSize);
+								break;
+						}
+					} finally {
+						File.Delete(path);
 					}
-
-					File.Delete(path);
 				}
 			} catch { }
 			return success;
