@@ -148,8 +148,8 @@ namespace LanriRex
                     // a full re-render.
                     if (oldBodyInnerHtml != bodyInnerHtml)
                     {
-                        RemoveForeColorFromSpan();
                         DocumentBodyInnerHtml = bodyInnerHtml;
+                        RemoveForeColorFromSpan();
                     }
                 }
 
@@ -1278,7 +1278,7 @@ namespace LanriRex
                     }
                     else
                     {
-                        data = leftText;
+                        bodyInnerHtml += data;
                         break;
                     }
                 } while (tagCount >= 0);
@@ -1324,7 +1324,7 @@ namespace LanriRex
                     }
                     else
                     {
-                        data = leftText;
+                        bodyInnerHtml += data;
                         break;
                     }
                 } while (tagCount >= 0);
@@ -1368,7 +1368,7 @@ namespace LanriRex
             {
                 // The tag list has not been loaded, or is empty, so it is read fresh from the
                 // store instead of patched.
-                if (m_TagEntryBlock.Count == 0)
+                if (m_TagEntryBlock == null || m_TagEntryBlock.Count == 0)
                 {
                     AddAllTagIntoDropDown();
                     return;

@@ -113,8 +113,8 @@ namespace LanriRex
             TreeNode cNode = this.SelectedNode;
             if (cNode != null)
             {
-                // Nodes[0] throws when the tree is empty; the null check does not cover that case.
-                TreeNode bNode = this.Nodes[0];
+                // Only a chapter node has a book node above it; a book node opens nothing.
+                TreeNode bNode = cNode.Parent;
                 if (bNode != null)
                 {
                     m_UrlHtml = cNode.Name;

@@ -116,7 +116,7 @@ namespace LanriRex
             else if (e.KeyCode == System.Windows.Forms.Keys.F2)
             {
                 TreeNode node = this.SelectedNode;
-                if (node != null)
+                if (node != null && LabelEdit)
                 {
                     node.BeginEdit();
                 }
@@ -142,9 +142,9 @@ namespace LanriRex
             // A null Tag is what makes a node a folder.
             m_IsNodeFolder = node.Tag == null;
 
-            // The root cannot be renamed; editing is turned back on as soon as another node is
-            // selected.
-            LabelEdit = !m_IsNodeRoot;
+            // Only folders are renamed, as the store renames folder lines only; the root cannot be
+            // renamed. Editing is turned back on as soon as another folder is selected.
+            LabelEdit = !m_IsNodeRoot && m_IsNodeFolder;
 
             if (OnLabel_AfterSelect != null)
             {
@@ -221,32 +221,35 @@ namespace LanriRex
                 return;
             }
 
-            // From here on the rename is accepted and the node gets the new label.
+            // From here on the rename is accepted and the node gets the new label, and the new
+            // Name the sibling checks look up.
             m_IsNodeRoot = false;
+            e.Node.Name = text;
+
+            // Parent is non-null here because editing is disabled on the root.
+            string fullPath = e.Node.Parent.FullPath;
+            string currentPath = "";
+            string newPath = "";
+
+            // Folders directly under the root are stored by bare name, e.g. "A"; deeper ones
+            // as "A\\B".
+            if (fullPath == BOOKMARK_FOLDER_NAME)
+            {
+                currentPath = e.Node.Text.Trim();
+                m_PathLabel = newPath = e.Label.Trim();
+            }
+            else
+            {
+                fullPath = fullPath.Replace(BOOKMARK_FOLDER_NAME + "\\", "");
+                currentPath = fullPath + "\\" + e.Node.Text.Trim();
+                m_PathLabel = newPath = fullPath + "\\" + e.Label.Trim();
+            }
+
+            // Storage is renamed before subscribers run, so they read the updated PathLabel.
+            m_BookmarkIOManager.Rewrite(currentPath, newPath);
+
             if (OnLabel_AfterEdit != null)
             {
-                // Parent is non-null here because editing is disabled on the root.
-                string fullPath = e.Node.Parent.FullPath;
-                string currentPath = "";
-                string newPath = "";
-
-                // Folders directly under the root are stored by bare name, e.g. "A"; deeper ones
-                // as "A\\B".
-                if (fullPath == BOOKMARK_FOLDER_NAME)
-                {
-                    currentPath = e.Node.Text.Trim();
-                    m_PathLabel = newPath = e.Label.Trim();
-                }
-                else
-                {
-                    fullPath = fullPath.Replace(BOOKMARK_FOLDER_NAME + "\\", "");
-                    currentPath = fullPath + "\\" + e.Node.Text.Trim();
-                    m_PathLabel = newPath = fullPath + "\\" + e.Label.Trim();
-                }
-
-                // Storage is renamed before subscribers run, so they read the updated PathLabel.
-                m_BookmarkIOManager.Rewrite(currentPath, newPath);
-
                 OnLabel_AfterEdit(this, e);
             }
         }
@@ -279,6 +282,11 @@ namespace LanriRex
         public void CreateNewFolder()
         {
             TreeNode parentNode = SelectedNode;
+            // A bookmark holds no folders, so the folder goes beside it.
+            if (parentNode != null && parentNode.Tag != null)
+            {
+                parentNode = parentNode.Parent;
+            }
 
             // With nothing selected, the folder goes under the root.
             TreeNode treeNode = (parentNode != null) ? parentNode : m_BookmarkTreeNode;

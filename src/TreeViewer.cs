@@ -77,7 +77,7 @@ namespace LanriRex
             TreeNode treeNode = SelectedNode;
 
             // Puts the closed-book icon back on the previously selected node and gives the
-            // open-book icon to the new one.
+            // open-book icon to the new one, which is drawn with its selected image while selected.
             if (m_CurrentTreeNode != null &&
                 m_CurrentTreeNode != treeNode && m_CurrentTreeNode != null)
             {
@@ -89,7 +89,7 @@ namespace LanriRex
 
             if (m_CurrentTreeNode != null)
             {
-                m_CurrentTreeNode.ImageIndex = 1;
+                m_CurrentTreeNode.ImageIndex = m_CurrentTreeNode.SelectedImageIndex = 1;
             }
 
             base.OnAfterSelect(e);
