@@ -2,6 +2,7 @@ namespace LanriRex {
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Linq;
     using System.Text;
     using System.Windows.Forms;
     using System.Xml;
@@ -1099,8 +1100,7 @@ namespace LanriRex {
         /// Sets one formatting attribute (b, i, u, f or h) for a verse url under the element named
         /// tag in upper case. A url left with no formatting is removed, and a tag element left with
         /// no children is removed. The file is created with an empty root element if it is missing.
-        /// The method always returns false, even after a successful save, so callers cannot use the
-        /// result.
+        /// Returns true once the file is saved.
         /// </summary>
         public static bool EditBibleAddress(string fileName, string tag, string url, string attribute, string value)
         {
@@ -1150,14 +1150,13 @@ namespace LanriRex {
                     else
                     {
                         bool saved = false;
-                        for (int ii = 0; ii < bibNodes.Count; ii++)
+                        for (int ii = bibNodes.Count - 1; ii >= 0; ii--)
                         {
                             XmlNode oneNode = bibNodes.Item(ii);
 
-                            // Removing a child while a foreach walks ChildNodes changes the live
-                            // list under the enumerator, and the next matching child may then be
-                            // skipped.
-                            foreach (XmlNode childNode in oneNode.ChildNodes)
+                            // The children are walked from a copy, since removing one from the
+                            // live list would end the walk.
+                            foreach (XmlNode childNode in oneNode.ChildNodes.Cast<XmlNode>().ToList())
                             {
                                 string url2 = childNode.Attributes["url"].Value;
 
@@ -1191,9 +1190,8 @@ namespace LanriRex {
                                 }
                             }
 
-                            // Removing the tag element from the live list returned by
-                            // GetElementsByTagName shrinks it while ii still advances, so the next
-                            // tag element can be skipped.
+                            // Removing the tag element shrinks the live list returned by
+                            // GetElementsByTagName, so it is walked from the end.
                             if (oneNode.ChildNodes.Count == 0)
                                 objNode.RemoveChild(oneNode);
                         }
@@ -1223,6 +1221,7 @@ namespace LanriRex {
                     // The save happens only inside the try. An exception anywhere above leaves the
                     // file as it was, apart from the empty file that may have been created above.
                     xmlDoc.Save(fileName);
+                    return true;
                 }
                 catch
                 {
@@ -1256,13 +1255,13 @@ namespace LanriRex {
                     if (bibNodes.Count > 0)
                     {
                         bool saved = false;
-                        for (int ii = 0; ii < bibNodes.Count; ii++)
+                        for (int ii = bibNodes.Count - 1; ii >= 0; ii--)
                         {
                             XmlNode oneNode = bibNodes.Item(ii);
 
-                            // Same live-list issue as EditBibleAddress: removing during foreach
-                            // can skip the child that follows a removed one.
-                            foreach (XmlNode childNode in oneNode.ChildNodes)
+                            // As in EditBibleAddress, the children are walked from a copy and the
+                            // tag elements from the end, so removals skip none.
+                            foreach (XmlNode childNode in oneNode.ChildNodes.Cast<XmlNode>().ToList())
                             {
                                 string url2 = childNode.Attributes["url"].Value;
 

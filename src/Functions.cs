@@ -871,11 +871,11 @@ namespace LanriRex
             string replaceText = text;
             if (replaceText.Contains("<p>"))
             {
-                replaceText = replaceText.Replace("<p>", "<p>" + Constants.vbStrUrl + "='" + url + "'>");
+                replaceText = replaceText.Replace("<p>", "<p " + Constants.vbStrUrl + "='" + url + "'>");
             }
             else if (replaceText.Contains("<p>".ToUpper()))
             {
-                replaceText = replaceText.Replace("<span ".ToUpper(), "<span ".ToUpper() + Constants.vbStrUrl + "='" + url + "'>");
+                replaceText = replaceText.Replace("<p>".ToUpper(), "<p ".ToUpper() + Constants.vbStrUrl + "='" + url + "'>");
             }
             else if (replaceText.Contains("<p "))
             {
@@ -6146,17 +6146,21 @@ namespace LanriRex
         public static Region CreateRegion(int width, int height)
         {
             Point[] gDots = GetGraphicsPathPoint(width, height);
-            GraphicsPath gPath = new GraphicsPath();
-            gPath.AddLines(gDots);
-            return new Region(gPath);
+            using (GraphicsPath gPath = new GraphicsPath())
+            {
+                gPath.AddLines(gDots);
+                return new Region(gPath);
+            }
         }
 
         public static Region CreateRegion(int left, int right, int top, int bottom, int width, int height)
         {
             Point[] gDots = GetGraphicsPathPoint(left, right, top, bottom, width, height);
-            GraphicsPath gPath = new GraphicsPath();
-            gPath.AddLines(gDots);
-            return new Region(gPath);
+            using (GraphicsPath gPath = new GraphicsPath())
+            {
+                gPath.AddLines(gDots);
+                return new Region(gPath);
+            }
         }
 
         /// <summary>

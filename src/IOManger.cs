@@ -896,7 +896,7 @@ namespace LanriRex
 						int ind = Functions.IndexOf (text, key);
 						if (ind >= 0)
 						{
-              if (ind == 0 || !Char.IsDigit(text[ind]))
+              if (ind == 0 || !Char.IsDigit(text[ind - 1]))
               {
                 ind += key.Length;
                 string add = "";
@@ -1069,7 +1069,7 @@ namespace LanriRex
 			while (true)
 			{
 				int ind1 = check.IndexOf ("]");
-				if (ind1 > 0)
+				if (ind1 >= 0)
 				{
 					string text = check.Substring (0, ind1);
 					int ind2 = text.IndexOf ("[");
