@@ -88,6 +88,7 @@ namespace LanriRex
 
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
 			this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 		}
 
@@ -102,6 +103,7 @@ namespace LanriRex
 			this.InitializeComponent();
 			if (m_ToolTip == null) {
 				m_ToolTip = new GeneralToolTip();
+				this.components.Add(m_ToolTip);
 				m_ToolTip.BackColor = Color.White;
 				m_ToolTip.ForeColor = Color.DimGray;
 			}
@@ -112,7 +114,7 @@ namespace LanriRex
 
 			// The empty menu together with the swallowed right-button messages keeps the right
 			// mouse button from doing anything on this control.
-			this.ContextMenuStrip = new ContextMenuStrip();
+			this.ContextMenuStrip = new ContextMenuStrip(this.components);
 		}
 
 		protected override void WndProc(ref Message msg)

@@ -51,13 +51,16 @@ namespace LanriRex
             container.Add(this);
 
             InitializeComponent();
+            this.ForeColor = Color.DimGray;
             this.AutoSize = false;
             this.AllowDrop = true;
+            this.DragOver += new DragEventHandler(BlankLabel_DragOver);
         }
 
         #region Designer generated code
 
         private System.ComponentModel.IContainer components;
+        private ToolTip toolTip;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -68,11 +71,17 @@ namespace LanriRex
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                m_Pen.Dispose();
+            }
             base.Dispose(disposing);
         }
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.SuspendLayout();
 
             this.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -139,7 +148,6 @@ namespace LanriRex
         {
             set
             {
-                ToolTip toolTip = new ToolTip();
                 toolTip.SetToolTip(this, value);
             }
         }

@@ -38,15 +38,15 @@ namespace LanriRex
 		{
 			if (m_Selected)
 			{
-				// A new Pen is made on every paint and never disposed; red marks the selected
+				// A Pen is made on every paint and disposed after it; red marks the selected
 				// button, dark gray the others.
-				System.Drawing.Pen p = new Pen(Color.Red,1F);
-				Functions.DrawBorderHighlightItem(pa.Graphics,p,this.Width,this.Height);
+				using (System.Drawing.Pen p = new Pen(Color.Red,1F))
+					Functions.DrawBorderHighlightItem(pa.Graphics,p,this.Width,this.Height);
 			}
 			else
 			{
-				System.Drawing.Pen p = new Pen(Color.DarkGray,1F);
-				Functions.DrawBorderHighlightItem(pa.Graphics,p,this.Width,this.Height);
+				using (System.Drawing.Pen p = new Pen(Color.DarkGray,1F))
+					Functions.DrawBorderHighlightItem(pa.Graphics,p,this.Width,this.Height);
 			}
 		}
 

@@ -86,6 +86,7 @@ namespace LanriRex
 
         private void InitializeComponent()
         {
+            this.components = new Container();
             this.BackgroundImageLayout = ImageLayout.Stretch;
         }
 
@@ -104,6 +105,7 @@ namespace LanriRex
             if (m_ToolTip == null)
             {
                 m_ToolTip = new GeneralToolTip();
+                this.components.Add(m_ToolTip);
                 m_ToolTip.BackColor = Color.White;
                 m_ToolTip.ForeColor = Color.DimGray;
             }
@@ -114,7 +116,7 @@ namespace LanriRex
             this.ComboBox.DropDownClosed += this.ComboBox_DropDownClosed;
             this.ComboBox.MouseDown += this.ComboBox_MouseDown;
             // An empty context menu takes the place of the default text-box menu on right-click.
-            this.ComboBox.ContextMenuStrip = new ContextMenuStrip();
+            this.ComboBox.ContextMenuStrip = new ContextMenuStrip(this.components);
         }
 
         /// <summary>

@@ -21,8 +21,8 @@ namespace LanriRex
 		
 		private System.Drawing.Pen m_Pen = new System.Drawing.Pen(Color.Gainsboro,1);
 		/// <summary>
-		/// Starts true to match the checked image the designer loads; the DefaultValue(false) on
-		/// Checked does not match this.
+		/// Starts true to match the checked image the designer loads and the DefaultValue(true) on
+		/// Checked.
 		/// </summary>
 		private bool m_Checked = true;
 		private bool m_Highlight = false;
@@ -70,7 +70,7 @@ namespace LanriRex
 		}
 		
 		[EditorBrowsable(EditorBrowsableState.Always)]
-		[DefaultValue(false)]
+		[DefaultValue(true)]
 		[Category("Skin")]
 		[Description("Checked")]
 		[Browsable(true)]
@@ -109,7 +109,7 @@ namespace LanriRex
 		[Category("Skin")]
 		[Description("Title Text")]
 		[Browsable(true)]
-		[DefaultValue(false)]
+		[DefaultValue("Tiêu Đề")]
 		[EditorBrowsable(EditorBrowsableState.Always)]
 		public string TitleText
 		{
@@ -153,9 +153,9 @@ namespace LanriRex
 			}
 			set 
 			{
-				// Each style setter builds a font with only its own style, so setting Bold drops
-				// any italic or underline set earlier, and the last setter applied wins.
-				lbTitleText.Font = new Font(lbTitleText.Font,value==true?System.Drawing.FontStyle.Bold:System.Drawing.FontStyle.Regular);
+				// Each style setter adds or removes only its own style, so bold, italic and
+				// underline set earlier are kept.
+				lbTitleText.Font = new Font(lbTitleText.Font,value==true?lbTitleText.Font.Style|System.Drawing.FontStyle.Bold:lbTitleText.Font.Style&~System.Drawing.FontStyle.Bold);
 				lbTitleText.Invalidate();
 			}
 		}
@@ -172,7 +172,7 @@ namespace LanriRex
 			}
 			set 
 			{
-				lbTitleText.Font = new Font(lbTitleText.Font,value==true?System.Drawing.FontStyle.Italic:System.Drawing.FontStyle.Regular);
+				lbTitleText.Font = new Font(lbTitleText.Font,value==true?lbTitleText.Font.Style|System.Drawing.FontStyle.Italic:lbTitleText.Font.Style&~System.Drawing.FontStyle.Italic);
 				lbTitleText.Invalidate();
 			}
 		}
@@ -189,7 +189,7 @@ namespace LanriRex
 			}
 			set 
 			{
-				lbTitleText.Font = new Font(lbTitleText.Font,value==true?System.Drawing.FontStyle.Underline:System.Drawing.FontStyle.Regular);
+				lbTitleText.Font = new Font(lbTitleText.Font,value==true?lbTitleText.Font.Style|System.Drawing.FontStyle.Underline:lbTitleText.Font.Style&~System.Drawing.FontStyle.Underline);
 				lbTitleText.Invalidate();
 			}
 		}
@@ -229,15 +229,13 @@ namespace LanriRex
 		}
 		
 		/// <summary>
-		/// A new ToolTip is created on every call and attached to both the picture and the caption,
-		/// so hovering either shows the same text.
+		/// The one ToolTip of the control is attached to both the picture and the caption, so
+		/// hovering either shows the same text.
 		/// </summary>
 		private void SettToolTipText(string text)
 		{
-			ToolTip tt = new ToolTip();
-			tt.ForeColor = Color.DimGray;
-			tt.SetToolTip(picCheckedTitle,text);
-			tt.SetToolTip(lbTitleText,text);
+			toolTip.SetToolTip(picCheckedTitle,text);
+			toolTip.SetToolTip(lbTitleText,text);
 		}
 		
 		#endregion
@@ -254,6 +252,7 @@ namespace LanriRex
 				{
 					components.Dispose();
 				}
+				m_Pen.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -264,6 +263,7 @@ namespace LanriRex
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.PictureBox picCheckedTitle;
 		private System.Windows.Forms.Label lbTitleText;
+		private System.Windows.Forms.ToolTip toolTip;
 
 		#endregion
 		#region Component Designer generated code
@@ -273,8 +273,10 @@ namespace LanriRex
 		/// </summary>
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
 			this.picCheckedTitle = new System.Windows.Forms.PictureBox();
 			this.lbTitleText = new System.Windows.Forms.Label();
+			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.picCheckedTitle)).BeginInit();
 			this.SuspendLayout();
 			// 
@@ -300,6 +302,10 @@ namespace LanriRex
 			this.lbTitleText.TabIndex = 4;
 			this.lbTitleText.Text = "Tiêu Đề";
 			this.lbTitleText.Click += new System.EventHandler(this.lbTitleText_Click);
+			// 
+			// toolTip
+			// 
+			this.toolTip.ForeColor = System.Drawing.Color.DimGray;
 			// 
 			// CheckItem
 			// 

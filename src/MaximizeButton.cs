@@ -10,6 +10,7 @@ namespace LanriRex
         public EventHandler OnMaximize_Click;
         private IContainer components;
         private Button btnClick;
+        private ToolTip toolTip;
         /// <summary>
         /// Starts true to match the Normal icon set in InitializeComponent, so the first click
         /// switches to not maximized.
@@ -31,9 +32,8 @@ namespace LanriRex
             set
             {
                 this.m_ToolTipText = value;
-                // Each assignment creates another ToolTip for the same button.
-                ToolTip toolTip = new ToolTip();
-                toolTip.SetToolTip(this.btnClick, this.m_ToolTipText);
+                // The one ToolTip of the control takes the new text.
+                this.toolTip.SetToolTip(this.btnClick, this.m_ToolTipText);
             }
         }
 
@@ -95,7 +95,9 @@ namespace LanriRex
 
         private void InitializeComponent()
         {
+            this.components = new Container();
             this.btnClick = new Button();
+            this.toolTip = new ToolTip(this.components);
             base.SuspendLayout();
             this.btnClick.AutoSize = true;
             this.btnClick.BackColor = Color.Transparent;

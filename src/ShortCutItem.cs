@@ -18,10 +18,13 @@ namespace LanriRex
         public EventHandler OnItem_Leave;
 
         private bool m_Highlight;
+        private ToolTip m_ToolTip;
 
         public ShortCutItem()
         {
             InitializeComponent();
+            components = new System.ComponentModel.Container();
+            m_ToolTip = new ToolTip(components);
         }
 
         #region Public Methods and Properties
@@ -51,13 +54,12 @@ namespace LanriRex
         {
             set
             {
-                // Each set creates another ToolTip bound to the four parts; none is kept or
-                // disposed here.
-                ToolTip toolTip = new ToolTip();
-                toolTip.SetToolTip(pnlBackground, value);
-                toolTip.SetToolTip(picPicture, value);
-                toolTip.SetToolTip(lbText, value);
-                toolTip.SetToolTip(lbShortCut, value);
+                // The one ToolTip of the item takes the new text on all four parts; components
+                // disposes it with the item.
+                m_ToolTip.SetToolTip(pnlBackground, value);
+                m_ToolTip.SetToolTip(picPicture, value);
+                m_ToolTip.SetToolTip(lbText, value);
+                m_ToolTip.SetToolTip(lbShortCut, value);
             }
         }
 
@@ -141,9 +143,9 @@ namespace LanriRex
                 {
                     picPicture.Visible = value;
 
-                    // The text label starts at x = 27 from the designer, but once this setter runs
-                    // it goes to 20 with the icon or 1 without it.
-                    lbText.Location = value ? new Point(20, lbText.Location.Y) : new Point(1, lbText.Location.Y);
+                    // The text label goes back to the designer's x = 27 beside the icon, or to 1
+                    // without it.
+                    lbText.Location = value ? new Point(27, lbText.Location.Y) : new Point(1, lbText.Location.Y);
 
                     Invalidate();
                 }
@@ -235,10 +237,11 @@ namespace LanriRex
         }
 
         /// <summary>
-        /// Leave on the text label is not forwarded; only the panel and picture report leaving.
+        /// Leave on the text label is forwarded like the panel's and the picture's.
         /// </summary>
         private void lbText_MouseLeave(object sender, EventArgs e)
         {
+            Item_Leave(e);
         }
 
         private void lbShortCut_MouseDown(object sender, MouseEventArgs e)
@@ -260,6 +263,7 @@ namespace LanriRex
 
         private void lbShortCut_MouseLeave(object sender, EventArgs e)
         {
+            Item_Leave(e);
         }
 
         #endregion

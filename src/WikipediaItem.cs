@@ -22,6 +22,7 @@ namespace LanriRex
 		private bool m_Highlight = false;
 		private System.Windows.Forms.PictureBox picPicture;
         private System.Windows.Forms.Label lbText;
+		private System.Windows.Forms.ToolTip toolTip;
 		private bool m_Wvi = true;
 
 		// Constructor
@@ -78,12 +79,10 @@ namespace LanriRex
 		{
 			set
 			{
-				// Each set creates a new ToolTip that is never disposed and does not replace the
-				// earlier one, so set this once per item.
-				ToolTip tip = new ToolTip();
-				tip.SetToolTip(this.pnlBackground,value);
-				tip.SetToolTip(this.picPicture,value);
-				tip.SetToolTip(this.lbText,value);
+				// The one ToolTip of the item takes the new text; components disposes it.
+				this.toolTip.SetToolTip(this.pnlBackground,value);
+				this.toolTip.SetToolTip(this.picPicture,value);
+				this.toolTip.SetToolTip(this.lbText,value);
 			}
 		}
 		public string ItemText
@@ -119,10 +118,9 @@ namespace LanriRex
 				if (this.picPicture.Visible != value)
 				{
 					this.picPicture.Visible = value;
-					// With the picture hidden the label moves to x = 1; shown, it goes to x = 20,
-					// beside the 18-pixel icon at x = 3. The designer places it at x = 24, so the
-					// first toggle shifts it.
-					this.lbText.Location = value ? new Point(20,this.lbText.Location.Y) : new Point(1,this.lbText.Location.Y);
+					// With the picture hidden the label moves to x = 1; shown, it goes back to the
+					// designer's x = 24, beside the 18-pixel icon at x = 3.
+					this.lbText.Location = value ? new Point(24,this.lbText.Location.Y) : new Point(1,this.lbText.Location.Y);
 					this.Invalidate();
 				}
 			}
@@ -211,12 +209,11 @@ namespace LanriRex
 			Item_Hover(e);
 		}
 		/// <summary>
-		/// The label raises no leave event, so moving from the panel onto the text never clears the
-		/// highlight through this path.
+		/// Leave on the text label is forwarded like the panel's and the picture's.
 		/// </summary>
 		private void lbText_MouseLeave(object sender, System.EventArgs e)
 		{
-
+			Item_Leave(e);
 		}
 
 		#endregion
@@ -277,6 +274,7 @@ namespace LanriRex
 				{
 					components.Dispose();
 				}
+				m_Pen.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -288,9 +286,11 @@ namespace LanriRex
 		/// </summary>
 		private void InitializeComponent()
 		{
+            this.components = new System.ComponentModel.Container();
             this.pnlBackground = new System.Windows.Forms.Panel();
             this.lbText = new System.Windows.Forms.Label();
             this.picPicture = new System.Windows.Forms.PictureBox();
+            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.pnlBackground.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picPicture)).BeginInit();
             this.SuspendLayout();
