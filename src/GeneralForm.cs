@@ -192,7 +192,7 @@ namespace LanriRex
             set
             {
                 // Write-only: every assignment builds a fresh Bible viewer, and it is added to the
-                // panel only if OpenViewer reports success.
+                // panel only if OpenViewer reports success; otherwise it is disposed.
                 BibleDocumentViewer btnBook = new BibleDocumentViewer();
 
                 btnBook.LeftBlankVisible = false;
@@ -210,6 +210,10 @@ namespace LanriRex
                 if (btnBook.OpenViewer(addess, false, pri, true, false, true, false) == true)
                 {
                     this.pnlBackground.Controls.Add(btnBook);
+                }
+                else
+                {
+                    btnBook.Dispose();
                 }
             }
         }

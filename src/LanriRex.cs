@@ -232,21 +232,30 @@ namespace LanriRex
             // running, whatever its path.
             if (System.IO.File.Exists(fileName) && !IsProcessOpen(MELRINO_FILE_NAME))
             {
-                System.Diagnostics.Process myProcess = new System.Diagnostics.Process();
-                myProcess.StartInfo.FileName = fileName;
-                myProcess.Start();
+                using (System.Diagnostics.Process myProcess = new System.Diagnostics.Process())
+                {
+                    myProcess.StartInfo.FileName = fileName;
+                    myProcess.Start();
+                }
             }
         }
 
         private bool IsProcessOpen(string name)
         {
             // Compares process names without extension, ignoring case; it stops at the first
-            // match.
+            // match. A process that ends after the list is taken has no name to read and is
+            // passed over.
             foreach (System.Diagnostics.Process clsProcess in System.Diagnostics.Process.GetProcesses())
             {
-                if (clsProcess.ProcessName.ToUpper() == name.ToUpper())
+                try
                 {
-                    return true;
+                    if (clsProcess.ProcessName.ToUpper() == name.ToUpper())
+                    {
+                        return true;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
                 }
             }
 

@@ -288,10 +288,11 @@ namespace LanriRex
         {
             if (command.Length > 0)
             {
-                GeneralForm fullScreenForm = new GeneralForm();
-
-                fullScreenForm.CommandText = command;
-                fullScreenForm.ShowDialog();
+                using (GeneralForm fullScreenForm = new GeneralForm())
+                {
+                    fullScreenForm.CommandText = command;
+                    fullScreenForm.ShowDialog();
+                }
                 return true;
             }
 
@@ -306,10 +307,11 @@ namespace LanriRex
         {
             if (command.Length > 0)
             {
-                FullScreenForm fullScreenForm = new FullScreenForm();
-
-                fullScreenForm.CommandText = command;
-                fullScreenForm.ShowDialog();
+                using (FullScreenForm fullScreenForm = new FullScreenForm())
+                {
+                    fullScreenForm.CommandText = command;
+                    fullScreenForm.ShowDialog();
+                }
                 return true;
             }
 
@@ -348,10 +350,11 @@ namespace LanriRex
         {
             if (command.Length > 0)
             {
-                GeneralForm fullScreenForm = new GeneralForm();
-
-                fullScreenForm.StartSearch(command, bibleVersion, fromBible, toBible);
-                fullScreenForm.ShowDialog();
+                using (GeneralForm fullScreenForm = new GeneralForm())
+                {
+                    fullScreenForm.StartSearch(command, bibleVersion, fromBible, toBible);
+                    fullScreenForm.ShowDialog();
+                }
                 return true;
             }
             return false;
@@ -361,10 +364,11 @@ namespace LanriRex
         {
             if (command.Length > 0)
             {
-                FullScreenForm fullScreenForm = new FullScreenForm();
-
-                fullScreenForm.StartSearch(command, bibleVersion, fromBible, toBible);
-                fullScreenForm.ShowDialog();
+                using (FullScreenForm fullScreenForm = new FullScreenForm())
+                {
+                    fullScreenForm.StartSearch(command, bibleVersion, fromBible, toBible);
+                    fullScreenForm.ShowDialog();
+                }
                 return true;
             }
             return false;

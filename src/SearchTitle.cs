@@ -269,7 +269,7 @@ namespace LanriRex
         private void stopToolStripButton_Click(object sender, EventArgs e)
         {
             // Stop only takes effect when a handler is attached. It hides all three controls and
-            // puts back the pause image for the next search, but it leaves m_PauseClick unchanged.
+            // puts back the pause image and the running state for the next search.
             if (this.OnStop_Click != null)
             {
                 this.stopToolStripButton.Visible = false;
@@ -277,6 +277,7 @@ namespace LanriRex
                 this.pauseToolStripButton.Visible = false;
                 this.pauseToolStripButton.Image = Resources.Pause_Search;
                 this.pauseToolStripButton.ToolTipText = "Tạm Ngừng Tìm Kiếm";
+                this.m_PauseClick = false;
                 this.OnStop_Click(this, e);
             }
         }
