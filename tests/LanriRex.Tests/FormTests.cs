@@ -68,7 +68,7 @@ namespace LanriRex.Tests
                 Environment.SetEnvironmentVariable("MELRINO_SECONDS", null);
                 tray.Dispose();
             }
-            Assert.True(Ui.Pump(() => File.Exists(log)));
+            Assert.True(Ui.Pump(() => File.Exists(log) && Process.GetProcessesByName("MelriNo").Length == 0));
         }
     }
 }
