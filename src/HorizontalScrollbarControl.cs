@@ -108,13 +108,15 @@ namespace LanriRex
                 e.Graphics.DrawImage(this.BackArrowImage, 0, 0, this.BackArrowImage.Width, this.Height);
             }
 
-            Brush brush = new SolidBrush(m_moChannelColor);
-            Brush brushWhite = new SolidBrush(Color.White);
-            // One-pixel white lines at the top and bottom edges, with the channel color filled
-            // between them.
-            e.Graphics.FillRectangle(brushWhite, new Rectangle(this.BackArrowImage.Width, 0, this.Width - this.ForwardArrowImage.Width, 1));
-            e.Graphics.FillRectangle(brushWhite, new Rectangle(this.BackArrowImage.Width, this.Height - 1, this.Width - this.ForwardArrowImage.Width, 1));
-            e.Graphics.FillRectangle(brush, new Rectangle(this.BackArrowImage.Width, 1, this.Width - this.ForwardArrowImage.Width, this.Height - 2));
+            using (Brush brush = new SolidBrush(m_moChannelColor))
+            using (Brush brushWhite = new SolidBrush(Color.White))
+            {
+                // One-pixel white lines at the top and bottom edges, with the channel color filled
+                // between them.
+                e.Graphics.FillRectangle(brushWhite, new Rectangle(this.BackArrowImage.Width, 0, this.Width - this.ForwardArrowImage.Width, 1));
+                e.Graphics.FillRectangle(brushWhite, new Rectangle(this.BackArrowImage.Width, this.Height - 1, this.Width - this.ForwardArrowImage.Width, 1));
+                e.Graphics.FillRectangle(brush, new Rectangle(this.BackArrowImage.Width, 1, this.Width - this.ForwardArrowImage.Width, this.Height - 2));
+            }
             int nCenterWidth = this.Width - (this.BackArrowImage.Width + this.ForwardArrowImage.Width);
             // Thumb width is the page share of the channel, in integer math. Example: 200 wide,
             // 16-pixel arrows, channel 168, LargeChange 10, Maximum 100 gives 1680 / 100 = 16.
@@ -157,7 +159,7 @@ namespace LanriRex
                 base.AutoSize = value;
                 if (base.AutoSize)
                 {
-                    this.Width = m_moBackArrowImage.Width;
+                    this.Height = m_moBackArrowImage.Height;
                 }
             }
         }
@@ -280,10 +282,10 @@ namespace LanriRex
                 // of dividing by zero.
                 if (nNumberTop != 0)
                 {
-                    floatThumbPager = (float)this.m_moValue / (float)nNumberTop;
+                    floatThumbPager = (float)(this.m_moValue - this.Minimum) / (float)nNumberTop;
                 }
                 // Example: Maximum 100, Minimum 0, LargeChange 10 gives 90; value 45 gives 0.5,
-                // and 0.5 * 152 puts the thumb at pixel 76.
+                // and 0.5 * 152 puts the thumb at pixel 76. Value runs from Minimum.
                 float floatThumbLocation = floatThumbPager * nThumbEnabledHeight;
                 this.m_moThumbLeft = (int)floatThumbLocation;
                 if (OnScrollBar_ValueChanged != null)
@@ -469,8 +471,8 @@ namespace LanriRex
                                 // of 152 travel with Maximum 100 and LargeChange 10 gives 0.5 * 90
                                 // = 45.
                                 float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
-                                float floatChildPager = (floatThumbPager * (this.Maximum - this.LargeChange));
-                                this.m_moValue = (int)floatChildPager;
+                                float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
+                                this.m_moValue = this.Minimum + (int)floatChildPager;
                                 if (OnScrollBar_ValueChanged != null)
                                 {
                                     OnScrollBar_ValueChanged(this, new EventArgs());
@@ -504,8 +506,8 @@ namespace LanriRex
                                     }
                                     
                                     float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
-                                    float floatChildPager = (floatThumbPager * (this.Maximum - this.LargeChange));
-                                    this.m_moValue = (int)floatChildPager;
+                                    float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
+                                    this.m_moValue = this.Minimum + (int)floatChildPager;
 
                                     if (OnScrollBar_ValueChanged != null)
                                     {
@@ -592,8 +594,8 @@ namespace LanriRex
                             }
 
                             float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
-                            float floatChildPager = (floatThumbPager * (this.Maximum - this.LargeChange));
-                            this.m_moValue = (int)floatChildPager;
+                            float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
+                            this.m_moValue = this.Minimum + (int)floatChildPager;
                             if (OnScrollBar_ValueChanged != null)
                             {
                                 OnScrollBar_ValueChanged(this, new EventArgs());
@@ -635,8 +637,8 @@ namespace LanriRex
                             }
 
                             float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
-                            float floatChildPager = (floatThumbPager * (this.Maximum - this.LargeChange));
-                            this.m_moValue = (int)floatChildPager;
+                            float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
+                            this.m_moValue = this.Minimum + (int)floatChildPager;
 
                             if (OnScrollBar_ValueChanged != null)
                             {
@@ -674,7 +676,7 @@ namespace LanriRex
             {
                 // Client x minus the arrow width and the grab offset gives the thumb left edge in
                 // channel coordinates; the result is clamped to 0 through nThumbEnabledWidth.
-                int nNewLocation = ((locationX - (this.BackArrowImage.Height + nClickPoint)));
+                int nNewLocation = ((locationX - (this.BackArrowImage.Width + nClickPoint)));
                 if (nNewLocation < 0)
                 {
                     this.m_moThumbLeft = nNewLocation = 0;
@@ -689,13 +691,13 @@ namespace LanriRex
                 }
 
                 float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
-                float floatChildPager = (floatThumbPager * (this.Maximum - this.LargeChange));
+                float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
 
-                this.m_moValue = (int)floatChildPager;
-                // Lets queued window messages, including paint and mouse input, run before the
-                // next repaint request, so handlers can be re-entered during a drag.
-                Application.DoEvents();
+                this.m_moValue = this.Minimum + (int)floatChildPager;
+                // Repaints now without pumping messages, so no mouse handler re-enters during a
+                // drag.
                 this.Invalidate();
+                this.Update();
             }
         }
 

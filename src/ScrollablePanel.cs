@@ -159,9 +159,9 @@ namespace LanriRex
                 case WM_MOUSEWHEEL:
                     try
                     {
-                        // On 64-bit the cast of WParam to int can overflow, and the empty catch
-                        // drops that wheel step without notice.
-                        wp = (int)msg.WParam;
+                        // Read as 64 bits and cut to the low 32, so a 64-bit WParam cannot
+                        // overflow the cast.
+                        wp = (int)msg.WParam.ToInt64();
                         wp = HiWord(wp);
                         // A positive delta means the wheel turned away from the user and raises
                         // OnScrollBar_Top; a zero delta counts as down.

@@ -154,13 +154,15 @@ namespace LanriRex
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
             e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
-            System.Drawing.Brush m_brushChannel_Left = new System.Drawing.SolidBrush(m_moChannelColor);
-            System.Drawing.Brush m_brushChannel_Right = new System.Drawing.SolidBrush(System.Drawing.Color.White);
-            // The channel is drawn with 1 px white edges and a coloured middle. These fills run
-            // past the track under the down arrow, which is drawn last and covers them.
-            e.Graphics.FillRectangle(m_brushChannel_Right, new Rectangle(0, UpArrowImage.Height, 1, this.Height - DownArrowImage.Height));
-            e.Graphics.FillRectangle(m_brushChannel_Right, new Rectangle(this.Width - 1, UpArrowImage.Height, 1, this.Height - DownArrowImage.Height));
-            e.Graphics.FillRectangle(m_brushChannel_Left, new Rectangle(1, UpArrowImage.Height, this.Width - 2, this.Height - DownArrowImage.Height));
+            using (System.Drawing.Brush m_brushChannel_Left = new System.Drawing.SolidBrush(m_moChannelColor))
+            using (System.Drawing.Brush m_brushChannel_Right = new System.Drawing.SolidBrush(System.Drawing.Color.White))
+            {
+                // The channel is drawn with 1 px white edges and a coloured middle. These fills run
+                // past the track under the down arrow, which is drawn last and covers them.
+                e.Graphics.FillRectangle(m_brushChannel_Right, new Rectangle(0, UpArrowImage.Height, 1, this.Height - DownArrowImage.Height));
+                e.Graphics.FillRectangle(m_brushChannel_Right, new Rectangle(this.Width - 1, UpArrowImage.Height, 1, this.Height - DownArrowImage.Height));
+                e.Graphics.FillRectangle(m_brushChannel_Left, new Rectangle(1, UpArrowImage.Height, this.Width - 2, this.Height - DownArrowImage.Height));
+            }
 
 
             if (UpArrowImage != null)
@@ -176,7 +178,7 @@ namespace LanriRex
                 bool isHeightMinimum = GetThumbHeight();
                 // The drawn thumb is HEIGHT_DELTA taller than the computed height unless it sits
                 // at the floor, so 20 px draws as 27 and 12 stays 12. The hit rectangle in
-                // MouseDown uses the undrawn height.
+                // MouseDown uses the same drawn height, up to the down arrow that covers it.
                 int nHeight = m_moThumbHeight + (isHeightMinimum ? 0 : HEIGHT_DELTA);
                 if (m_moMouseHover)
                     e.Graphics.DrawImage(ThumbMiddleImage_Hover, 1, nTop, this.Width - 2, nHeight);
@@ -602,14 +604,14 @@ namespace LanriRex
                 // Hit testing uses the current cursor position rather than e.Location. The outer
                 // strip limits clicks to the thumb's column.
                 Point pt = this.PointToClient(System.Windows.Forms.Cursor.Position);
-                GetThumbHeight();
+                bool isHeightMinimum = GetThumbHeight();
                 int nTop = m_moValue;
 
                 nTop += UpArrowImage.Height;
                 System.Drawing.Rectangle recThumb_Full_Height = new System.Drawing.Rectangle(new System.Drawing.Point(1, 0), new System.Drawing.Size(ThumbMiddleImage.Width, this.Height));
                 if (recThumb_Full_Height.Contains(pt))
                 {
-                    System.Drawing.Rectangle recThumb = new System.Drawing.Rectangle(new System.Drawing.Point(1, nTop), new System.Drawing.Size(ThumbMiddleImage.Width, m_moThumbHeight));
+                    System.Drawing.Rectangle recThumb = new System.Drawing.Rectangle(new System.Drawing.Point(1, nTop), new System.Drawing.Size(ThumbMiddleImage.Width, Math.Min(m_moThumbHeight + (isHeightMinimum ? 0 : HEIGHT_DELTA), UpArrowImage.Height + m_moTrackHeight - nTop)));
                     if (recThumb.Contains(pt))
                     {
                         // Remembers where inside the thumb the press landed, so dragging doesn't
@@ -650,7 +652,7 @@ namespace LanriRex
                                 // A click on the bare track raises one scroll now and starts the
                                 // timer for repeats. The interval is never set here, so it stays
                                 // at the timer's default.
-                                if (e.Y > m_moValue)
+                                if (e.Y > nTop)
                                 {
                                     if ((!IsMaximum) && (OnScrollBar_Bottom != null))
                                     {
@@ -659,7 +661,7 @@ namespace LanriRex
                                         timerThumbDown.Enabled = true;
                                     }
                                 }
-                                else if (e.Y < m_moValue)
+                                else if (e.Y < nTop)
                                 {
                                     if ((!IsMinimum) && (OnScrollBar_Top != null))
                                     {
@@ -761,10 +763,10 @@ namespace LanriRex
                     else
                         m_moValue = locationY - (UpArrowImage.Height + nClickPt);
 
-                    // DoEvents can re-enter mouse handlers before Invalidate and before the host
-                    // is notified.
-                    Application.DoEvents();
+                    // Repaints now without pumping messages, so no mouse handler re-enters
+                    // before the host is notified.
                     this.Invalidate();
+                    this.Update();
                     if (OnScrollBar_MouseMove != null)
                         OnScrollBar_MouseMove(sender, e);
                 }
