@@ -4,8 +4,8 @@ using System.Runtime.Serialization;
 namespace LanriRex
 {
 	/// <summary>
-	/// Resolves every serialized type name against the running assembly, whatever assembly name is
-	/// recorded. Type.GetType returns null when the type is not found.
+	/// The hash files hold only tables of strings, so only Hashtable and Hashtable[] are bound, to
+	/// the running framework's types whatever assembly name is recorded; any other type is refused.
 	/// </summary>
 	internal sealed class AllowAllAssemblyVersionsDeserializationBinder : SerializationBinder
 	{
@@ -13,7 +13,9 @@ namespace LanriRex
 		{
 			Type typeToDeserialize = null;
 
-			string currentAssembly = System.Reflection.Assembly.GetExecutingAssembly().FullName;
+			if (typeName != typeof(System.Collections.Hashtable).FullName && typeName != typeof(System.Collections.Hashtable[]).FullName)
+				throw new SerializationException(typeName);
+			string currentAssembly = typeof(System.Collections.Hashtable).Assembly.FullName;
 			assemblyName = currentAssembly;
 			typeToDeserialize = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 

@@ -44,9 +44,10 @@ namespace LanriRex
         {
             get
             {
+                // The hosted item is the control added last; the close button comes first.
                 if (this.Controls.Count > 0)
                 {
-                    return this.Controls[0];
+                    return this.Controls[this.Controls.Count - 1];
                 }
 
                 return null;

@@ -35,6 +35,11 @@ namespace LanriRex
 				{
 					components.Dispose();
 				}
+				// The colour drop-down is set by hand, so the drop-down button does not dispose it.
+				if (m_ColorDropDown != null)
+				{
+					m_ColorDropDown.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}

@@ -277,12 +277,13 @@ namespace LanriRex
                 {
                     string fileShortName = Path.GetFileName(fileName);
                     // Only files whose name holds "_" + book + "." are searched. For example,
-                    // topic "John 3" matches "X_John.idx" but not "X_Johnny.idx".
+                    // topic "John 3" matches "X_John.idxz" but not "X_Johnny.idxz".
                     if (fileShortName.Contains("_" + bookName + "."))
                     {
                         string ext = Path.GetExtension(fileName);
-                        // The extension test ignores case, and any other extension is skipped.
-                        if (ext.ToLower() == ".idx")
+                        // The extension test ignores case; only the index files are searched:
+                        // .idxz in Data\COM, .pidxz in Data\PRI\COM.
+                        if (ext.ToLower() == (privateLibrary ? ".pidxz" : ".idxz"))
                         {
                             BlockManager.SearchTopicInAllComparisonInfos(fileName, topic, ref comSearchBlock);
                         }

@@ -6,7 +6,6 @@ using System.Collections;
 using Microsoft.Win32;
 
 using System.Security.Cryptography;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace LanriRex
@@ -306,7 +305,7 @@ namespace LanriRex
                         try
                         {
                             BinaryFormatter bf = new BinaryFormatter();
-                            bf.Binder = new HashTableDeserializationBinder();
+                            bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
                             m_Hashtable = (Hashtable[])bf.Deserialize(fs);  
                         }
                         finally
@@ -331,7 +330,7 @@ namespace LanriRex
                                 try
                                 {
                                     BinaryFormatter bf = new BinaryFormatter();
-                                    bf.Binder = new HashTableDeserializationBinder();
+                                    bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
                                     m_Hashtable[index] = (Hashtable)bf.Deserialize(fs);
                                 }
                                 finally
@@ -347,7 +346,7 @@ namespace LanriRex
                                     try
                                     {
                                         BinaryFormatter bf = new BinaryFormatter();
-                                        bf.Binder = new HashTableDeserializationBinder();
+                                        bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
                                         m_Hashtable[index] = (Hashtable)bf.Deserialize(fs);
                                     }
                                     finally
@@ -385,7 +384,7 @@ namespace LanriRex
                             try
                             {
                                 BinaryFormatter bf = new BinaryFormatter();
-                                bf.Binder = new HashTableDeserializationBinder();
+                                bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
                                 m_Hashtable[index] = (Hashtable)bf.Deserialize(fs);
                             }
                             finally
@@ -401,7 +400,7 @@ namespace LanriRex
                                 try
                                 {
                                     BinaryFormatter bf = new BinaryFormatter();
-                                    bf.Binder = new HashTableDeserializationBinder();
+                                    bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
                                     m_Hashtable[index] = (Hashtable)bf.Deserialize(fs);  
                                 }
                                 finally
@@ -427,7 +426,7 @@ namespace LanriRex
                     try
                     {
                         BinaryFormatter bf = new BinaryFormatter();
-                        bf.Binder = new HashTableDeserializationBinder();
+                        bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
                         m_Hashtable = (Hashtable[])bf.Deserialize(fs);
                     }
                     finally
@@ -453,7 +452,7 @@ namespace LanriRex
                         try
                         {
                             BinaryFormatter bf = new BinaryFormatter();
-                            bf.Binder = new HashTableDeserializationBinder();
+                            bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
                             m_Hashtable[i] =(Hashtable) bf.Deserialize(fs);                            
                         }
                         finally
@@ -648,21 +647,6 @@ namespace LanriRex
             return -1;
         }
         #endregion
-    }
-    /// <summary>
-    /// The hash files hold only tables of string keys and values, so only Hashtable and
-    /// Hashtable[] are bound, whatever assembly version is recorded; any other type is refused.
-    /// </summary>
-    internal sealed class HashTableDeserializationBinder : SerializationBinder
-    {
-        public override Type BindToType(string assemblyName, string typeName)
-        {
-            if (typeName == typeof(Hashtable).FullName || typeName == typeof(Hashtable[]).FullName)
-            {
-                return Type.GetType(typeName);
-            }
-            throw new SerializationException(typeName);
-        }
     }
     class ResourceStore
     {

@@ -361,9 +361,9 @@ namespace LanriRex
                     if (fileName.Contains("_" + _topic + "."))
                     {
                         ext = System.IO.Path.GetExtension(item);
-                        // The extension is compared in lower case, so only files with this exact
-                        // extension are searched.
-                        if (ext.ToLower() == ".idx")
+                        // The extension is compared in lower case, so only the index files are
+                        // searched: .idxz in Data\INT, .pidxz in Data\PRI\INT.
+                        if (ext.ToLower() == (privateLibrary ? ".pidxz" : ".idxz"))
                         {
                            BlockManager.SearchTopicInAllInterpretationInfos(item, topic, ref intSearchBlock);
                         }

@@ -17,6 +17,11 @@ namespace LanriRex
             {
                 components.Dispose();
             }
+            // The version drop-down is set by hand, so the drop-down button does not dispose it.
+            if (disposing && (m_BibleVersionDropDown != null))
+            {
+                m_BibleVersionDropDown.Dispose();
+            }
             base.Dispose(disposing);
         }
 

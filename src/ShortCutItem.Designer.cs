@@ -17,6 +17,10 @@ namespace LanriRex
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                m_Pen.Dispose();
+            }
             base.Dispose(disposing);
         }
 
