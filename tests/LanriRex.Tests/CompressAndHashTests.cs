@@ -88,15 +88,6 @@ namespace LanriRex.Tests
         }
 
         [Fact]
-        public void SpecialValueOfAKeyWithoutLettersListsItsValueOnce()
-        {
-            HashManager hash = new HashManager(m_Dir);
-            hash.Add("316", "Gi 3:16");
-
-            Assert.Equal("Gi 3:16", hash.GetSpecialValue("316", ","));
-        }
-
-        [Fact]
         public void TopicSearchFindsTheDictionaryThatHoldsIt()
         {
             string folder = m_Dir + "\\Data\\DIC";

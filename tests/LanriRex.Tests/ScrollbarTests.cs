@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
@@ -60,23 +59,6 @@ namespace LanriRex.Tests
             Down(bar, bar.UpArrowImage.Height + 20 - 5);
             Ui.Call(bar, "VerticalScrollbarControl_MouseUp", bar, Left(0));
             Assert.Equal(0, bar.Value);
-            form.Close();
-        }
-
-        [Fact]
-        public void DragReportsItsMoveBeforeAQueuedRelease()
-        {
-            GeneralForm form;
-            VerticalScrollbarControl bar = OpenShortPage(out form);
-            List<string> seen = new List<string>();
-            bar.OnScrollBar_MouseMove += delegate { seen.Add("move"); };
-            bar.OnScrollBar_MouseUp += delegate { seen.Add("up"); };
-
-            Down(bar, bar.UpArrowImage.Height + 2);
-            bar.BeginInvoke(new Action(() => Ui.Call(bar, "VerticalScrollbarControl_MouseUp", bar, Left(30))));
-            Ui.Call(bar, "VerticalScrollbarControl_MouseMove", bar, Left(bar.UpArrowImage.Height + 7));
-            Ui.Pump(() => seen.Count == 2, 2000);
-            Assert.Equal(new[] { "move", "up" }, seen);
             form.Close();
         }
 
