@@ -264,19 +264,25 @@ namespace LanriRex
                     txt = EncDecManager.DeobfuscateSISO(txt);
                     dataFile = System.IO.Path.GetDirectoryName(fileName) + "\\" + name + ".html";
                     System.IO.File.WriteAllText(dataFile, txt);
-                    switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                    try
                     {
-                        case TypeAndStore.EXPORT_TYPE.WORD:
-                            rt = ExportManager.ConvertToWord(dataFile, fileNamePath, pageSize);
-                            break;
-                        case TypeAndStore.EXPORT_TYPE.PDF:
-                            rt = ExportManager.ConvertToPdf(dataFile, fileNamePath, pageSize);
-                            break;
-                        case TypeAndStore.EXPORT_TYPE.HTML:
-                            rt = ExportManager.ConvertToHtml(dataFile, fileNamePath, pageSize);
-                            break;
+                        switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                        {
+                            case TypeAndStore.EXPORT_TYPE.WORD:
+                                rt = ExportManager.ConvertToWord(dataFile, fileNamePath, pageSize);
+                                break;
+                            case TypeAndStore.EXPORT_TYPE.PDF:
+                                rt = ExportManager.ConvertToPdf(dataFile, fileNamePath, pageSize);
+                                break;
+                            case TypeAndStore.EXPORT_TYPE.HTML:
+                                rt = ExportManager.ConvertToHtml(dataFile, fileNamePath, pageSize);
+                                break;
+                        }
                     }
-                    System.IO.File.Delete(dataFile);
+                    finally
+                    {
+                        System.IO.File.Delete(dataFile);
+                    }
                 }
             }
             catch

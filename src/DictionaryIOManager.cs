@@ -564,21 +564,26 @@ namespace LanriRex
 
                     // An unknown export type matches no case, so the method returns false but the
                     // temporary file is still deleted.
-                    switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                    try
                     {
-                        case TypeAndStore.EXPORT_TYPE.WORD:
-                            result = ExportManager.ConvertToWord(sPath, fileNamePath, pageSize);
-                            break;
-                        case TypeAndStore.EXPORT_TYPE.PDF:
-                            result = ExportManager.ConvertToPdf(sPath, fileNamePath, pageSize);
-                            break;
-                        case TypeAndStore.EXPORT_TYPE.HTML:
-                            result = ExportManager.ConvertToHtml(sPath, fileNamePath, pageSize);
-                            break;
+                        switch ((TypeAndStore.EXPORT_TYPE)exportType)
+                        {
+                            case TypeAndStore.EXPORT_TYPE.WORD:
+                                result = ExportManager.ConvertToWord(sPath, fileNamePath, pageSize);
+                                break;
+                            case TypeAndStore.EXPORT_TYPE.PDF:
+                                result = ExportManager.ConvertToPdf(sPath, fileNamePath, pageSize);
+                                break;
+                            case TypeAndStore.EXPORT_TYPE.HTML:
+                                result = ExportManager.ConvertToHtml(sPath, fileNamePath, pageSize);
+                                break;
+                        }
                     }
-                    // When a conversion throws, this delete is skipped and the temporary HTML file
-                    // is left behind.
-                    File.Delete(sPath);
+                    finally
+                    {
+                        // Also when a conversion throws, the temporary HTML file is removed.
+                        File.Delete(sPath);
+                    }
                 }
             }
             catch { }

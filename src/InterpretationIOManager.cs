@@ -550,25 +550,30 @@ namespace LanriRex
                     iFile = Path.GetDirectoryName(decFile) + "\\" + name + ".html";
                     File.WriteAllText(iFile, contents);
 
-                    #region Switch Export Files
-                    // An exportType outside WORD, PDF and HTML leaves result false but still
-                    // deletes the temporary file.
-                    switch ((EXPORT_TYPE)exportType)
+                    try
                     {
-                        case EXPORT_TYPE.WORD:
-                            result = ExportManager.ConvertToWord(iFile, fileNamePath, pageSize);
-                            break;
-                        case EXPORT_TYPE.PDF:
-                            result = ExportManager.ConvertToPdf(iFile, fileNamePath, pageSize);
-                            break;
-                        case EXPORT_TYPE.HTML:
-                            result = ExportManager.ConvertToHtml(iFile, fileNamePath, pageSize);
-                            break;
+                        #region Switch Export Files
+                        // An exportType outside WORD, PDF and HTML leaves result false but still
+                        // deletes the temporary file.
+                        switch ((EXPORT_TYPE)exportType)
+                        {
+                            case EXPORT_TYPE.WORD:
+                                result = ExportManager.ConvertToWord(iFile, fileNamePath, pageSize);
+                                break;
+                            case EXPORT_TYPE.PDF:
+                                result = ExportManager.ConvertToPdf(iFile, fileNamePath, pageSize);
+                                break;
+                            case EXPORT_TYPE.HTML:
+                                result = ExportManager.ConvertToHtml(iFile, fileNamePath, pageSize);
+                                break;
+                        }
+                        #endregion
                     }
-                    #endregion
-                    // The temporary html is not deleted if a converter throws, because the catch
-                    // skips this line.
-                    File.Delete(iFile);
+                    finally
+                    {
+                        // The temporary html is deleted also when a converter throws.
+                        File.Delete(iFile);
+                    }
                 }
             }
             catch { }
