@@ -38,12 +38,12 @@ namespace LanriRex
         /// <summary>
         /// Set only when the left button goes down inside the thumb; cleared on MouseUp.
         /// </summary>
-        private bool m_moThumbForward;
+        private bool m_moThumbDown;
         private bool m_moThumbDragging;
         /// <summary>
         /// Smallest thumb width in pixels, whatever LargeChange and Maximum give.
         /// </summary>
-        private const int WIDTH_MAXIMUM = 16;
+        private const int WIDTH_MINIMUM = 16;
         public EventHandler OnScrollBar_ValueChanged;
         public EventHandler OnScrollBar_MouseOver;
 
@@ -127,9 +127,9 @@ namespace LanriRex
             }
             // The lower bound is applied last, so it wins even when the channel is narrower than
             // 16 pixels.
-            if (nWidthThumb < WIDTH_MAXIMUM)
+            if (nWidthThumb < WIDTH_MINIMUM)
             {
-                nWidthThumb = WIDTH_MAXIMUM;
+                nWidthThumb = WIDTH_MINIMUM;
             }
             int nLocationX = this.m_moThumbLeft;
             nLocationX = nLocationX + BackArrowImage.Width;
@@ -264,29 +264,29 @@ namespace LanriRex
                 // The value is stored as given, with no clamping to Minimum or Maximum, and
                 // ValueChanged is raised even when it is unchanged.
                 this.m_moValue = value;
-                int nCenterHeight = this.Width - (this.BackArrowImage.Width + this.ForwardArrowImage.Width);
-                int nHeightThumb = this.LargeChange * nCenterHeight / this.Maximum;
-                if (nHeightThumb > nCenterHeight)
+                int nCenterWidth = this.Width - (this.BackArrowImage.Width + this.ForwardArrowImage.Width);
+                int nWidthThumb = this.LargeChange * nCenterWidth / this.Maximum;
+                if (nWidthThumb > nCenterWidth)
                 {
-                    nHeightThumb = nCenterHeight;
+                    nWidthThumb = nCenterWidth;
                 }
-                if (nHeightThumb < WIDTH_MAXIMUM)
+                if (nWidthThumb < WIDTH_MINIMUM)
                 {
-                    nHeightThumb = WIDTH_MAXIMUM;
+                    nWidthThumb = WIDTH_MINIMUM;
                 }
                 // Free travel of the thumb in pixels. Example: channel 168, thumb 16 gives 152.
-                int nThumbEnabledHeight = nCenterHeight - nHeightThumb;
+                int nThumbEnabledWidth = nCenterWidth - nWidthThumb;
                 int nNumberTop = this.Maximum - this.Minimum - this.LargeChange;
                 float floatThumbPager = 0;
                 // When the range equals exactly one page, the thumb stays at the left edge instead
                 // of dividing by zero.
                 if (nNumberTop != 0)
                 {
-                    floatThumbPager = (float)(this.m_moValue - this.Minimum) / (float)nNumberTop;
+                    floatThumbPager = (float)(this.m_moValue - this.Minimum) / nNumberTop;
                 }
                 // Example: Maximum 100, Minimum 0, LargeChange 10 gives 90; value 45 gives 0.5,
                 // and 0.5 * 152 puts the thumb at pixel 76. Value runs from Minimum.
-                float floatThumbLocation = floatThumbPager * nThumbEnabledHeight;
+                float floatThumbLocation = floatThumbPager * nThumbEnabledWidth;
                 this.m_moThumbLeft = (int)floatThumbLocation;
                 if (OnScrollBar_ValueChanged != null)
                 {
@@ -428,9 +428,9 @@ namespace LanriRex
                 {
                     nWidthThumb = nCenterWidth;
                 }
-                if (nWidthThumb < WIDTH_MAXIMUM)
+                if (nWidthThumb < WIDTH_MINIMUM)
                 {
-                    nWidthThumb = WIDTH_MAXIMUM;
+                    nWidthThumb = WIDTH_MINIMUM;
                 }
                 int nLocationX = this.m_moThumbLeft;
                 nLocationX = nLocationX + BackArrowImage.Width;
@@ -441,7 +441,7 @@ namespace LanriRex
                     // Remember where inside the thumb the press landed; MoveThumb subtracts it
                     // from each drag position.
                     m_nClickPoint = p.X - nLocationX;
-                    m_moThumbForward = true;
+                    m_moThumbDown = true;
                 }
                 else
                 {
@@ -470,7 +470,7 @@ namespace LanriRex
                                 // Converts pixels back to a value, truncated. Example: thumb at 76
                                 // of 152 travel with Maximum 100 and LargeChange 10 gives 0.5 * 90
                                 // = 45.
-                                float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
+                                float floatThumbPager = (float)this.m_moThumbLeft / nThumbEnabledWidth;
                                 float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
                                 this.m_moValue = this.Minimum + (int)floatChildPager;
                                 if (OnScrollBar_ValueChanged != null)
@@ -505,7 +505,7 @@ namespace LanriRex
                                         this.m_moThumbLeft = this.m_moThumbLeft + this.SmallChange;
                                     }
                                     
-                                    float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
+                                    float floatThumbPager = (float)this.m_moThumbLeft / nThumbEnabledWidth;
                                     float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
                                     this.m_moValue = this.Minimum + (int)floatChildPager;
 
@@ -529,7 +529,7 @@ namespace LanriRex
             {
                 // Dragging latches once a move follows a press on the thumb and stays on until
                 // MouseUp.
-                if (m_moThumbForward)
+                if (m_moThumbDown)
                 {
                     m_moThumbDragging = true;
                 }
@@ -550,7 +550,7 @@ namespace LanriRex
         
         void HorizontalScrollbarControl_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            this.m_moThumbForward = false;
+            this.m_moThumbDown = false;
             this.m_moThumbDragging = false;
         }
 
@@ -574,9 +574,9 @@ namespace LanriRex
                 {
                     nWidthThumb = nCenterWidth;
                 }
-                if (nWidthThumb < WIDTH_MAXIMUM)
+                if (nWidthThumb < WIDTH_MINIMUM)
                 {
-                    nWidthThumb = WIDTH_MAXIMUM;
+                    nWidthThumb = WIDTH_MINIMUM;
                 }
                     int nNumberTop = this.Maximum - this.Minimum - this.LargeChange;
                     if (nNumberTop > 0)
@@ -593,7 +593,7 @@ namespace LanriRex
                                 this.m_moThumbLeft = this.m_moThumbLeft - this.SmallChange;
                             }
 
-                            float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
+                            float floatThumbPager = (float)this.m_moThumbLeft / nThumbEnabledWidth;
                             float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
                             this.m_moValue = this.Minimum + (int)floatChildPager;
                             if (OnScrollBar_ValueChanged != null)
@@ -617,9 +617,9 @@ namespace LanriRex
                 {
                     nWidthThumb = nCenterWidth;
                 }
-                if (nWidthThumb < WIDTH_MAXIMUM)
+                if (nWidthThumb < WIDTH_MINIMUM)
                 {
-                    nWidthThumb = WIDTH_MAXIMUM;
+                    nWidthThumb = WIDTH_MINIMUM;
                 }
                     int nNumberTop = this.Maximum - this.Minimum - this.LargeChange;
                     if (nNumberTop > 0)
@@ -636,7 +636,7 @@ namespace LanriRex
                                 this.m_moThumbLeft = this.m_moThumbLeft + this.SmallChange;
                             }
 
-                            float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
+                            float floatThumbPager = (float)this.m_moThumbLeft / nThumbEnabledWidth;
                             float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
                             this.m_moValue = this.Minimum + (int)floatChildPager;
 
@@ -664,19 +664,17 @@ namespace LanriRex
             {
                 nWidthThumb = nCenterWidth;
             }
-            if (nWidthThumb < WIDTH_MAXIMUM)
+            if (nWidthThumb < WIDTH_MINIMUM)
             {
-                nWidthThumb = WIDTH_MAXIMUM;
+                nWidthThumb = WIDTH_MINIMUM;
             }
             int nThumbEnabledWidth = nCenterWidth - nWidthThumb;
 
-            int nClickPoint = this.m_nClickPoint;
-
-            if (this.m_moThumbForward && nNumberTop > 0 && nThumbEnabledWidth > 0 )
+            if (this.m_moThumbDown && nNumberTop > 0 && nThumbEnabledWidth > 0 )
             {
                 // Client x minus the arrow width and the grab offset gives the thumb left edge in
                 // channel coordinates; the result is clamped to 0 through nThumbEnabledWidth.
-                int nNewLocation = ((locationX - (this.BackArrowImage.Width + nClickPoint)));
+                int nNewLocation = ((locationX - (this.BackArrowImage.Width + this.m_nClickPoint)));
                 if (nNewLocation < 0)
                 {
                     this.m_moThumbLeft = nNewLocation = 0;
@@ -687,10 +685,10 @@ namespace LanriRex
                 }
                 else
                 {
-                    this.m_moThumbLeft = (locationX - (this.BackArrowImage.Width + nClickPoint));
+                    this.m_moThumbLeft = (locationX - (this.BackArrowImage.Width + this.m_nClickPoint));
                 }
 
-                float floatThumbPager = (float)this.m_moThumbLeft / (float)nThumbEnabledWidth;
+                float floatThumbPager = (float)this.m_moThumbLeft / nThumbEnabledWidth;
                 float floatChildPager = (floatThumbPager * (this.Maximum - this.Minimum - this.LargeChange));
 
                 this.m_moValue = this.Minimum + (int)floatChildPager;
@@ -712,9 +710,9 @@ namespace LanriRex
             {
                 nWidthThumb = nCenterWidth;
             }
-            if (nWidthThumb < WIDTH_MAXIMUM)
+            if (nWidthThumb < WIDTH_MINIMUM)
             {
-                nWidthThumb = WIDTH_MAXIMUM;
+                nWidthThumb = WIDTH_MINIMUM;
             }
             return nWidthThumb;
         }

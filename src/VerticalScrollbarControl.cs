@@ -100,7 +100,7 @@ namespace LanriRex
             this.ResumeLayout(false);
         }
 
-        const int HEIGHT_MAXIMUM = 12;
+        const int HEIGHT_MINIMUM = 12;
         const int HEIGHT_DELTA = 7;
         public VerticalScrollbarControl()
         {
@@ -154,14 +154,14 @@ namespace LanriRex
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
             e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
-            using (System.Drawing.Brush m_brushChannel_Left = new System.Drawing.SolidBrush(m_moChannelColor))
-            using (System.Drawing.Brush m_brushChannel_Right = new System.Drawing.SolidBrush(System.Drawing.Color.White))
+            using (System.Drawing.Brush brushChannel = new System.Drawing.SolidBrush(m_moChannelColor))
+            using (System.Drawing.Brush brushEdge = new System.Drawing.SolidBrush(System.Drawing.Color.White))
             {
                 // The channel is drawn with 1 px white edges and a coloured middle. These fills run
                 // past the track under the down arrow, which is drawn last and covers them.
-                e.Graphics.FillRectangle(m_brushChannel_Right, new Rectangle(0, UpArrowImage.Height, 1, this.Height - DownArrowImage.Height));
-                e.Graphics.FillRectangle(m_brushChannel_Right, new Rectangle(this.Width - 1, UpArrowImage.Height, 1, this.Height - DownArrowImage.Height));
-                e.Graphics.FillRectangle(m_brushChannel_Left, new Rectangle(1, UpArrowImage.Height, this.Width - 2, this.Height - DownArrowImage.Height));
+                e.Graphics.FillRectangle(brushEdge, new Rectangle(0, UpArrowImage.Height, 1, this.Height - DownArrowImage.Height));
+                e.Graphics.FillRectangle(brushEdge, new Rectangle(this.Width - 1, UpArrowImage.Height, 1, this.Height - DownArrowImage.Height));
+                e.Graphics.FillRectangle(brushChannel, new Rectangle(1, UpArrowImage.Height, this.Width - 2, this.Height - DownArrowImage.Height));
             }
 
 
@@ -637,8 +637,8 @@ namespace LanriRex
                         {
                             // The down arrow is assumed to start right after the track and to be
                             // the same size as the up arrow.
-                            Rectangle recTopArrow2 = new Rectangle(new System.Drawing.Point(1, UpArrowImage.Height + m_moTrackHeight), new System.Drawing.Size(UpArrowImage.Width, UpArrowImage.Height));
-                            if (recTopArrow2.Contains(pt))
+                            Rectangle recBottomArrow = new Rectangle(new System.Drawing.Point(1, UpArrowImage.Height + m_moTrackHeight), new System.Drawing.Size(UpArrowImage.Width, UpArrowImage.Height));
+                            if (recBottomArrow.Contains(pt))
                             {
                                 if ((!IsMaximum) && (OnScrollBar_Bottom != null))
                                 {
@@ -746,22 +746,20 @@ namespace LanriRex
             if (m_moThumbDown)
             {
                 int nMaxMin = Maximum - Minimum;
-                int nMaxThump = m_moTrackHeight - m_moThumbHeight;
+                int nMaxThumb = m_moTrackHeight - m_moThumbHeight;
                 // Does nothing when the thumb fills the track or when Maximum is not above
                 // Minimum. It writes the field directly, bypassing the Value setter.
-                if (nMaxThump > 0 && nMaxMin > 0)
+                if (nMaxThumb > 0 && nMaxMin > 0)
                 {
-                    int nClickPt = m_nClickPoint;
-
                     // Keeps the grab point under the cursor. With a 17 px arrow, a grab offset of
                     // 5 and the mouse at y 100, the thumb top becomes 78. The result is clamped to
                     // 0..track-thumb.
-                    int nHeightShift = locationY - (UpArrowImage.Height + nClickPt);
+                    int nHeightShift = locationY - (UpArrowImage.Height + m_nClickPoint);
                     if (nHeightShift < 0) m_moValue = 0;
-                    else if (nHeightShift > nMaxThump)
-                        m_moValue = nMaxThump;
+                    else if (nHeightShift > nMaxThumb)
+                        m_moValue = nMaxThumb;
                     else
-                        m_moValue = locationY - (UpArrowImage.Height + nClickPt);
+                        m_moValue = locationY - (UpArrowImage.Height + m_nClickPoint);
 
                     // Repaints now without pumping messages, so no mouse handler re-enters
                     // before the host is notified.
@@ -783,17 +781,17 @@ namespace LanriRex
         {
             bool bIsMinimum = false;
             m_moTrackHeight = this.Height - (UpArrowImage.Height + DownArrowImage.Height);
-            float m_nLargeChangeF = (float)LargeChange / (float)Maximum * m_moTrackHeight;
-            m_nLargeChangeF = 100 * m_nLargeChangeF / m_moZoom;
+            float fThumbHeight = (float)LargeChange / Maximum * m_moTrackHeight;
+            fThumbHeight = 100 * fThumbHeight / m_moZoom;
 
-            // The thumb is never taller than the track and never shorter than HEIGHT_MAXIMUM. Only
+            // The thumb is never taller than the track and never shorter than HEIGHT_MINIMUM. Only
             // the raise to that floor returns true.
-            m_moThumbHeight = (int)m_nLargeChangeF;
+            m_moThumbHeight = (int)fThumbHeight;
             if (m_moThumbHeight > m_moTrackHeight)
                 m_moThumbHeight = m_moTrackHeight;
-            else if (m_moThumbHeight < HEIGHT_MAXIMUM)
+            else if (m_moThumbHeight < HEIGHT_MINIMUM)
             {
-                m_moThumbHeight = HEIGHT_MAXIMUM;
+                m_moThumbHeight = HEIGHT_MINIMUM;
                 bIsMinimum = true;
             }
             return bIsMinimum;
