@@ -248,10 +248,10 @@ namespace LanriRex
             int count = this.Controls.Count;
             // Items stack by child count, so this assumes every child has the same height as item
             // and none was removed; e.g. the third 26-pixel item goes to y = 2 × (26 + 4) + 4 =
-            // 64. RIGHT_POS serves as both gap and top margin.
-            item.Location = new Point(LEFT_POS, count * (item.Height + RIGHT_POS) + RIGHT_POS);
-            // Width minus 12 leaves the 8-pixel left offset and a 4-pixel right margin.
-            item.Size = new Size(this.Width - 12, item.Height);
+            // 64. TOP_POS serves as both gap and top margin.
+            item.Location = new Point(LEFT_POS, count * (item.Height + TOP_POS) + TOP_POS);
+            // The width leaves the 8-pixel left offset and a 4-pixel right margin.
+            item.Size = new Size(this.Width - (LEFT_POS + RIGHT_POS), item.Height);
             item.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.Controls.Add(item);
         }
