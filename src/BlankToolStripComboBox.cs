@@ -127,7 +127,7 @@ namespace LanriRex
         {
             // 256 is WM_KEYDOWN and 260 is WM_SYSKEYDOWN; the second is needed for combinations
             // sent as system keys, such as those with Alt.
-            if (msg.Msg == 256 || msg.Msg == 260)
+            if (msg.Msg == Win32.WM_KEYDOWN || msg.Msg == Win32.WM_SYSKEYDOWN)
             {
                 // keyData holds the key together with all modifiers, so each case matches that
                 // exact combination only; Ctrl+Shift+W does not fall into the Ctrl+W case.
