@@ -179,14 +179,14 @@ namespace LanriRex
                 // Value format: BookName : chapter : verse (- verse). Events are attached before
                 // OpenViewer. The viewer is added only if OpenViewer returns true; otherwise the
                 // form stays empty.
-                BibleDocumentViewer mSeeMoreViewer = new BibleDocumentViewer();
-                mSeeMoreViewer.LeftBlankVisible = false;
-                mSeeMoreViewer.OpenWindowType = WindowStyle.Full;
-                mSeeMoreViewer.Dock = DockStyle.Fill;
-                AddEventToControl(mSeeMoreViewer);
-                mSeeMoreViewer.Zoom = RegistryManager.GetBibleZoom();
-                if (mSeeMoreViewer.OpenViewer(value, false, false, true, false, true, false))
-                    this.Controls.Add(mSeeMoreViewer);
+                BibleDocumentViewer bibleViewer = new BibleDocumentViewer();
+                bibleViewer.LeftBlankVisible = false;
+                bibleViewer.OpenWindowType = WindowStyle.Full;
+                bibleViewer.Dock = DockStyle.Fill;
+                AddEventToControl(bibleViewer);
+                bibleViewer.Zoom = RegistryManager.GetBibleZoom();
+                if (bibleViewer.OpenViewer(value, false, false, true, false, true, false))
+                    this.Controls.Add(bibleViewer);
             }
         }
         private void FullScreenForm_FormClosed(object sender, FormClosedEventArgs e)
@@ -211,13 +211,13 @@ namespace LanriRex
             Control ctrl = (Control)sender;
             if (ctrl is BibleDocumentViewer)
             {
-                BibleDocumentViewer man = (BibleDocumentViewer)ctrl;
-                string commandText = man.DocumentUrl;
+                BibleDocumentViewer bibleDoc = (BibleDocumentViewer)ctrl;
+                string commandText = bibleDoc.DocumentUrl;
                 int w = commandText.IndexOf(" ");
                 if (w > 0)
                     commandText = commandText.Substring(0, w);
-                string text = commandText + " " + man.CurrentUrl.ToString();
-                man.OpenViewer(text, true, man.PrivateLibrary, true, false, man.ShowTitle, man.LineByLine);
+                string text = commandText + " " + bibleDoc.CurrentUrl.ToString();
+                bibleDoc.OpenViewer(text, true, bibleDoc.PrivateLibrary, true, false, bibleDoc.ShowTitle, bibleDoc.LineByLine);
             }
             else if (ctrl is LibraryDocumentViewer)
             {

@@ -193,27 +193,27 @@ namespace LanriRex
             {
                 // Write-only: every assignment builds a fresh Bible viewer, and it is added to the
                 // panel only if OpenViewer reports success; otherwise it is disposed.
-                BibleDocumentViewer btnBook = new BibleDocumentViewer();
+                BibleDocumentViewer bibleViewer = new BibleDocumentViewer();
 
-                btnBook.LeftBlankVisible = false;
-                btnBook.OpenWindowType = 2;
-                btnBook.Dock = DockStyle.Fill;
-                btnBook.Zoom = RegistryManager.GetBibleZoom();
-                btnBook.OnWindow_Scroll += new EventHandler(this.Window_Scroll);
-                btnBook.OnBody_Escape += new EventHandler(this.Body_Escape);
+                bibleViewer.LeftBlankVisible = false;
+                bibleViewer.OpenWindowType = 2;
+                bibleViewer.Dock = DockStyle.Fill;
+                bibleViewer.Zoom = RegistryManager.GetBibleZoom();
+                bibleViewer.OnWindow_Scroll += new EventHandler(this.Window_Scroll);
+                bibleViewer.OnBody_Escape += new EventHandler(this.Body_Escape);
 
                 bool pri = false;
                 // Functions.GetAddressShortWithLibAndPri also sets pri through the ref argument,
                 // which is then passed on to OpenViewer.
-                string addess = Functions.GetAddressShortWithLibAndPri(value, ref pri);
+                string address = Functions.GetAddressShortWithLibAndPri(value, ref pri);
 
-                if (btnBook.OpenViewer(addess, false, pri, true, false, true, false) == true)
+                if (bibleViewer.OpenViewer(address, false, pri, true, false, true, false) == true)
                 {
-                    this.pnlBackground.Controls.Add(btnBook);
+                    this.pnlBackground.Controls.Add(bibleViewer);
                 }
                 else
                 {
-                    btnBook.Dispose();
+                    bibleViewer.Dispose();
                 }
             }
         }

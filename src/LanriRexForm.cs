@@ -241,13 +241,13 @@ namespace LanriRex
                 // a leading one. With version index "ABC" and command text "ABC_Gen 1:1", the
                 // short address is "Gen 1:1".
                 string addressShort = commandText.Replace(versionIndex + "_", "");
-                InterpretationIOManager interpretationIOManagermanager = new InterpretationIOManager(m_CurrentDirectory);
+                InterpretationIOManager interpretationIOManager = new InterpretationIOManager(m_CurrentDirectory);
 
                 bool isLib = false;
                 // The version index is rewritten here and isLib is set through ref. Both must come
                 // from this call before ReadBible, which uses them together to choose the source.
                 versionIndex = Functions.GetAddressShortWithLibAndPri(versionIndex, ref isLib);
-                string bibleHtml = interpretationIOManagermanager.ReadBible(isLib, versionIndex, addressShort);
+                string bibleHtml = interpretationIOManager.ReadBible(isLib, versionIndex, addressShort);
 
                 // An empty result leaves the clipboard untouched, so a failed lookup never wipes
                 // what the user copied before.
@@ -288,10 +288,10 @@ namespace LanriRex
         {
             if (command.Length > 0)
             {
-                using (GeneralForm fullScreenForm = new GeneralForm())
+                using (GeneralForm generalForm = new GeneralForm())
                 {
-                    fullScreenForm.CommandText = command;
-                    fullScreenForm.ShowDialog();
+                    generalForm.CommandText = command;
+                    generalForm.ShowDialog();
                 }
                 return true;
             }
@@ -350,10 +350,10 @@ namespace LanriRex
         {
             if (command.Length > 0)
             {
-                using (GeneralForm fullScreenForm = new GeneralForm())
+                using (GeneralForm generalForm = new GeneralForm())
                 {
-                    fullScreenForm.StartSearch(command, bibleVersion, fromBible, toBible);
-                    fullScreenForm.ShowDialog();
+                    generalForm.StartSearch(command, bibleVersion, fromBible, toBible);
+                    generalForm.ShowDialog();
                 }
                 return true;
             }
