@@ -424,7 +424,7 @@ namespace LanriRex
             this.chapterToolStripTextBox = new BlankToolStripTextBox();
             this.colonToolStripLabel = new System.Windows.Forms.ToolStripLabel();
             this.verseToolStripTextBox = new BlankToolStripTextBox();
-            this.toolStripLabel4 = new System.Windows.Forms.ToolStripLabel();
+            this.blankSubmitToolStripLabel = new System.Windows.Forms.ToolStripLabel();
             this.submitToolStripSplitButton = new System.Windows.Forms.ToolStripSplitButton();
             this.copyToolStripButton = new System.Windows.Forms.ToolStripButton();
             this.copyToolStripSeparator = new System.Windows.Forms.ToolStripSeparator();
@@ -477,7 +477,7 @@ namespace LanriRex
             this.chapterToolStripTextBox,
             this.colonToolStripLabel,
             this.verseToolStripTextBox,
-            this.toolStripLabel4,
+            this.blankSubmitToolStripLabel,
             this.submitToolStripSplitButton,
             this.copyToolStripButton,
             this.copyToolStripSeparator});
@@ -531,12 +531,12 @@ namespace LanriRex
             this.verseToolStripTextBox.Size = new System.Drawing.Size(24, 30);
             this.verseToolStripTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.verseToolStripTextBox_KeyDown);
             // 
-            // toolStripLabel4
+            // blankSubmitToolStripLabel
             // 
-            this.toolStripLabel4.AutoSize = false;
-            this.toolStripLabel4.Name = "toolStripLabel4";
-            this.toolStripLabel4.Size = new System.Drawing.Size(4, 23);
-            this.toolStripLabel4.Text = " ";
+            this.blankSubmitToolStripLabel.AutoSize = false;
+            this.blankSubmitToolStripLabel.Name = "blankSubmitToolStripLabel";
+            this.blankSubmitToolStripLabel.Size = new System.Drawing.Size(4, 23);
+            this.blankSubmitToolStripLabel.Text = " ";
             // 
             // submitToolStripSplitButton
             // 
@@ -599,7 +599,7 @@ namespace LanriRex
         private BlankToolStripComboBox commandToolStripComboBox;
         private BlankToolStripTextBox verseToolStripTextBox;
         private System.Windows.Forms.ToolStripSplitButton submitToolStripSplitButton;
-        private System.Windows.Forms.ToolStripLabel toolStripLabel4;
+        private System.Windows.Forms.ToolStripLabel blankSubmitToolStripLabel;
         private System.Windows.Forms.ToolStripButton copyToolStripButton;
         private System.Windows.Forms.ToolStripSeparator copyToolStripSeparator;
         #region Variables

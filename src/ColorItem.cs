@@ -21,7 +21,7 @@ namespace LanriRex
 		public EventHandler OnColor_Opening;
 		public EventHandler OnColor_Closed;
 		private GeneralToolStripDropDown m_ColorDropDown;
-		private ColorNoteItem m_ColorItem;
+		private ColorNoteItem m_ColorNoteItem;
 
 
 		/// <summary>
@@ -115,9 +115,9 @@ namespace LanriRex
 			if (m_ColorDropDown == null)
 			{
 				m_ColorDropDown = new GeneralToolStripDropDown ();
-				m_ColorItem = new ColorNoteItem();
-				m_ColorItem.OnColor_Click += new EventHandler(this.Color_Click);
-				m_ColorDropDown.ControlItem = m_ColorItem;
+				m_ColorNoteItem = new ColorNoteItem();
+				m_ColorNoteItem.OnColor_Click += new EventHandler(this.Color_Click);
+				m_ColorDropDown.ControlItem = m_ColorNoteItem;
 				m_ColorDropDown.OnToolStripDropDown_Opening += new EventHandler(this.Color_Opening);
 				m_ColorDropDown.OnToolStripDropDown_Closed += new EventHandler(this.Color_Closed);
 
@@ -137,7 +137,7 @@ namespace LanriRex
 				// The drop-down closes and the swatch takes the picked colour before
 				// OnColor_Change fires, so handlers reading ItemColor see the new value.
 				this.m_ColorDropDown.Hide();
-				this.colorToolStripDropDownButton.BackColor = this.m_ColorItem.LableColor;
+				this.colorToolStripDropDownButton.BackColor = this.m_ColorNoteItem.LableColor;
 				if (OnColor_Change != null)
 					OnColor_Change (this, e);
 		}

@@ -19,7 +19,7 @@ namespace LanriRex
         private System.ComponentModel.IContainer components;
         private ToolStripLabel blankProcessToolStripLabel;
         private ToolStripLabel blankToolStripLabel;
-        private ToolStripLabel blackTitleToolStripLabel;
+        private ToolStripLabel blankTitleToolStripLabel;
         private ToolStripButton pauseToolStripButton;
         private ToolStripLabel pictureTitleToolStripLabel;
         private ToolStripLabel numberResultToolStripLabel;
@@ -42,7 +42,7 @@ namespace LanriRex
         {
             this.tspSearchTitle = new ToolStrip();
             this.pictureTitleToolStripLabel = new ToolStripLabel();
-            this.blackTitleToolStripLabel = new ToolStripLabel();
+            this.blankTitleToolStripLabel = new ToolStripLabel();
             this.titleToolStripLabel = new ToolStripLabel();
             this.blankToolStripLabel = new ToolStripLabel();
             this.numberResultToolStripLabel = new ToolStripLabel();
@@ -61,7 +61,7 @@ namespace LanriRex
             this.tspSearchTitle.ImageScalingSize = new Size(0x18, 0x18);
             this.tspSearchTitle.Items.AddRange(new ToolStripItem[] {
             this.pictureTitleToolStripLabel,
-            this.blackTitleToolStripLabel,
+            this.blankTitleToolStripLabel,
             this.titleToolStripLabel,
             this.blankToolStripLabel,
             this.numberResultToolStripLabel,
@@ -82,9 +82,9 @@ namespace LanriRex
             this.pictureTitleToolStripLabel.ImageScaling = ToolStripItemImageScaling.None;
             this.pictureTitleToolStripLabel.Name = "pictureTitleToolStripLabel";
             this.pictureTitleToolStripLabel.Size = new Size(0x17, 0x17);
-            this.blackTitleToolStripLabel.Name = "blackTitleToolStripLabel";
-            this.blackTitleToolStripLabel.Size = new Size(10, 0x19);
-            this.blackTitleToolStripLabel.Text = " ";
+            this.blankTitleToolStripLabel.Name = "blankTitleToolStripLabel";
+            this.blankTitleToolStripLabel.Size = new Size(10, 0x19);
+            this.blankTitleToolStripLabel.Text = " ";
             this.titleToolStripLabel.AutoSize = false;
             this.titleToolStripLabel.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.titleToolStripLabel.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
@@ -177,7 +177,7 @@ namespace LanriRex
             set
             {
                 this.pictureTitleToolStripLabel.Visible = value;
-                this.blackTitleToolStripLabel.Visible = value;
+                this.blankTitleToolStripLabel.Visible = value;
             }
         }
 
