@@ -131,7 +131,7 @@ namespace LanriRex
             {
                 // keyData holds the key together with all modifiers, so each case matches that
                 // exact combination only; Ctrl+Shift+W does not fall into the Ctrl+W case.
-                switch ((keyData))
+                switch (keyData)
                 {
                     case Keys.Escape:
                         if (this.OnBody_Escape != null)

@@ -132,7 +132,7 @@ namespace LanriRex
 		{
 			get 
 			{
-				return this.m_ToolTipText;;
+				return this.m_ToolTipText;
 			}
 			set 
 			{

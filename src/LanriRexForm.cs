@@ -81,8 +81,7 @@ namespace LanriRex
             LoadLanriRex();
             // The region is built from the final Width and Height after Load. Resizing the form
             // later keeps the old outline until the region is rebuilt.
-            Region region = Functions.CreateRegion(this.Width, this.Height);
-            this.Region = region;
+            this.Region = Functions.CreateRegion(this.Width, this.Height);
         }
 
         private void LanriRexForm_Shown(object sender, EventArgs e)
