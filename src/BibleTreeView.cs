@@ -105,7 +105,7 @@ namespace LanriRex
             {
                 // Enter reuses the double-click path with null args, so the external handler must
                 // accept a null e.
-                BibleTreeView_NodeMouseDoubleClick((object)this, null);
+                BibleTreeView_NodeMouseDoubleClick(this, null);
             }
         }
         private void BibleTreeView_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)

@@ -181,7 +181,7 @@ namespace LanriRex
                             c = c.Substring(index + 1);
                         }
                         int iBlock = Functions.GetChapterOrVerse(c);
-                        TypeAndStore.BOOK_BLOCK_POSTION chapter = (TypeAndStore.BOOK_BLOCK_POSTION)(contentBlock[iBlock -1]);
+                        TypeAndStore.BOOK_BLOCK_POSTION chapter = contentBlock[iBlock -1];
                         // Only the first child whose range contains the block is followed. The
                         // method returns true after that child even when later siblings would also
                         // match.
@@ -321,7 +321,7 @@ namespace LanriRex
                         // containers.
                         if (iBlock > 0)
                         {
-                            TypeAndStore.DICTIONARY_BLOCK_POSTION block1 = (TypeAndStore.DICTIONARY_BLOCK_POSTION)(contentBlock[iBlock - 1]);
+                            TypeAndStore.DICTIONARY_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
                             if (this.IsChild(block1, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, dicName);
@@ -461,7 +461,7 @@ namespace LanriRex
                         int iBlock = Functions.GetChapterOrVerse(c);
                         if (iBlock > 0)
                         {
-                            TypeAndStore.INTERPRETATION_BLOCK_POSTION block1 = (TypeAndStore.INTERPRETATION_BLOCK_POSTION)(contentBlock[iBlock - 1]);
+                            TypeAndStore.INTERPRETATION_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
                             if (this.IsChild(block1, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, intName);
@@ -585,7 +585,7 @@ namespace LanriRex
                         int iBlock = Functions.GetChapterOrVerse(c);
                         if (iBlock > 0)
                         {
-                            TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION block1 = (TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION)(contentBlock[iBlock - 1]);
+                            TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
                             if (this.IsChild(block1, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, intName);
@@ -705,7 +705,7 @@ namespace LanriRex
                         int iBlock = Functions.GetChapterOrVerse(c);
                         if (iBlock > 0)
                         {
-                            TypeAndStore.NOTE_BLOCK_POSTION block1 = (TypeAndStore.NOTE_BLOCK_POSTION)(contentBlock[iBlock - 1]);
+                            TypeAndStore.NOTE_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
                             if (this.IsChild(block1, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, notName);
@@ -826,7 +826,7 @@ namespace LanriRex
                         int iBlock = Functions.GetChapterOrVerse(c);
                         if (iBlock > 0)
                         {
-                            TypeAndStore.COMPARISON_BLOCK_POSTION block1 = (TypeAndStore.COMPARISON_BLOCK_POSTION)(contentBlock[iBlock - 1]);
+                            TypeAndStore.COMPARISON_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
                             if (this.IsChild(block1, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, comName);
