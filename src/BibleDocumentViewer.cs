@@ -160,15 +160,14 @@ namespace LanriRex
                 {
                     foreach (string url in Url_List)
                     {
-                        string url_tmp = url;
                         // The version key is the part of the address before ':' with spaces turned
                         // into underscores. For example, "ABC_Gen 1:3" gives "ABC_Gen_1".
-                        string bibVersionIndex = Functions.GetFirstShortByCharacter(url_tmp, ":").Replace(" ", "_");
+                        string bibVersionIndex = Functions.GetFirstShortByCharacter(url, ":").Replace(" ", "_");
                         TypeAndStore.BIBLE_ADDRESS_ENTRY bibAddress = new TypeAndStore.BIBLE_ADDRESS_ENTRY();
                         bibAddress.Init();
                         // Addresses with no saved style are still added to the address list below.
                         // Only the formatting is skipped.
-                        if (m_BibleIOManager.ReadBibleAddressInfo(bibVersionIndex, url_tmp, ref bibAddress))
+                        if (m_BibleIOManager.ReadBibleAddressInfo(bibVersionIndex, url, ref bibAddress))
                         {
                             EditAll(bibAddress.m_Bold,
                                     bibAddress.m_Italic,
@@ -179,7 +178,7 @@ namespace LanriRex
                                     bibAddress.HighlightColor());
                         }
 
-                        DocumentControlObject.AddAllBibleAddress(url_tmp);
+                        DocumentControlObject.AddAllBibleAddress(url);
                     }
                 }
 
@@ -524,10 +523,7 @@ namespace LanriRex
                         dotCount = lastUrl.IndexOf("-");
                         if (dotCount > 0)
                         {
-                            int xC = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount));
-                            int yC = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
-
-                            chapter = yC;
+                            chapter = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
                         }
                         else
                         {
@@ -638,11 +634,8 @@ namespace LanriRex
                             dotCount = lastUrl.IndexOf("-");
                             if (dotCount > 0)
                             {
-                                int xC = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount));
-                                int yC = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
-
-                                startChapter = xC - 1;
-                                endChapter = yC;
+                                startChapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount)) - 1;
+                                endChapter = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
                             }
                             else
                             {

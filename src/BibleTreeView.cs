@@ -75,8 +75,7 @@ namespace LanriRex
         /// </summary>
         public void CreateBibleTreeView(TypeAndStore.BIBLE_INFO bibInfo, bool clearNode)
         {
-            long num = bibInfo.Chapter;
-            if (num > 0)
+            if (bibInfo.Chapter > 0)
             {
                 if (clearNode)
                 {
@@ -87,7 +86,7 @@ namespace LanriRex
                 bnode.Name = bibInfo.TypeName + "_" + bibInfo.Name;
                 bnode.ImageIndex = 0;
                 this.Nodes.Add(bnode);
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < bibInfo.Chapter; i++)
                 {
                     TreeNode cnode = new TreeNode("Chương " + (i + 1).ToString());
                     // The child Name becomes the url passed to the viewer: TypeName, "_", Name, a

@@ -91,10 +91,9 @@ namespace LanriRex
                     // recreated.
                     if(m_LibraryDocumentViewer.RecreateDocument())
                     {
-                        bool saveDefaultSearch = false;
-                        // The default search is not saved, and the library's private flag is
-                        // passed through to the viewer.
-                        m_LibraryDocumentViewer.OpenViewer(Url, this.TreeType, saveDefaultSearch, this.m_PrivateLibrary, false);
+                        // Only the header is opened, and the library's private flag is passed
+                        // through to the viewer.
+                        m_LibraryDocumentViewer.OpenViewer(Url, this.TreeType, false, this.m_PrivateLibrary, false);
                         // Cleared after opening, so the viewer no longer reports itself as busy.
                         m_LibraryDocumentViewer.InProcessing = false;
                     }
