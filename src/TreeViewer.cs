@@ -79,7 +79,7 @@ namespace LanriRex
             // Puts the closed-book icon back on the previously selected node and gives the
             // open-book icon to the new one, which is drawn with its selected image while selected.
             if (m_CurrentTreeNode != null &&
-                m_CurrentTreeNode != treeNode && m_CurrentTreeNode != null)
+                m_CurrentTreeNode != treeNode)
             {
                 m_CurrentTreeNode.ImageIndex = 0;
             }
