@@ -505,25 +505,25 @@ namespace LanriRex
                 string fileName = url;
                 // The version key is the part of the address after the last '_'.
                 string versionIndex = Functions.GetLastShortByCharacter(url, "_");
-                int spaceCount = url.IndexOf(" ");
+                int spaceIndex = url.IndexOf(" ");
                 int chapter = -1;
-                if (spaceCount > 0)
+                if (spaceIndex > 0)
                 {
-                    fileName = url.Substring(0, spaceCount);
-                    string lastUrl = url.Substring(spaceCount + 1);
-                    int dotCount = lastUrl.IndexOf(":");
-                    if (dotCount > 0)
+                    fileName = url.Substring(0, spaceIndex);
+                    string lastUrl = url.Substring(spaceIndex + 1);
+                    int separatorIndex = lastUrl.IndexOf(":");
+                    if (separatorIndex > 0)
                     {
                         // Only the chapter is taken from "chapter:verse". For "first-last" the
                         // last chapter is used, so "Gen 2-4" gives chapter 4.
-                        chapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount));
+                        chapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, separatorIndex));
                     }
                     else
                     {
-                        dotCount = lastUrl.IndexOf("-");
-                        if (dotCount > 0)
+                        separatorIndex = lastUrl.IndexOf("-");
+                        if (separatorIndex > 0)
                         {
-                            chapter = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
+                            chapter = Functions.GetChapterOrVerse(lastUrl.Substring(separatorIndex + 1));
                         }
                         else
                         {
@@ -606,7 +606,7 @@ namespace LanriRex
                     // before the last-part split.
                     string versionIndex = (privateLibrary ? "PRI_" : "LIB_") + Functions.GetLastShortByCharacter(url, "_");
 
-                    int spaceCount = url.IndexOf(" ");
+                    int spaceIndex = url.IndexOf(" ");
                     int startChapter = -1;
                     int endChapter  = -1;
                     int endVerse = -1;
@@ -615,27 +615,27 @@ namespace LanriRex
                     // 2, end 3, verse 16, and "Gen 2-4" gives start 1, end 4.
                     bool checkVerse = false;
 
-                    if (spaceCount > 0)
+                    if (spaceIndex > 0)
                     {
-                        fileName = url.Substring(0, spaceCount);
-                        string lastUrl = url.Substring(spaceCount + 1);
-                        int dotCount = lastUrl.IndexOf(":");
+                        fileName = url.Substring(0, spaceIndex);
+                        string lastUrl = url.Substring(spaceIndex + 1);
+                        int separatorIndex = lastUrl.IndexOf(":");
 
-                        if (dotCount > 0)
+                        if (separatorIndex > 0)
                         {
-                            endChapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount));
+                            endChapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, separatorIndex));
                             startChapter = endChapter - 1;
 
-                            endVerse = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
+                            endVerse = Functions.GetChapterOrVerse(lastUrl.Substring(separatorIndex + 1));
                             checkVerse = true;
                         }
                         else
                         {
-                            dotCount = lastUrl.IndexOf("-");
-                            if (dotCount > 0)
+                            separatorIndex = lastUrl.IndexOf("-");
+                            if (separatorIndex > 0)
                             {
-                                startChapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount)) - 1;
-                                endChapter = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
+                                startChapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, separatorIndex)) - 1;
+                                endChapter = Functions.GetChapterOrVerse(lastUrl.Substring(separatorIndex + 1));
                             }
                             else
                             {
@@ -890,19 +890,19 @@ namespace LanriRex
             string url = DocumentCurrentUrl;
             if ((url.Length > 0) && DocumentControlObject.PreviousChapterEnable)
             {
-                int spaceCount = url.IndexOf(" ");
-                if (spaceCount > 0)
+                int spaceIndex = url.IndexOf(" ");
+                if (spaceIndex > 0)
                 {
-                    string bib = url.Substring(0, spaceCount);
+                    string bib = url.Substring(0, spaceIndex);
                     int chapter = 0;
-                    int dotCount = url.IndexOf(":");
-                    if (dotCount > 0)
+                    int colonIndex = url.IndexOf(":");
+                    if (colonIndex > 0)
                     {
-                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceCount + 1, dotCount - spaceCount - 1)) - 1;
+                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceIndex + 1, colonIndex - spaceIndex - 1)) - 1;
                     }
                     else
                     {
-                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceCount + 1)) - 1;
+                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceIndex + 1)) - 1;
                     }
 
                     GotoChapter(bib, chapter, true, 1);
@@ -919,19 +919,19 @@ namespace LanriRex
             string url = DocumentCurrentUrl;
             if ((url.Length > 0) && DocumentControlObject.NextChapterEnable)
             {
-                int spaceCount = url.IndexOf(" ");
-                if (spaceCount > 0)
+                int spaceIndex = url.IndexOf(" ");
+                if (spaceIndex > 0)
                 {
-                    string bib = url.Substring(0, spaceCount);
+                    string bib = url.Substring(0, spaceIndex);
                     int chapter = 0;
-                    int dotCount = url.IndexOf(":");
-                    if (dotCount > 0)
+                    int colonIndex = url.IndexOf(":");
+                    if (colonIndex > 0)
                     {
-                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceCount + 1, dotCount - spaceCount - 1)) + 1;
+                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceIndex + 1, colonIndex - spaceIndex - 1)) + 1;
                     }
                     else
                     {
-                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceCount + 1)) + 1;
+                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceIndex + 1)) + 1;
                     }
 
                     GotoChapter(bib, chapter, false, Chapter);
@@ -1005,17 +1005,17 @@ namespace LanriRex
                     bool state = OpenViewer(url, false, privateLibrary, true, true, ShowTitle, LineByLine);
                     if (!state)
                     {
-                        int dotCount = url.IndexOf(":");
-                        if (dotCount > 0)
+                        int colonIndex = url.IndexOf(":");
+                        if (colonIndex > 0)
                         {
-                            url = url.Substring(0, dotCount);
+                            url = url.Substring(0, colonIndex);
                         }
                         else
                         {
-                            int spaceCount = url.IndexOf(" ");
-                            if (spaceCount > 0)
+                            int spaceIndex = url.IndexOf(" ");
+                            if (spaceIndex > 0)
                             {
-                                url = url.Substring(0, spaceCount);
+                                url = url.Substring(0, spaceIndex);
                             }
                             url += " 1";
                         }
@@ -1243,25 +1243,25 @@ namespace LanriRex
             string bodyInnerHtml = "";
             if (data.Length > 0)
             {
-                int tagCount = 0;
+                int tagIndex = 0;
                 do
                 {
-                    tagCount = Functions.IndexOf(data, "<sup><span");
-                    if (tagCount < 0)
+                    tagIndex = Functions.IndexOf(data, "<sup><span");
+                    if (tagIndex < 0)
                     {
                         bodyInnerHtml += data;
                         break;
                     }
 
-                    string leftText = data.Substring(0, tagCount);
-                    string rightText = data.Substring(tagCount);
+                    string leftText = data.Substring(0, tagIndex);
+                    string rightText = data.Substring(tagIndex);
 
                     int spanEnd = Functions.IndexOf(rightText, "</span></sup>");
                     if (spanEnd > 0)
                     {
                         string tagText = rightText.Substring(0, spanEnd + ("</span></sup>").Length);
                         string tmpText = tagText.ToUpper();
-                        bodyInnerHtml += leftText + ((data[tagCount] == ' ') ? " " : "");
+                        bodyInnerHtml += leftText + ((data[tagIndex] == ' ') ? " " : "");
                         if (!((tmpText.Contains("vbcontent=".ToUpper())) && (tmpText.Contains("vbtitle=".ToUpper()))))
                         {
                             bodyInnerHtml += tagText;
@@ -1274,7 +1274,7 @@ namespace LanriRex
                         bodyInnerHtml += data;
                         break;
                     }
-                } while (tagCount >= 0);
+                } while (tagIndex >= 0);
             }
 
             return bodyInnerHtml;
@@ -1289,25 +1289,25 @@ namespace LanriRex
             string bodyInnerHtml = "";
             if (data.Length > 0)
             {
-                int tagCount = 0;
+                int tagIndex = 0;
                 do
                 {
-                    tagCount = Functions.IndexOf(data, "<sup><span");
-                    if (tagCount < 0)
+                    tagIndex = Functions.IndexOf(data, "<sup><span");
+                    if (tagIndex < 0)
                     {
                         bodyInnerHtml += data;
                         break;
                     }
 
-                    string leftText = data.Substring(0, tagCount);
-                    string rightText = data.Substring(tagCount);
+                    string leftText = data.Substring(0, tagIndex);
+                    string rightText = data.Substring(tagIndex);
 
                     int spanEnd = Functions.IndexOf(rightText, "</span></sup>");
                     if (spanEnd > 0)
                     {
                         string tagText = rightText.Substring(0, spanEnd + ("</span></sup>").Length);
                         string tmpText = tagText.ToUpper();
-                        bodyInnerHtml += leftText + ((data[tagCount] == ' ') ? " " : "");
+                        bodyInnerHtml += leftText + ((data[tagIndex] == ' ') ? " " : "");
                         if (!((tmpText.Contains("vbtag=".ToUpper() + "\"" + tagName.ToUpper() + "\"") || tmpText.Contains("vbtag=".ToUpper() + "'" + tagName.ToUpper() + "'")) && tmpText.Contains("vbcontent=".ToUpper()) && tmpText.Contains("vbtitle=".ToUpper())))
                         {
                             bodyInnerHtml += tagText;
@@ -1320,7 +1320,7 @@ namespace LanriRex
                         bodyInnerHtml += data;
                         break;
                     }
-                } while (tagCount >= 0);
+                } while (tagIndex >= 0);
             }
 
             return bodyInnerHtml;
