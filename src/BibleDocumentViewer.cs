@@ -259,14 +259,14 @@ namespace LanriRex
             string searchText = DocumentControlObject.CommandText;
             if (searchText.Length > 0)
             {
-                string url1 = searchText.ToUpper();
-                string url2 = m_BibName.ToUpper();
+                string upperUrl = searchText.ToUpper();
+                string upperBibName = m_BibName.ToUpper();
                 // The tree is rebuilt only when the target is outside the current book. For
                 // example, with m_BibName "X_Gen", "X_Gen 2" keeps the tree and "X_Exo 1" rebuilds
                 // it.
-                bool createTree = (!url1.StartsWith(url2 + " ") && url1 != url2);
+                bool createTree = (!upperUrl.StartsWith(upperBibName + " ") && upperUrl != upperBibName);
 
-                if (url1 != DocumentCurrentUrl.ToUpper())
+                if (upperUrl != DocumentCurrentUrl.ToUpper())
                 {
                     bool privateLibrary = false;
                     searchText = Functions.GetAddressShortWithLibAndPri(searchText, ref privateLibrary);
@@ -305,11 +305,11 @@ namespace LanriRex
                 bool privateLibrary = false;
                 searchText = Functions.GetAddressShortWithLibAndPri(searchText, ref privateLibrary);
 
-                string url1 = searchText.ToUpper();
-                string url2 = m_BibName.ToUpper();
-                bool createTree = (!url1.StartsWith(url2 + " ") && url1 != url2);
+                string upperUrl = searchText.ToUpper();
+                string upperBibName = m_BibName.ToUpper();
+                bool createTree = (!upperUrl.StartsWith(upperBibName + " ") && upperUrl != upperBibName);
 
-                if (url1 != DocumentCurrentUrl.ToUpper())
+                if (upperUrl != DocumentCurrentUrl.ToUpper())
                 {
                     if (m_BibleIOManager.IsUrlExist(privateLibrary, searchText))
                     {
@@ -759,12 +759,12 @@ namespace LanriRex
 
                             RunLoad = true;
 
-                            string temp = Functions.GetBibleFullTextFromUrl(validUrl);
+                            string fullText = Functions.GetBibleFullTextFromUrl(validUrl);
                             ShowTitle = getTitle;
                             LineByLine = lineByLine;
                             ShortTitle = m_BibleInfo.TypeName;
-                            Title = m_BibleInfo.TypeText + " - " + temp;
-                            UrlToolTip = temp;
+                            Title = m_BibleInfo.TypeText + " - " + fullText;
+                            UrlToolTip = fullText;
                             Url = Functions.GetFirstAddressShortByCharacter(shortUrl, "_");
                         }
                         return true;
@@ -1260,9 +1260,9 @@ namespace LanriRex
                     if (spanEnd > 0)
                     {
                         string tagText = rightText.Substring(0, spanEnd + ("</span></sup>").Length);
-                        string tmpText = tagText.ToUpper();
+                        string upperTagText = tagText.ToUpper();
                         bodyInnerHtml += leftText + ((data[tagIndex] == ' ') ? " " : "");
-                        if (!((tmpText.Contains("vbcontent=".ToUpper())) && (tmpText.Contains("vbtitle=".ToUpper()))))
+                        if (!((upperTagText.Contains("vbcontent=".ToUpper())) && (upperTagText.Contains("vbtitle=".ToUpper()))))
                         {
                             bodyInnerHtml += tagText;
                         }
@@ -1306,9 +1306,9 @@ namespace LanriRex
                     if (spanEnd > 0)
                     {
                         string tagText = rightText.Substring(0, spanEnd + ("</span></sup>").Length);
-                        string tmpText = tagText.ToUpper();
+                        string upperTagText = tagText.ToUpper();
                         bodyInnerHtml += leftText + ((data[tagIndex] == ' ') ? " " : "");
-                        if (!((tmpText.Contains("vbtag=".ToUpper() + "\"" + tagName.ToUpper() + "\"") || tmpText.Contains("vbtag=".ToUpper() + "'" + tagName.ToUpper() + "'")) && tmpText.Contains("vbcontent=".ToUpper()) && tmpText.Contains("vbtitle=".ToUpper())))
+                        if (!((upperTagText.Contains("vbtag=".ToUpper() + "\"" + tagName.ToUpper() + "\"") || upperTagText.Contains("vbtag=".ToUpper() + "'" + tagName.ToUpper() + "'")) && upperTagText.Contains("vbcontent=".ToUpper()) && upperTagText.Contains("vbtitle=".ToUpper())))
                         {
                             bodyInnerHtml += tagText;
                         }

@@ -173,13 +173,13 @@ namespace LanriRex
                         // example, if GetChapterOrVerse returns 3, the range is taken from
                         // contentBlock[2]. A space at position 0 is not treated as a separator,
                         // and a name with no space is parsed whole.
-                        string c = lvNode.Name;
-                        int index = c.IndexOf(" ");
+                        string nodeName = lvNode.Name;
+                        int index = nodeName.IndexOf(" ");
                         if (index > 0)
                         {
-                            c = c.Substring(index + 1);
+                            nodeName = nodeName.Substring(index + 1);
                         }
-                        int iBlock = Functions.GetChapterOrVerse(c);
+                        int iBlock = Functions.GetChapterOrVerse(nodeName);
                         TypeAndStore.BOOK_BLOCK_POSTION chapter = contentBlock[iBlock -1];
                         // Only the first child whose range contains the block is followed. The
                         // method returns true after that child even when later siblings would also
@@ -230,8 +230,8 @@ namespace LanriRex
                 if (m_LibName.ToUpper() != header.Name.ToUpper())
                 {
                     Nodes.Clear();
-                    String c = header.Text + " - " + header.Character;
-                    TreeNode topLeveNode = new TreeNode(c);
+                    String rootText = header.Text + " - " + header.Character;
+                    TreeNode topLeveNode = new TreeNode(rootText);
                     topLeveNode.Name = header.Name;
                     topLeveNode.ImageIndex = 0;
                     Nodes.Add(topLeveNode);
@@ -263,8 +263,8 @@ namespace LanriRex
             if (m_LibName.ToUpper() != dicInfo.Name.ToUpper())
             {
                 Nodes.Clear();
-                String c = dicInfo.Text + " - " + dicInfo.Character;
-                TreeNode topLeveNode = new TreeNode(c);
+                String rootText = dicInfo.Text + " - " + dicInfo.Character;
+                TreeNode topLeveNode = new TreeNode(rootText);
                 topLeveNode.Name = dicInfo.Name;
                 topLeveNode.ImageIndex = 0;
                 Nodes.Add(topLeveNode);
@@ -309,19 +309,19 @@ namespace LanriRex
                 {
                     foreach (TreeNode lvNode in parent.Nodes)
                     {
-                        string c = lvNode.Name;
-                        int index = c.IndexOf(" ");
+                        string nodeName = lvNode.Name;
+                        int index = nodeName.IndexOf(" ");
                         if (index > 0)
                         {
-                            c = c.Substring(index + 1);
+                            nodeName = nodeName.Substring(index + 1);
                         }
-                        int iBlock = Functions.GetChapterOrVerse(c);
+                        int iBlock = Functions.GetChapterOrVerse(nodeName);
                         // Children whose names do not yield a positive number are never used as
                         // containers.
                         if (iBlock > 0)
                         {
-                            TypeAndStore.DICTIONARY_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
-                            if (this.IsChild(block1, block))
+                            TypeAndStore.DICTIONARY_BLOCK_POSTION nodeBlock = contentBlock[iBlock - 1];
+                            if (this.IsChild(nodeBlock, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, dicName);
                                 if (!success)
@@ -373,11 +373,11 @@ namespace LanriRex
                             // The label is the block content, followed by the trimmed Name in
                             // parentheses when Name is not empty. For example, "Intro" with Name "
                             // A " becomes "Intro (A)".
-                            String mon = block.Content;
+                            String nodeText = block.Content;
                             if (block.Name.Length > 0)
-                                mon += " (" + block.Name.Trim() + ")";
+                                nodeText += " (" + block.Name.Trim() + ")";
 
-                            TreeNode childNode = new TreeNode(mon);
+                            TreeNode childNode = new TreeNode(nodeText);
                             childNode.Name = block.Url;
                             childNode.ImageIndex = 0;
                             topLeveNode.Nodes.Add(childNode);
@@ -411,11 +411,11 @@ namespace LanriRex
                         bool success = CreateLibraryTreeViewRecursive(topLeveNode, contentBlock, block, intInfo.Name);
                         if (!success)
                         {
-                            String mon = block.Content;
+                            String nodeText = block.Content;
                             if (block.Name.Length > 0)
-                                mon += " (" + block.Name.Trim() + ")";
+                                nodeText += " (" + block.Name.Trim() + ")";
 
-                            TreeNode childNode = new TreeNode(mon);
+                            TreeNode childNode = new TreeNode(nodeText);
                             childNode.Name = block.Url;
                             childNode.ImageIndex = 0;
                             topLeveNode.Nodes.Add(childNode);
@@ -436,11 +436,11 @@ namespace LanriRex
             {
                 if (parent.Nodes.Count == 0)
                 {
-                    String mon = block.Content;
+                    String nodeText = block.Content;
                     if (block.Name.Length > 0)
-                        mon += " (" + block.Name.Trim() + ")";
+                        nodeText += " (" + block.Name.Trim() + ")";
 
-                    TreeNode childNode = new TreeNode(mon);
+                    TreeNode childNode = new TreeNode(nodeText);
                     childNode.Name = block.Url;
                     childNode.ImageIndex = 0;
                     parent.Nodes.Add(childNode);
@@ -451,26 +451,26 @@ namespace LanriRex
                 {
                     foreach (TreeNode lvNode in parent.Nodes)
                     {
-                        string c = lvNode.Name;
-                        int index = c.IndexOf(" ");
+                        string nodeName = lvNode.Name;
+                        int index = nodeName.IndexOf(" ");
                         if (index > 0)
                         {
-                            c = c.Substring(index + 1);
+                            nodeName = nodeName.Substring(index + 1);
                         }
-                        int iBlock = Functions.GetChapterOrVerse(c);
+                        int iBlock = Functions.GetChapterOrVerse(nodeName);
                         if (iBlock > 0)
                         {
-                            TypeAndStore.INTERPRETATION_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
-                            if (this.IsChild(block1, block))
+                            TypeAndStore.INTERPRETATION_BLOCK_POSTION nodeBlock = contentBlock[iBlock - 1];
+                            if (this.IsChild(nodeBlock, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, intName);
                                 if (!success)
                                 {
-                                    String mon = block.Content;
+                                    String nodeText = block.Content;
                                     if (block.Name.Length > 0)
-                                        mon += " (" + block.Name.Trim() + ")";
+                                        nodeText += " (" + block.Name.Trim() + ")";
 
-                                    TreeNode childNode = new TreeNode(mon);
+                                    TreeNode childNode = new TreeNode(nodeText);
                                     childNode.Name = block.Url;
                                     childNode.ImageIndex = 0;
                                     lvNode.Nodes.Add(childNode);
@@ -575,17 +575,17 @@ namespace LanriRex
                 {
                     foreach (TreeNode lvNode in parent.Nodes)
                     {
-                        string c = lvNode.Name;
-                        int index = c.IndexOf(" ");
+                        string nodeName = lvNode.Name;
+                        int index = nodeName.IndexOf(" ");
                         if (index > 0)
                         {
-                            c = c.Substring(index + 1);
+                            nodeName = nodeName.Substring(index + 1);
                         }
-                        int iBlock = Functions.GetChapterOrVerse(c);
+                        int iBlock = Functions.GetChapterOrVerse(nodeName);
                         if (iBlock > 0)
                         {
-                            TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
-                            if (this.IsChild(block1, block))
+                            TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION nodeBlock = contentBlock[iBlock - 1];
+                            if (this.IsChild(nodeBlock, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, intName);
                                 if (!success)
@@ -695,17 +695,17 @@ namespace LanriRex
                 {
                     foreach (TreeNode lvNode in parent.Nodes)
                     {
-                        string c = lvNode.Name;
-                        int index = c.IndexOf(" ");
+                        string nodeName = lvNode.Name;
+                        int index = nodeName.IndexOf(" ");
                         if (index > 0)
                         {
-                            c = c.Substring(index + 1);
+                            nodeName = nodeName.Substring(index + 1);
                         }
-                        int iBlock = Functions.GetChapterOrVerse(c);
+                        int iBlock = Functions.GetChapterOrVerse(nodeName);
                         if (iBlock > 0)
                         {
-                            TypeAndStore.NOTE_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
-                            if (this.IsChild(block1, block))
+                            TypeAndStore.NOTE_BLOCK_POSTION nodeBlock = contentBlock[iBlock - 1];
+                            if (this.IsChild(nodeBlock, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, notName);
                                 if (!success)
@@ -816,17 +816,17 @@ namespace LanriRex
                 {
                     foreach (TreeNode lvNode in parent.Nodes)
                     {
-                        string c = lvNode.Name;
-                        int index = c.IndexOf(" ");
+                        string nodeName = lvNode.Name;
+                        int index = nodeName.IndexOf(" ");
                         if (index > 0)
                         {
-                            c = c.Substring(index + 1);
+                            nodeName = nodeName.Substring(index + 1);
                         }
-                        int iBlock = Functions.GetChapterOrVerse(c);
+                        int iBlock = Functions.GetChapterOrVerse(nodeName);
                         if (iBlock > 0)
                         {
-                            TypeAndStore.COMPARISON_BLOCK_POSTION block1 = contentBlock[iBlock - 1];
-                            if (this.IsChild(block1, block))
+                            TypeAndStore.COMPARISON_BLOCK_POSTION nodeBlock = contentBlock[iBlock - 1];
+                            if (this.IsChild(nodeBlock, block))
                             {
                                 bool success = CreateLibraryTreeViewRecursive(lvNode, contentBlock, block, comName);
                                 if (!success)
