@@ -363,9 +363,9 @@ namespace LanriRex
             if (treeNode != null && treeNode != m_BookmarkTreeNode)
             {
                 // Tag decides whether the prompt speaks of a bookmark or a folder.
-                string title = (treeNode.Tag != null) ? DELETE_FILE_MESSAGE : DELETE_FOLDER_MESSAGE;
+                string message = (treeNode.Tag != null) ? DELETE_FILE_MESSAGE : DELETE_FOLDER_MESSAGE;
                 string caption = (treeNode.Tag != null) ? DELETE_FILE_CAPTION : DELETE_FOLDER_CAPTION;
-                if (MessageBoxManager.ShowDialog(this, title, caption, MessageBoxButtons.YesNo, DELETE_BOOKMARK, REMAIN_BOOKMARK, "") == System.Windows.Forms.DialogResult.Yes)
+                if (MessageBoxManager.ShowDialog(this, message, caption, MessageBoxButtons.YesNo, DELETE_BOOKMARK, REMAIN_BOOKMARK, "") == System.Windows.Forms.DialogResult.Yes)
                 {
                     if (treeNode.Tag != null)
                     {
@@ -578,105 +578,105 @@ namespace LanriRex
         /// </summary>
         private string GetToolTipText(string url, string text)
         {
-            string sUrl = "";
+            string category = "";
             if (url.StartsWith("TT_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("TTHD_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("HDTT_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("BDM_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("HD_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("DNB_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("NC_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("BPT_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("GKPV_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("BDPX_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("LHPLVS_"))
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
             else if (url.StartsWith("BOK_"))
             {
-                sUrl = "Sách";
+                category = "Sách";
             }
             else if (url.StartsWith("DIC_"))
             {
-                sUrl = "Từ Điển";
+                category = "Từ Điển";
             }
             else if (url.StartsWith("INT_"))
             {
-                sUrl = "Thánh Kinh Giải Nghĩa";
+                category = "Thánh Kinh Giải Nghĩa";
             }
             else if (url.StartsWith("NIT_"))
             {
-                sUrl = "Thánh Kinh Chú Giải";
+                category = "Thánh Kinh Chú Giải";
             }
             else if (url.StartsWith("NOT_"))
             {
-                sUrl = "Thánh Kinh Chú Thích";
+                category = "Thánh Kinh Chú Thích";
             }
             else if (url.StartsWith("COM_"))
             {
-                sUrl = "Thánh Kinh Đối Chiếu";
+                category = "Thánh Kinh Đối Chiếu";
             }
             else if (url.StartsWith("CVR_"))
             {
-                sUrl = "So Sánh Bản Dịch";
+                category = "So Sánh Bản Dịch";
             }
             else if (url.StartsWith("PNE_"))
             {
-                sUrl = "Ghi Chú Riêng";
+                category = "Ghi Chú Riêng";
             }
             else if (url.StartsWith("SEA_"))
             {
-                sUrl = "Tìm Kiếm";
+                category = "Tìm Kiếm";
             }
             else if (url.StartsWith("SME_"))
             {
-                sUrl = "Xem Thêm";
+                category = "Xem Thêm";
             }
             else if (url.StartsWith("SDC_"))
             {
-                sUrl = "Từ Điển";
+                category = "Từ Điển";
             }
             else if (url.StartsWith("MAP_"))
             {
-                sUrl = "Bản Đồ";
+                category = "Bản Đồ";
             }
             else
             {
-                sUrl = "Kinh Thánh";
+                category = "Kinh Thánh";
             }
 
-            return sUrl + " - " + text;
+            return category + " - " + text;
         }
 
         #endregion Private methods

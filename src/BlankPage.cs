@@ -293,9 +293,9 @@ namespace LanriRex
             int count = 0;
             if (text.Trim().Length > 0)
             {
-                string plan = Functions.GetPlanText(DocumentBodyInnerHtml);
+                string plainText = Functions.GetPlanText(DocumentBodyInnerHtml);
                 StringComparison comparison = (matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
-                for (int index = plan.IndexOf(text, comparison); index >= 0; index = plan.IndexOf(text, index + text.Length, comparison))
+                for (int index = plainText.IndexOf(text, comparison); index >= 0; index = plainText.IndexOf(text, index + text.Length, comparison))
                     count++;
             }
             return count;
@@ -309,20 +309,20 @@ namespace LanriRex
         {
             if (text.Trim().Length == 0)
                 return false;
-            string plan = Functions.GetPlanText(DocumentBodyInnerHtml);
+            string plainText = Functions.GetPlanText(DocumentBodyInnerHtml);
             StringComparison comparison = (matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
             int index;
             if (forward)
             {
-                index = plan.IndexOf(text, (fromStart ? 0 : m_SearchIndex + 1), comparison);
+                index = plainText.IndexOf(text, (fromStart ? 0 : m_SearchIndex + 1), comparison);
                 if (index < 0 && wrap)
-                    index = plan.IndexOf(text, comparison);
+                    index = plainText.IndexOf(text, comparison);
             }
             else
             {
-                index = (m_SearchIndex > 0 ? plan.LastIndexOf(text, m_SearchIndex - 1, comparison) : -1);
+                index = (m_SearchIndex > 0 ? plainText.LastIndexOf(text, m_SearchIndex - 1, comparison) : -1);
                 if (index < 0 && wrap)
-                    index = plan.LastIndexOf(text, comparison);
+                    index = plainText.LastIndexOf(text, comparison);
             }
             m_SearchIndex = index;
             return (index >= 0);

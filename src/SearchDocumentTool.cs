@@ -376,7 +376,7 @@ namespace LanriRex
         private void matchCaseToolStripLabel_Click(object sender, EventArgs e)
         {
             m_MatchCase = !m_MatchCase;
-            SetImageMatchAll(m_MatchCase);
+            SetImageMatchCase(m_MatchCase);
             // Reruns the search so the count reflects the new case setting. Blank text only resets
             // the count to 0.
             searchToolStripTextBox_TextChanged(sender, e);
@@ -418,7 +418,7 @@ namespace LanriRex
             }
         }
 
-        private void SetImageMatchAll(bool check)
+        private void SetImageMatchCase(bool check)
         {
             if (check)
                 matchCaseToolStripLabel.Image = global::LanriRex.Properties.Resources.Check;

@@ -271,10 +271,10 @@ namespace LanriRex
         private void SearchChapter(string address)
         {
             int space = address.IndexOf(" ");
-            int book = address.LastIndexOf("_", space);
+            int underscore = address.LastIndexOf("_", space);
             string chapter = address.Substring(space + 1);
             string url = address.Substring(address.IndexOf("_") + 1);
-            string prefix = "'" + address.Substring(book + 1, space - book - 1) + " " + chapter + ":";
+            string prefix = "'" + address.Substring(underscore + 1, space - underscore - 1) + " " + chapter + ":";
             string content = m_BibleIOManager.Read(m_PrivateLibrary, url, false, true, false, false);
 
             StringBuilder html = new StringBuilder();

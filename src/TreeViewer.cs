@@ -14,8 +14,8 @@ namespace LanriRex
         /// Zoom steps in points; font size and row height change together so rows stay tall enough
         /// for the text.
         /// </summary>
-        private const int ZOOM_SIZE_INDEX = 2;
-        private const int ITEM_HEIGHT_INDEX = 2;
+        private const int ZOOM_SIZE_STEP = 2;
+        private const int ITEM_HEIGHT_STEP = 2;
 
         #endregion
 
@@ -140,8 +140,8 @@ namespace LanriRex
         {
             // Growth has no upper bound; for example, from 8.25 pt and 24 px, two zoom-ins give
             // 12.25 pt and 28 px.
-            m_FontSize += ZOOM_SIZE_INDEX;
-            m_ItemHeight += ITEM_HEIGHT_INDEX;
+            m_FontSize += ZOOM_SIZE_STEP;
+            m_ItemHeight += ITEM_HEIGHT_STEP;
 
             SetZoom(m_FontSize, m_ItemHeight);
         }
@@ -150,10 +150,10 @@ namespace LanriRex
         {
             // Stops before the font reaches zero or less, because Font rejects a non-positive
             // size.
-            if (m_FontSize > ZOOM_SIZE_INDEX)
+            if (m_FontSize > ZOOM_SIZE_STEP)
             {
-                m_FontSize -= ZOOM_SIZE_INDEX;
-                m_ItemHeight -= ITEM_HEIGHT_INDEX;
+                m_FontSize -= ZOOM_SIZE_STEP;
+                m_ItemHeight -= ITEM_HEIGHT_STEP;
                 SetZoom(m_FontSize, m_ItemHeight);
             }
         }
