@@ -160,15 +160,14 @@ namespace LanriRex
                 {
                     foreach (string url in Url_List)
                     {
-                        string url_tmp = url;
                         // The version key is the part of the address before ':' with spaces turned
                         // into underscores. For example, "ABC_Gen 1:3" gives "ABC_Gen_1".
-                        string bibVersionIndex = Functions.GetFirstShortByCharacter(url_tmp, ":").Replace(" ", "_");
+                        string bibVersionIndex = Functions.GetFirstShortByCharacter(url, ":").Replace(" ", "_");
                         TypeAndStore.BIBLE_ADDRESS_ENTRY bibAddress = new TypeAndStore.BIBLE_ADDRESS_ENTRY();
                         bibAddress.Init();
                         // Addresses with no saved style are still added to the address list below.
                         // Only the formatting is skipped.
-                        if (m_BibleIOManager.ReadBibleAddressInfo(bibVersionIndex, url_tmp, ref bibAddress))
+                        if (m_BibleIOManager.ReadBibleAddressInfo(bibVersionIndex, url, ref bibAddress))
                         {
                             EditAll(bibAddress.m_Bold,
                                     bibAddress.m_Italic,
@@ -179,7 +178,7 @@ namespace LanriRex
                                     bibAddress.HighlightColor());
                         }
 
-                        DocumentControlObject.AddAllBibleAddress(url_tmp);
+                        DocumentControlObject.AddAllBibleAddress(url);
                     }
                 }
 
@@ -260,14 +259,14 @@ namespace LanriRex
             string searchText = DocumentControlObject.CommandText;
             if (searchText.Length > 0)
             {
-                string url1 = searchText.ToUpper();
-                string url2 = m_BibName.ToUpper();
+                string upperUrl = searchText.ToUpper();
+                string upperBibName = m_BibName.ToUpper();
                 // The tree is rebuilt only when the target is outside the current book. For
                 // example, with m_BibName "X_Gen", "X_Gen 2" keeps the tree and "X_Exo 1" rebuilds
                 // it.
-                bool createTree = (!url1.StartsWith(url2 + " ") && url1 != url2);
+                bool createTree = (!upperUrl.StartsWith(upperBibName + " ") && upperUrl != upperBibName);
 
-                if (url1 != DocumentCurrentUrl.ToUpper())
+                if (upperUrl != DocumentCurrentUrl.ToUpper())
                 {
                     bool privateLibrary = false;
                     searchText = Functions.GetAddressShortWithLibAndPri(searchText, ref privateLibrary);
@@ -306,11 +305,11 @@ namespace LanriRex
                 bool privateLibrary = false;
                 searchText = Functions.GetAddressShortWithLibAndPri(searchText, ref privateLibrary);
 
-                string url1 = searchText.ToUpper();
-                string url2 = m_BibName.ToUpper();
-                bool createTree = (!url1.StartsWith(url2 + " ") && url1 != url2);
+                string upperUrl = searchText.ToUpper();
+                string upperBibName = m_BibName.ToUpper();
+                bool createTree = (!upperUrl.StartsWith(upperBibName + " ") && upperUrl != upperBibName);
 
-                if (url1 != DocumentCurrentUrl.ToUpper())
+                if (upperUrl != DocumentCurrentUrl.ToUpper())
                 {
                     if (m_BibleIOManager.IsUrlExist(privateLibrary, searchText))
                     {
@@ -506,28 +505,25 @@ namespace LanriRex
                 string fileName = url;
                 // The version key is the part of the address after the last '_'.
                 string versionIndex = Functions.GetLastShortByCharacter(url, "_");
-                int spaceCount = url.IndexOf(" ");
+                int spaceIndex = url.IndexOf(" ");
                 int chapter = -1;
-                if (spaceCount > 0)
+                if (spaceIndex > 0)
                 {
-                    fileName = url.Substring(0, spaceCount);
-                    string lastUrl = url.Substring(spaceCount + 1);
-                    int dotCount = lastUrl.IndexOf(":");
-                    if (dotCount > 0)
+                    fileName = url.Substring(0, spaceIndex);
+                    string lastUrl = url.Substring(spaceIndex + 1);
+                    int separatorIndex = lastUrl.IndexOf(":");
+                    if (separatorIndex > 0)
                     {
                         // Only the chapter is taken from "chapter:verse". For "first-last" the
                         // last chapter is used, so "Gen 2-4" gives chapter 4.
-                        chapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount));
+                        chapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, separatorIndex));
                     }
                     else
                     {
-                        dotCount = lastUrl.IndexOf("-");
-                        if (dotCount > 0)
+                        separatorIndex = lastUrl.IndexOf("-");
+                        if (separatorIndex > 0)
                         {
-                            int xC = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount));
-                            int yC = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
-
-                            chapter = yC;
+                            chapter = Functions.GetChapterOrVerse(lastUrl.Substring(separatorIndex + 1));
                         }
                         else
                         {
@@ -610,7 +606,7 @@ namespace LanriRex
                     // before the last-part split.
                     string versionIndex = (privateLibrary ? "PRI_" : "LIB_") + Functions.GetLastShortByCharacter(url, "_");
 
-                    int spaceCount = url.IndexOf(" ");
+                    int spaceIndex = url.IndexOf(" ");
                     int startChapter = -1;
                     int endChapter  = -1;
                     int endVerse = -1;
@@ -619,30 +615,27 @@ namespace LanriRex
                     // 2, end 3, verse 16, and "Gen 2-4" gives start 1, end 4.
                     bool checkVerse = false;
 
-                    if (spaceCount > 0)
+                    if (spaceIndex > 0)
                     {
-                        fileName = url.Substring(0, spaceCount);
-                        string lastUrl = url.Substring(spaceCount + 1);
-                        int dotCount = lastUrl.IndexOf(":");
+                        fileName = url.Substring(0, spaceIndex);
+                        string lastUrl = url.Substring(spaceIndex + 1);
+                        int separatorIndex = lastUrl.IndexOf(":");
 
-                        if (dotCount > 0)
+                        if (separatorIndex > 0)
                         {
-                            endChapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount));
+                            endChapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, separatorIndex));
                             startChapter = endChapter - 1;
 
-                            endVerse = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
+                            endVerse = Functions.GetChapterOrVerse(lastUrl.Substring(separatorIndex + 1));
                             checkVerse = true;
                         }
                         else
                         {
-                            dotCount = lastUrl.IndexOf("-");
-                            if (dotCount > 0)
+                            separatorIndex = lastUrl.IndexOf("-");
+                            if (separatorIndex > 0)
                             {
-                                int xC = Functions.GetChapterOrVerse(lastUrl.Substring(0, dotCount));
-                                int yC = Functions.GetChapterOrVerse(lastUrl.Substring(dotCount + 1));
-
-                                startChapter = xC - 1;
-                                endChapter = yC;
+                                startChapter = Functions.GetChapterOrVerse(lastUrl.Substring(0, separatorIndex)) - 1;
+                                endChapter = Functions.GetChapterOrVerse(lastUrl.Substring(separatorIndex + 1));
                             }
                             else
                             {
@@ -766,12 +759,12 @@ namespace LanriRex
 
                             RunLoad = true;
 
-                            string temp = Functions.GetBibleFullTextFromUrl(validUrl);
+                            string fullText = Functions.GetBibleFullTextFromUrl(validUrl);
                             ShowTitle = getTitle;
                             LineByLine = lineByLine;
                             ShortTitle = m_BibleInfo.TypeName;
-                            Title = m_BibleInfo.TypeText + " - " + temp;
-                            UrlToolTip = temp;
+                            Title = m_BibleInfo.TypeText + " - " + fullText;
+                            UrlToolTip = fullText;
                             Url = Functions.GetFirstAddressShortByCharacter(shortUrl, "_");
                         }
                         return true;
@@ -897,19 +890,19 @@ namespace LanriRex
             string url = DocumentCurrentUrl;
             if ((url.Length > 0) && DocumentControlObject.PreviousChapterEnable)
             {
-                int spaceCount = url.IndexOf(" ");
-                if (spaceCount > 0)
+                int spaceIndex = url.IndexOf(" ");
+                if (spaceIndex > 0)
                 {
-                    string bib = url.Substring(0, spaceCount);
+                    string bib = url.Substring(0, spaceIndex);
                     int chapter = 0;
-                    int dotCount = url.IndexOf(":");
-                    if (dotCount > 0)
+                    int colonIndex = url.IndexOf(":");
+                    if (colonIndex > 0)
                     {
-                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceCount + 1, dotCount - spaceCount - 1)) - 1;
+                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceIndex + 1, colonIndex - spaceIndex - 1)) - 1;
                     }
                     else
                     {
-                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceCount + 1)) - 1;
+                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceIndex + 1)) - 1;
                     }
 
                     GotoChapter(bib, chapter, true, 1);
@@ -926,19 +919,19 @@ namespace LanriRex
             string url = DocumentCurrentUrl;
             if ((url.Length > 0) && DocumentControlObject.NextChapterEnable)
             {
-                int spaceCount = url.IndexOf(" ");
-                if (spaceCount > 0)
+                int spaceIndex = url.IndexOf(" ");
+                if (spaceIndex > 0)
                 {
-                    string bib = url.Substring(0, spaceCount);
+                    string bib = url.Substring(0, spaceIndex);
                     int chapter = 0;
-                    int dotCount = url.IndexOf(":");
-                    if (dotCount > 0)
+                    int colonIndex = url.IndexOf(":");
+                    if (colonIndex > 0)
                     {
-                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceCount + 1, dotCount - spaceCount - 1)) + 1;
+                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceIndex + 1, colonIndex - spaceIndex - 1)) + 1;
                     }
                     else
                     {
-                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceCount + 1)) + 1;
+                        chapter = Functions.GetChapterOrVerse(url.Substring(spaceIndex + 1)) + 1;
                     }
 
                     GotoChapter(bib, chapter, false, Chapter);
@@ -1012,17 +1005,17 @@ namespace LanriRex
                     bool state = OpenViewer(url, false, privateLibrary, true, true, ShowTitle, LineByLine);
                     if (!state)
                     {
-                        int dotCount = url.IndexOf(":");
-                        if (dotCount > 0)
+                        int colonIndex = url.IndexOf(":");
+                        if (colonIndex > 0)
                         {
-                            url = url.Substring(0, dotCount);
+                            url = url.Substring(0, colonIndex);
                         }
                         else
                         {
-                            int spaceCount = url.IndexOf(" ");
-                            if (spaceCount > 0)
+                            int spaceIndex = url.IndexOf(" ");
+                            if (spaceIndex > 0)
                             {
-                                url = url.Substring(0, spaceCount);
+                                url = url.Substring(0, spaceIndex);
                             }
                             url += " 1";
                         }
@@ -1250,26 +1243,26 @@ namespace LanriRex
             string bodyInnerHtml = "";
             if (data.Length > 0)
             {
-                int tagCount = 0;
+                int tagIndex = 0;
                 do
                 {
-                    tagCount = Functions.IndexOf(data, "<sup><span");
-                    if (tagCount < 0)
+                    tagIndex = Functions.IndexOf(data, "<sup><span");
+                    if (tagIndex < 0)
                     {
                         bodyInnerHtml += data;
                         break;
                     }
 
-                    string leftText = data.Substring(0, tagCount);
-                    string rightText = data.Substring(tagCount);
+                    string leftText = data.Substring(0, tagIndex);
+                    string rightText = data.Substring(tagIndex);
 
                     int spanEnd = Functions.IndexOf(rightText, "</span></sup>");
                     if (spanEnd > 0)
                     {
                         string tagText = rightText.Substring(0, spanEnd + ("</span></sup>").Length);
-                        string tmpText = tagText.ToUpper();
-                        bodyInnerHtml += leftText + ((data[tagCount] == ' ') ? " " : "");
-                        if (!((tmpText.Contains("vbcontent=".ToUpper())) && (tmpText.Contains("vbtitle=".ToUpper()))))
+                        string upperTagText = tagText.ToUpper();
+                        bodyInnerHtml += leftText + ((data[tagIndex] == ' ') ? " " : "");
+                        if (!((upperTagText.Contains("vbcontent=".ToUpper())) && (upperTagText.Contains("vbtitle=".ToUpper()))))
                         {
                             bodyInnerHtml += tagText;
                         }
@@ -1281,7 +1274,7 @@ namespace LanriRex
                         bodyInnerHtml += data;
                         break;
                     }
-                } while (tagCount >= 0);
+                } while (tagIndex >= 0);
             }
 
             return bodyInnerHtml;
@@ -1296,26 +1289,26 @@ namespace LanriRex
             string bodyInnerHtml = "";
             if (data.Length > 0)
             {
-                int tagCount = 0;
+                int tagIndex = 0;
                 do
                 {
-                    tagCount = Functions.IndexOf(data, "<sup><span");
-                    if (tagCount < 0)
+                    tagIndex = Functions.IndexOf(data, "<sup><span");
+                    if (tagIndex < 0)
                     {
                         bodyInnerHtml += data;
                         break;
                     }
 
-                    string leftText = data.Substring(0, tagCount);
-                    string rightText = data.Substring(tagCount);
+                    string leftText = data.Substring(0, tagIndex);
+                    string rightText = data.Substring(tagIndex);
 
                     int spanEnd = Functions.IndexOf(rightText, "</span></sup>");
                     if (spanEnd > 0)
                     {
                         string tagText = rightText.Substring(0, spanEnd + ("</span></sup>").Length);
-                        string tmpText = tagText.ToUpper();
-                        bodyInnerHtml += leftText + ((data[tagCount] == ' ') ? " " : "");
-                        if (!((tmpText.Contains("vbtag=".ToUpper() + "\"" + tagName.ToUpper() + "\"") || tmpText.Contains("vbtag=".ToUpper() + "'" + tagName.ToUpper() + "'")) && tmpText.Contains("vbcontent=".ToUpper()) && tmpText.Contains("vbtitle=".ToUpper())))
+                        string upperTagText = tagText.ToUpper();
+                        bodyInnerHtml += leftText + ((data[tagIndex] == ' ') ? " " : "");
+                        if (!((upperTagText.Contains("vbtag=".ToUpper() + "\"" + tagName.ToUpper() + "\"") || upperTagText.Contains("vbtag=".ToUpper() + "'" + tagName.ToUpper() + "'")) && upperTagText.Contains("vbcontent=".ToUpper()) && upperTagText.Contains("vbtitle=".ToUpper())))
                         {
                             bodyInnerHtml += tagText;
                         }
@@ -1327,7 +1320,7 @@ namespace LanriRex
                         bodyInnerHtml += data;
                         break;
                     }
-                } while (tagCount >= 0);
+                } while (tagIndex >= 0);
             }
 
             return bodyInnerHtml;

@@ -75,8 +75,7 @@ namespace LanriRex
         /// </summary>
         public void CreateBibleTreeView(TypeAndStore.BIBLE_INFO bibInfo, bool clearNode)
         {
-            long num = bibInfo.Chapter;
-            if (num > 0)
+            if (bibInfo.Chapter > 0)
             {
                 if (clearNode)
                 {
@@ -87,7 +86,7 @@ namespace LanriRex
                 bnode.Name = bibInfo.TypeName + "_" + bibInfo.Name;
                 bnode.ImageIndex = 0;
                 this.Nodes.Add(bnode);
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < bibInfo.Chapter; i++)
                 {
                     TreeNode cnode = new TreeNode("Chương " + (i + 1).ToString());
                     // The child Name becomes the url passed to the viewer: TypeName, "_", Name, a
@@ -105,7 +104,7 @@ namespace LanriRex
             {
                 // Enter reuses the double-click path with null args, so the external handler must
                 // accept a null e.
-                BibleTreeView_NodeMouseDoubleClick((object)this, null);
+                BibleTreeView_NodeMouseDoubleClick(this, null);
             }
         }
         private void BibleTreeView_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
