@@ -843,16 +843,16 @@ namespace LanriRex {
 
         /// <summary>
         /// Finds the element by tag oldTypeName and a case-insensitive name match, rewrites its
-        /// attributes, and saves through SavePrivateDocument with the extension from the load. Only
-        /// the first match is changed.
+        /// attributes, and saves through SavePrivateDocument with the temporary file from the load.
+        /// Only the first match is changed.
         /// </summary>
         public static bool SaveBibleInAll(string fileName, string oldTypeName, string oldName, TypeAndStore.BIBLE_INFO bibInfo)
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -874,7 +874,7 @@ namespace LanriRex {
                             // Writing typename changes only the attribute; the element's own tag
                             // stays oldTypeName, so lookups by tag still find it under the old
                             // type.
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -892,9 +892,9 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -917,7 +917,7 @@ namespace LanriRex {
                             oneNode.Attributes["typename"].Value = bibInfo.TypeName;
                             oneNode.Attributes["chapter"].Value = bibInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -1697,9 +1697,9 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -1719,7 +1719,7 @@ namespace LanriRex {
                             oneNode.Attributes["publisher"].Value = bokInfo.Publisher;
                             oneNode.Attributes["source"].Value = bokInfo.Source;
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -1737,9 +1737,9 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -1759,7 +1759,7 @@ namespace LanriRex {
                             oneNode.Attributes["publisher"].Value = bokInfo.Publisher;
                             oneNode.Attributes["source"].Value = bokInfo.Source;
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -2415,10 +2415,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -2439,7 +2439,7 @@ namespace LanriRex {
                             // the catch then returns false and nothing is saved.
                             oneNode.Attributes["chapter"].Value = dicInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -2457,10 +2457,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -2479,7 +2479,7 @@ namespace LanriRex {
                             oneNode.Attributes["character"].Value = dicInfo.Character;
                             oneNode.Attributes["chapter"].Value = dicInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -3017,10 +3017,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -3040,7 +3040,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = intInfo.Bible;
                             oneNode.Attributes["chapter"].Value = intInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -3058,10 +3058,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -3081,7 +3081,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = intInfo.Bible;
                             oneNode.Attributes["chapter"].Value = intInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -3608,10 +3608,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -3632,7 +3632,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = comInfo.Bible;
                             oneNode.Attributes["chapter"].Value = comInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -3650,10 +3650,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -3674,7 +3674,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = comInfo.Bible;
                             oneNode.Attributes["chapter"].Value = comInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -4197,10 +4197,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -4221,7 +4221,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = nitInfo.Bible;
                             oneNode.Attributes["chapter"].Value = nitInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -4239,10 +4239,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -4263,7 +4263,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = nitInfo.Bible;
                             oneNode.Attributes["chapter"].Value = nitInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -4797,10 +4797,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -4821,7 +4821,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = notInfo.Bible;
                             oneNode.Attributes["chapter"].Value = notInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -4839,10 +4839,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -4863,7 +4863,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = notInfo.Bible;
                             oneNode.Attributes["chapter"].Value = notInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
