@@ -4287,15 +4287,15 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode parentNode = intNodes.Item(ii);
+                        XmlNode parentNode = notNodes.Item(ii);
 
-                        string intName = parentNode.Attributes["name"].Value;
+                        string notName = parentNode.Attributes["name"].Value;
                         foreach (XmlNode childNode in parentNode.ChildNodes)
                         {
-                            string itemUrl = intName + " " + childNode.Attributes["url"].Value;
+                            string itemUrl = notName + " " + childNode.Attributes["url"].Value;
 
                             if (itemUrl.ToUpper() == url.ToUpper())
                             {
@@ -4332,19 +4332,19 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode parentNode = intNodes.Item(ii);
+                        XmlNode parentNode = notNodes.Item(ii);
 
-                        string intName = parentNode.Attributes["name"].Value;
+                        string notName = parentNode.Attributes["name"].Value;
                         foreach (XmlNode childNode in parentNode.ChildNodes)
                         {
-                            string itemUrl = intName + " " + childNode.Attributes["url"].Value;
+                            string itemUrl = notName + " " + childNode.Attributes["url"].Value;
 
-                            if (itemUrl == intName + " BODY")
+                            if (itemUrl == notName + " BODY")
                             {
-                                if ((url.ToUpper() == (intName + " 0").ToUpper()) || (url.ToUpper() == (intName + " 1").ToUpper()))
+                                if ((url.ToUpper() == (notName + " 0").ToUpper()) || (url.ToUpper() == (notName + " 1").ToUpper()))
                                 {
                                     block.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                     block.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -4357,7 +4357,7 @@ namespace LanriRex {
                                 block.Content = childNode.Attributes["content"].Value;
                                 block.Name = childNode.Attributes["name"].Value;
 
-                                if (url.ToUpper() != (intName + " 1").ToUpper())
+                                if (url.ToUpper() != (notName + " 1").ToUpper())
                                     block.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
 
                                 block.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -4366,7 +4366,7 @@ namespace LanriRex {
                             }
                         }
 
-                        if ((url.ToUpper() == (intName + " 0").ToUpper()) || (url.ToUpper() == (intName + " 1").ToUpper()))
+                        if ((url.ToUpper() == (notName + " 0").ToUpper()) || (url.ToUpper() == (notName + " 1").ToUpper()))
                             return true;
                     }
                 }
@@ -4378,7 +4378,7 @@ namespace LanriRex {
             return false;
         }
 
-        public static bool GetNoteInAll(string fileName, string intName, ref TypeAndStore.NOT_SEARCH_BLOCK notSearchBlock)
+        public static bool GetNoteInAll(string fileName, string notName, ref TypeAndStore.NOT_SEARCH_BLOCK notSearchBlock)
         {
             try
             {
@@ -4388,13 +4388,13 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
 
                         string name = oneNode.Attributes["name"].Value;
-                        if (name.ToUpper() == intName.ToUpper())
+                        if (name.ToUpper() == notName.ToUpper())
                         {
                             notSearchBlock.Name = oneNode.Attributes["name"].Value;
                             notSearchBlock.Text = oneNode.Attributes["text"].Value;
@@ -4426,10 +4426,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode parentNode = intNodes.Item(ii);
+                        XmlNode parentNode = notNodes.Item(ii);
                         string notName2 = parentNode.Attributes["name"].Value;
 
                         if (notName2.ToUpper() == notName.ToUpper())
@@ -4469,10 +4469,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode parentNode = intNodes.Item(ii);
+                        XmlNode parentNode = notNodes.Item(ii);
 
                         notInfo.Text = parentNode.Attributes["text"].Value;
                         notInfo.Name = parentNode.Attributes["name"].Value;
@@ -4517,10 +4517,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
 
                         TypeAndStore.NOT_SEARCH_BLOCK item;
                         item.Name = oneNode.Attributes["name"].Value;
@@ -4555,10 +4555,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         TypeAndStore.NOTE_INFO item;
 
                         item.Name = oneNode.Attributes["name"].Value;
@@ -4593,10 +4593,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         string bible = oneNode.Attributes["bible"].Value;
 
                         if (Functions.IsBibleEqual(bible, bibName))
@@ -4635,10 +4635,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         TypeAndStore.NOTE_INFO item;
 
                         item.Text = oneNode.Attributes["text"].Value;
@@ -4653,7 +4653,7 @@ namespace LanriRex {
                         notInfoBlock.Add(item);
                     }
 
-                    return (intNodes.Count > 0);
+                    return (notNodes.Count > 0);
                 }
             }
             catch
@@ -4678,10 +4678,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         foreach (XmlNode childNode in oneNode.ChildNodes)
                         {
                             string name = childNode.Attributes["name"].Value;
@@ -4805,10 +4805,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         string name = oneNode.Attributes["name"].Value;
 
                         if (name.ToUpper() == oldName.ToUpper())
@@ -4847,10 +4847,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         string name = oneNode.Attributes["name"].Value;
 
                         if (name.ToUpper() == oldName.ToUpper())
