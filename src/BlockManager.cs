@@ -58,11 +58,11 @@ namespace LanriRex {
         {
             try
             {
-                int character = bibName.LastIndexOf("_");
-                if (character > 0)
+                int index = bibName.LastIndexOf("_");
+                if (index > 0)
                 {
-                    string typeName = bibName.Substring(0, character);
-                    bibName = bibName.Substring(character + 1);
+                    string typeName = bibName.Substring(0, index);
+                    bibName = bibName.Substring(index + 1);
 
                     string xmlContent = "";
                     if (IOManger._LoadXmlFile(fileName, ref xmlContent))
@@ -1116,7 +1116,7 @@ namespace LanriRex {
             if (File.Exists(fileName))
             {
                 // Url matching ignores case, but a new item stores url in the caller's casing.
-                string newURL = url.ToUpper();
+                string upperUrl = url.ToUpper();
 
                 xmlContent = File.ReadAllText(fileName);
 
@@ -1158,9 +1158,9 @@ namespace LanriRex {
                             // live list would end the walk.
                             foreach (XmlNode childNode in oneNode.ChildNodes.Cast<XmlNode>().ToList())
                             {
-                                string url2 = childNode.Attributes["url"].Value;
+                                string itemUrl = childNode.Attributes["url"].Value;
 
-                                if ((url2 != null) && (url2.ToUpper() == newURL))
+                                if ((itemUrl != null) && (itemUrl.ToUpper() == upperUrl))
                                 {
                                     // attribute must name one of the five attributes every item
                                     // carries. Any other name gets a null from
@@ -1240,7 +1240,7 @@ namespace LanriRex {
         {
             if (File.Exists(fileName))
             {
-                string newURL = url.ToUpper();
+                string upperUrl = url.ToUpper();
 
                 string xmlContent = File.ReadAllText(fileName);
 
@@ -1263,9 +1263,9 @@ namespace LanriRex {
                             // tag elements from the end, so removals skip none.
                             foreach (XmlNode childNode in oneNode.ChildNodes.Cast<XmlNode>().ToList())
                             {
-                                string url2 = childNode.Attributes["url"].Value;
+                                string itemUrl = childNode.Attributes["url"].Value;
 
-                                if ((url2 != null) && (url2.ToUpper() == newURL))
+                                if ((itemUrl != null) && (itemUrl.ToUpper() == upperUrl))
                                 {
                                     saved = true;
 
@@ -1432,9 +1432,9 @@ namespace LanriRex {
                     for (int ii = 0; ii < bokNodes.Count; ii++)
                     {
                         XmlNode parentNode = bokNodes.Item(ii);
-                        string bokName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (bokName2.ToUpper() == bokName.ToUpper())
+                        if (name.ToUpper() == bokName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
@@ -1480,15 +1480,15 @@ namespace LanriRex {
                     for (int ii = 0; ii < bokNodes.Count; ii++)
                     {
                         XmlNode parentNode = bokNodes.Item(ii);
-                        string bokName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (bokName2.ToUpper() == bokName.ToUpper())
+                        if (name.ToUpper() == bokName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
                                 TypeAndStore.BOOK_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = bokName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                 item.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -1521,12 +1521,12 @@ namespace LanriRex {
                     for (int ii = 0; ii < bokNodes.Count; ii++)
                     {
                         XmlNode parentNode = bokNodes.Item(ii);
-                        string bokName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (bokName2.ToUpper() == bokName.ToUpper())
+                        if (name.ToUpper() == bokName.ToUpper())
                         {
                             bokInfo.Text = parentNode.Attributes["text"].Value;
-                            bokInfo.Name = bokName2;
+                            bokInfo.Name = name;
                             bokInfo.Type = parentNode.Attributes["type"].Value;
                             bokInfo.Author = parentNode.Attributes["author"].Value;
                             bokInfo.Publisher = parentNode.Attributes["publisher"].Value;
@@ -1536,7 +1536,7 @@ namespace LanriRex {
                             {
                                 TypeAndStore.BOOK_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = bokName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                 item.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -1959,15 +1959,15 @@ namespace LanriRex {
                     for (int ii = 0; ii < dicNodes.Count; ii++)
                     {
                         XmlNode parentNode = dicNodes.Item(ii);
-                        string dicName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (dicName2.ToUpper() == dicName.ToUpper())
+                        if (name.ToUpper() == dicName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
                                 TypeAndStore.DICTIONARY_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = dicName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                 item.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -2000,9 +2000,9 @@ namespace LanriRex {
                     for (int ii = 0; ii < dicNodes.Count; ii++)
                     {
                         XmlNode parentNode = dicNodes.Item(ii);
-                        string dicName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (dicName2.ToUpper() == dicName.ToUpper())
+                        if (name.ToUpper() == dicName.ToUpper())
                         {
                             character = parentNode.Attributes["character"].Value;
 
@@ -2010,7 +2010,7 @@ namespace LanriRex {
                             {
                                 TypeAndStore.DICTIONARY_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = dicName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                 item.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -2647,15 +2647,15 @@ namespace LanriRex {
                     for (int ii = 0; ii < intNodes.Count; ii++)
                     {
                         XmlNode parentNode = intNodes.Item(ii);
-                        string intName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (intName2.ToUpper() == intName.ToUpper())
+                        if (name.ToUpper() == intName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
                                 TypeAndStore.INTERPRETATION_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = intName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Name = childNode.Attributes["name"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
@@ -3841,12 +3841,12 @@ namespace LanriRex {
                     // Only the first nit element is read, and intName is not checked. It returns
                     // true with whatever blocks that element has, even when there are none.
                     XmlNode parentNode = intNodes.Item(0);
-                    string nitName2 = parentNode.Attributes["name"].Value;
+                    string name = parentNode.Attributes["name"].Value;
                     foreach (XmlNode childNode in parentNode.ChildNodes)
                     {
                         TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION item;
                         item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                        item.Url = nitName2 + " " + childNode.Attributes["url"].Value;
+                        item.Url = name + " " + childNode.Attributes["url"].Value;
                         item.Content = childNode.Attributes["content"].Value;
                         item.Name = childNode.Attributes["name"].Value;
                         item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
@@ -4430,15 +4430,15 @@ namespace LanriRex {
                     for (int ii = 0; ii < notNodes.Count; ii++)
                     {
                         XmlNode parentNode = notNodes.Item(ii);
-                        string notName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (notName2.ToUpper() == notName.ToUpper())
+                        if (name.ToUpper() == notName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
                                 TypeAndStore.NOTE_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = notName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Name = childNode.Attributes["name"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
@@ -4980,15 +4980,15 @@ namespace LanriRex {
                     XmlNode parentNode = priNoteNodes.Item(ii);
 
                     string bible = parentNode.Attributes["bible"].Value;
-                    string bible2 = bible;
+                    string bibleChapter = bible;
 
                     // The bible attribute is cut at its first ":", so "GEN 3:5" is compared as
                     // "GEN 3" with the requested url.
-                    int index = bible2.IndexOf(":");
+                    int index = bibleChapter.IndexOf(":");
                     if (index > 0)
-                        bible2 = bible2.Substring(0, index);
+                        bibleChapter = bibleChapter.Substring(0, index);
 
-                    if (bible2.ToUpper() == url.ToUpper())
+                    if (bibleChapter.ToUpper() == url.ToUpper())
                     {
                         TypeAndStore.PRIVATE_NOTE_SEARCH_BLOCK item;
                         item.Bible = bible;
@@ -5105,9 +5105,9 @@ namespace LanriRex {
                     item.ContentBlock = new List<TypeAndStore.PRIVATE_NOTE_BLOCK_POSTION>();
                     foreach (XmlNode childNode in parentNode.ChildNodes)
                     {
-                        string tag2 = childNode.Attributes["tag"].Value;
+                        string noteTag = childNode.Attributes["tag"].Value;
 
-                        if (tag2.ToUpper() == tag.ToUpper())
+                        if (noteTag.ToUpper() == tag.ToUpper())
                         {
                             TypeAndStore.PRIVATE_NOTE_BLOCK_POSTION block;
 
@@ -5116,7 +5116,7 @@ namespace LanriRex {
                             block.Date = childNode.Attributes["date"].Value;
                             block.Selected = childNode.Attributes["selected"].Value;
                             block.Content = childNode.Attributes["content"].Value;
-                            block.Tag = tag2;
+                            block.Tag = noteTag;
 
                             item.ContentBlock.Add(block);
 
@@ -5141,10 +5141,10 @@ namespace LanriRex {
                 XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                 xmlDoc.Load(fileName);
 
-                XmlNodeList bibNodes = xmlDoc.GetElementsByTagName("tag");
-                for (int ii = 0; ii < bibNodes.Count; ii++)
+                XmlNodeList tagNodes = xmlDoc.GetElementsByTagName("tag");
+                for (int ii = 0; ii < tagNodes.Count; ii++)
                 {
-                    XmlNode parentNode = bibNodes.Item(ii);
+                    XmlNode parentNode = tagNodes.Item(ii);
                     TypeAndStore.TAG_ENTRY item;
 
                     item.Name = parentNode.Attributes["name"].Value;
@@ -5167,10 +5167,10 @@ namespace LanriRex {
                 XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                 xmlDoc.Load(fileName);
 
-                XmlNodeList bibNodes = xmlDoc.GetElementsByTagName("tag");
-                for (int ii = 0; ii < bibNodes.Count; ii++)
+                XmlNodeList tagNodes = xmlDoc.GetElementsByTagName("tag");
+                for (int ii = 0; ii < tagNodes.Count; ii++)
                 {
-                    XmlNode parentNode = bibNodes.Item(ii);
+                    XmlNode parentNode = tagNodes.Item(ii);
 
                     string tag = parentNode.Attributes["name"].Value;
                     if (tag.ToUpper() == tagName.ToUpper()) return parentNode.Attributes["color"].Value;
@@ -5205,12 +5205,12 @@ namespace LanriRex {
 
                     foreach (XmlNode childNode in parentNode.ChildNodes)
                     {
-                        string name = childNode.Attributes["url"].Value;
-                        if (name.ToUpper() == url.ToUpper())
+                        string itemUrl = childNode.Attributes["url"].Value;
+                        if (itemUrl.ToUpper() == url.ToUpper())
                         {
                             TypeAndStore.LAYOUT_BLOCK_POSTION item;
 
-                            item.Url = name;
+                            item.Url = itemUrl;
                             item.Title = childNode.Attributes["title"].Value;
                             item.Time = childNode.Attributes["time"].Value;
                             item.Picture = childNode.Attributes["picture"].Value;
@@ -5642,7 +5642,7 @@ namespace LanriRex {
             return (entry.Length > 0);
         }
 
-        public static bool RemovePrivateDocumentInAll(string fileAllIndexName, string docName, string lastIndexOf)
+        public static bool RemovePrivateDocumentInAll(string fileAllIndexName, string docName, string startTag)
         {
             try
             {
@@ -5652,26 +5652,26 @@ namespace LanriRex {
                     // This cuts text out of the raw file rather than using the XML tree. It
                     // matches the exact text name="docName", with case and quoting exactly as
                     // written on disk, and takes the first hit.
-                    string index = "name=\"" + docName + "\"";
+                    string nameAttribute = "name=\"" + docName + "\"";
 
-                    int indexOf = xmlContent.IndexOf(index);
+                    int index = xmlContent.IndexOf(nameAttribute);
                     // The test is greater than zero, not zero or more, because the name attribute
                     // can never open the file. The element's start tag always comes before it.
-                    if (indexOf > 0)
+                    if (index > 0)
                     {
-                        string xmlBegin = xmlContent.Substring(0, indexOf);
-                        string xmlEnd = xmlContent.Substring(indexOf);
+                        string xmlBegin = xmlContent.Substring(0, index);
+                        string xmlEnd = xmlContent.Substring(index);
 
-                        // lastIndexOf is the start-tag text, for example "<bib". Everything from
+                        // startTag is the start-tag text, for example "<bib". Everything from
                         // the last occurrence of it before the name, up to the first "/>" after
                         // the name, is cut out. The cut only lines up when the element is
                         // self-closing and has no "/>" inside an earlier attribute value.
-                        int lastIndex = xmlBegin.LastIndexOf(lastIndexOf);
-                        indexOf = xmlEnd.IndexOf("/>");
+                        int lastIndex = xmlBegin.LastIndexOf(startTag);
+                        index = xmlEnd.IndexOf("/>");
 
-                        if ((lastIndex > 0) && (indexOf > 0))
+                        if ((lastIndex > 0) && (index > 0))
                         {
-                            xmlContent = xmlBegin.Substring(0, lastIndex) + xmlEnd.Substring(indexOf + "/>".Length);
+                            xmlContent = xmlBegin.Substring(0, lastIndex) + xmlEnd.Substring(index + "/>".Length);
 
                             // The original compressed file is deleted before the new one exists. A
                             // failure from here to CompressFile leaves no index file behind.
