@@ -548,9 +548,6 @@ namespace LanriRex {
                                     foreach (XmlNode oneNode in childNode.ChildNodes)
                                     {
                                         block.Url = oneNode.Attributes["url"].Value;
-                                        // Assigns the same attribute twice; the second assignment
-                                        // has no effect.
-                                        block.Url = oneNode.Attributes["url"].Value;
                                         if (block.Url == "BODY")
                                         {
                                             if (chapter == 1)
