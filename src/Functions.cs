@@ -466,28 +466,28 @@ namespace LanriRex
                     {
                         string fromIndex = destIndex.Substring(0, index);
                         string toIndex = destIndex.Substring(index + 1);
-                        int fromIndex1 = fromIndex.IndexOf(":");
-                        int toIndex1 = toIndex.IndexOf(":");
+                        int fromColon = fromIndex.IndexOf(":");
+                        int toColon = toIndex.IndexOf(":");
                         // Range forms: "c:v-c:v", "c:v-v" (same chapter), "c-c:v" and "c-c"
                         // (chapter range without verses).
-                        if (fromIndex1 > 0 && toIndex1 > 0)
+                        if (fromColon > 0 && toColon > 0)
                         {
-                            destFromChapter = GetChapterOrVerse(fromIndex.Substring(0, fromIndex1));
-                            destFromVerse = GetChapterOrVerse(fromIndex.Substring(fromIndex1 + 1));
-                            destToChapter = GetChapterOrVerse(toIndex.Substring(0, toIndex1));
-                            destToVerse = GetChapterOrVerse(toIndex.Substring(toIndex1 + 1));
+                            destFromChapter = GetChapterOrVerse(fromIndex.Substring(0, fromColon));
+                            destFromVerse = GetChapterOrVerse(fromIndex.Substring(fromColon + 1));
+                            destToChapter = GetChapterOrVerse(toIndex.Substring(0, toColon));
+                            destToVerse = GetChapterOrVerse(toIndex.Substring(toColon + 1));
                         }
-                        else if (fromIndex1 > 0)
+                        else if (fromColon > 0)
                         {
-                            destFromChapter = destToChapter = GetChapterOrVerse(fromIndex.Substring(0, fromIndex1));
-                            destFromVerse = GetChapterOrVerse(fromIndex.Substring(fromIndex1 + 1));
+                            destFromChapter = destToChapter = GetChapterOrVerse(fromIndex.Substring(0, fromColon));
+                            destFromVerse = GetChapterOrVerse(fromIndex.Substring(fromColon + 1));
                             destToVerse = GetChapterOrVerse(toIndex);
                         }
-                        else if (toIndex1 > 0)
+                        else if (toColon > 0)
                         {
                             destFromChapter = GetChapterOrVerse(fromIndex);
-                            destToChapter = GetChapterOrVerse(toIndex.Substring(0, toIndex1));
-                            destToVerse = GetChapterOrVerse(toIndex.Substring(toIndex1 + 1));
+                            destToChapter = GetChapterOrVerse(toIndex.Substring(0, toColon));
+                            destToVerse = GetChapterOrVerse(toIndex.Substring(toColon + 1));
                         }
                         else
                         {
@@ -551,17 +551,17 @@ namespace LanriRex
                 bible = url.Substring(0, index);
                 if (IsBibleName(ref bible))
                 {
-                    string index1 = url.Substring(index + 1);
-                    int index2 = index1.IndexOf(":");
-                    if (index2 > 0)
+                    string chapterAndVerse = url.Substring(index + 1);
+                    int colonIndex = chapterAndVerse.IndexOf(":");
+                    if (colonIndex > 0)
                     {
-                        int chapter = GetChapterOrVerse(index1.Substring(0, index2));
-                        int verse = GetChapterOrVerse(index1.Substring(index2 + 1));
+                        int chapter = GetChapterOrVerse(chapterAndVerse.Substring(0, colonIndex));
+                        int verse = GetChapterOrVerse(chapterAndVerse.Substring(colonIndex + 1));
                         return chapter > 0 && verse > 0;
                     }
                     else
                     {
-                        int chapter = GetChapterOrVerse(index1);
+                        int chapter = GetChapterOrVerse(chapterAndVerse);
                         return chapter > 0;
                     }
                 }
@@ -1056,10 +1056,10 @@ namespace LanriRex
 
         public static void AddNewBibleTextIntoAutoCompleteStringCollectionIntoComboBox(string bibleVersion, ComboBox control)
         {
-            List<string> oldBible = GetBibleText(bibleVersion);
+            List<string> newBible = GetBibleText(bibleVersion);
             bool add = false;
             AutoCompleteStringCollection all = new AutoCompleteStringCollection();
-            foreach (string item in oldBible)
+            foreach (string item in newBible)
             {
                 if (item.ToUpper() == ("Ma-thi-ơ").ToUpper())
                 {
@@ -1521,7 +1521,7 @@ namespace LanriRex
             {
                 string bibText = "";
                 string tempSen = "";
-                char prevIndex = ' ';
+                char prevChar = ' ';
                 int beginIndex = 0;
                 int count = 0;
                 foreach (char currChar in planText)
@@ -1532,7 +1532,7 @@ namespace LanriRex
                             // A space after a non-letter may end a reference, so a finished
                             // candidate is flushed here. A space after a letter may only separate
                             // a book name from its chapter.
-                            if (!((prevIndex >= 'a' && prevIndex <= 'z') || (prevIndex >= 'A' && prevIndex <= 'Z')))
+                            if (!((prevChar >= 'a' && prevChar <= 'z') || (prevChar >= 'A' && prevChar <= 'Z')))
                             {
                                 if (CheckAndAddAddBibAddressToText(ref result, ref bib, ref tempSen, ref beginIndex))
                                 {
@@ -1561,7 +1561,7 @@ namespace LanriRex
                         case ':':
                             // A colon belongs to a reference only right after a digit. Otherwise
                             // the candidate is dropped.
-                            if ((prevIndex >= '0' && prevIndex <= '9') && tempSen.Length > 0)
+                            if ((prevChar >= '0' && prevChar <= '9') && tempSen.Length > 0)
                             {
                                 tempSen += currChar;
                             }
@@ -1594,7 +1594,7 @@ namespace LanriRex
                             }
                             break;
                     }
-                    prevIndex = currChar;
+                    prevChar = currChar;
                     count++;
                 }
                 // Flushes a reference that runs to the very end of the text.
@@ -2069,18 +2069,18 @@ namespace LanriRex
             int index = IndexOf(result, "<!--[if gte vml 1]>");
             if (index > 0)
             {
-                int index1 = LastIndexOf(result, "<![endif]-->");
-                if (index1 > index)
+                int endifIndex = LastIndexOf(result, "<![endif]-->");
+                if (endifIndex > index)
                 {
-                    result = result.Substring(0, index) + result.Substring(index1 + ("<![endif]-->").Length);
+                    result = result.Substring(0, index) + result.Substring(endifIndex + ("<![endif]-->").Length);
                     index = IndexOf(result, "<![if !vml]>");
                     if (index > 0)
                     {
-                        index1 = IndexOf(result, "<![endif]>");
-                        if (index1 > index)
+                        endifIndex = IndexOf(result, "<![endif]>");
+                        if (endifIndex > index)
                         {
-                            result = result.Substring(0, index) + result.Substring(index + ("<![if !vml]>").Length, index1 - index - ("<![if !vml]>").Length)
-                                + RemoveIfOfImage(result.Substring(index1 + ("<![endif]>").Length));
+                            result = result.Substring(0, index) + result.Substring(index + ("<![if !vml]>").Length, endifIndex - index - ("<![if !vml]>").Length)
+                                + RemoveIfOfImage(result.Substring(endifIndex + ("<![endif]>").Length));
                         }
                     }
                 }
@@ -2341,12 +2341,12 @@ namespace LanriRex
                     if (index >= 0)
                     {
                         bool state = true;
-                        string index1 = bibUpper.Substring(index + bibName.Length);
-                        for (int i = 0; i < index1.Length; i++)
+                        string afterName = bibUpper.Substring(index + bibName.Length);
+                        for (int i = 0; i < afterName.Length; i++)
                         {
-                            if (index1[i] != ':' && index1[i] != ' ')
+                            if (afterName[i] != ':' && afterName[i] != ' ')
                             {
-                                if (index1[i] < '0' || index1[i] > '9')
+                                if (afterName[i] < '0' || afterName[i] > '9')
                                 {
                                     state = false;
                                     break;
@@ -2703,11 +2703,11 @@ namespace LanriRex
             {
                 bibleLetterName = url.Substring(0, index);
             }
-            int index1 = bibleLetterName.LastIndexOf("_");
-            if (index1 > 0)
+            int underscoreIndex = bibleLetterName.LastIndexOf("_");
+            if (underscoreIndex > 0)
             {
-                bibVerIndex = bibleLetterName.Substring(0, index1);
-                bibleLetterName = bibleLetterName.Substring(index1 + 1);
+                bibVerIndex = bibleLetterName.Substring(0, underscoreIndex);
+                bibleLetterName = bibleLetterName.Substring(underscoreIndex + 1);
             }
             List<string> names = GetBibleLetterName(bibVerIndex);
             int current = 0;
@@ -3393,17 +3393,17 @@ namespace LanriRex
         /// </summary>
         public static void GetImageRefText(string imageHtml, ref List<string> srcImg)
         {
-            int tagIndex = "<img ".Length;
+            int tagLength = "<img ".Length;
             int index = IndexOf(imageHtml, "<img ");
             if (index < 0)
             {
-                tagIndex = "<v:imagedata ".Length;
+                tagLength = "<v:imagedata ".Length;
                 index = IndexOf(imageHtml, "<v:imagedata ");
             }
             if (index >= 0)
             {
                 string imageBegin = imageHtml.Substring(0, index);
-                string imageEnd = imageHtml.Substring(index + tagIndex);
+                string imageEnd = imageHtml.Substring(index + tagLength);
                 string first = GetImageRefText(imageBegin);
                 if (first.Length > 0 && !srcImg.Contains(first))
                 {
@@ -3898,9 +3898,9 @@ namespace LanriRex
             {
                 noteHtml = noteHtml.Substring(beginIndex);
                 int endIndex = 0;
-                int lenght1 = "</span>".Length;
-                endIndex = IndexOf(noteHtml, "</span>") + lenght1;
-                if (endIndex > lenght1)
+                int endTagLength = "</span>".Length;
+                endIndex = IndexOf(noteHtml, "</span>") + endTagLength;
+                if (endIndex > endTagLength)
                 {
                     noteHtml = noteHtml.Substring(0, endIndex);
                     if (noteHtml.Length > len)
@@ -3925,19 +3925,19 @@ namespace LanriRex
         public static string GetSentenceBlockText(string noteHtml)
         {
             int point = noteHtml.IndexOf(".");
-            int colon = noteHtml.IndexOf(";");
+            int semicolon = noteHtml.IndexOf(";");
             int index = 0;
-            if (point > 0 && colon > 0)
+            if (point > 0 && semicolon > 0)
             {
-                index = (point < colon) ? point : colon;
+                index = (point < semicolon) ? point : semicolon;
             }
             else if (point > 0)
             {
                 index = point;
             }
-            else if (colon > 0)
+            else if (semicolon > 0)
             {
-                index = colon;
+                index = semicolon;
             }
             if (index > 0)
             {
@@ -4088,21 +4088,21 @@ namespace LanriRex
             htmlText = htmlText.Trim();
             if (htmlText.Contains("<") || htmlText.Contains(">"))
             {
-                bool phrase = false;
+                bool inTag = false;
                 string text = "";
                 foreach (char ch in htmlText)
                 {
                     if (ch == '<')
                     {
-                        phrase = true;
+                        inTag = true;
                     }
                     else if (ch == '>')
                     {
-                        phrase = false;
+                        inTag = false;
                     }
                     else
                     {
-                        if (!phrase)
+                        if (!inTag)
                         {
                             text += ch;
                         }
@@ -4723,10 +4723,10 @@ namespace LanriRex
                 string file = Path.GetFileNameWithoutExtension(fileName);
                 string extention = Path.GetExtension(fileName);
                 string filePath = Path.GetDirectoryName(fileName);
-                string bib1 = GetBibShort(file);
+                string fileBible = GetBibShort(file);
                 string bibVerIndex = GetLastShortByCharacter(file, "_");
-                string bibleName = GetBibleFullTextFromUrl((privateLibrary ? "PRI_" : "LIB_") + bibVerIndex, bib1);
-                if (IsBibleNameLetter(ref bib1))
+                string bibleName = GetBibleFullTextFromUrl((privateLibrary ? "PRI_" : "LIB_") + bibVerIndex, fileBible);
+                if (IsBibleNameLetter(ref fileBible))
                 {
                     bib = bibVerIndex + "_" + GetBibleNumberName((privateLibrary ? "PRI_" : "LIB_") + bibVerIndex, bibleName);
                 }
@@ -5595,41 +5595,41 @@ namespace LanriRex
             while (true)
             {
                 beginIndex = endIndex = 0;
-                string text1 = GetSpanBlockText(htmlText, ref beginIndex, ref endIndex);
+                string block = GetSpanBlockText(htmlText, ref beginIndex, ref endIndex);
                 if (beginIndex >= 0 && endIndex > beginIndex)
                 {
                     bool change = false;
                     if (endIndex < htmlText.Length)
                     {
-                        string text2 = htmlText.Substring(endIndex);
-                        int beginIndex1 = 0, endIndex1 = 0;
-                        string text = GetSpanBlockText(text2, ref beginIndex1, ref endIndex1);
-                        // beginIndex1 is 0 or 1 only when the next span starts right away or after
+                        string rest = htmlText.Substring(endIndex);
+                        int nextBegin = 0, nextEnd = 0;
+                        string nextBlock = GetSpanBlockText(rest, ref nextBegin, ref nextEnd);
+                        // nextBegin is 0 or 1 only when the next span starts right away or after
                         // a single character.
-                        if (beginIndex1 <= 1 && endIndex1 > beginIndex1)
+                        if (nextBegin <= 1 && nextEnd > nextBegin)
                         {
-                            string span1 = GetSpanText(text1);
-                            string span2 = GetSpanText(text);
-                            span1 = span1.Replace("; ", ";");
-                            span2 = span2.Replace("; ", ";");
-                            if (span1.ToUpper() == span2.ToUpper())
+                            string span = GetSpanText(block);
+                            string nextSpan = GetSpanText(nextBlock);
+                            span = span.Replace("; ", ";");
+                            nextSpan = nextSpan.Replace("; ", ";");
+                            if (span.ToUpper() == nextSpan.ToUpper())
                             {
                                 change = true;
                                 result += htmlText.Substring(0, beginIndex);
                                 // The merged span keeps only plain text, so inner markup of both
                                 // blocks is dropped.
-                                htmlText = span1 + GetPlanText(text1) + (beginIndex1 == 1 ? " " : "") + GetPlanText(text) + "</span>";
-                                if (endIndex1 < text2.Length)
+                                htmlText = span + GetPlanText(block) + (nextBegin == 1 ? " " : "") + GetPlanText(nextBlock) + "</span>";
+                                if (nextEnd < rest.Length)
                                 {
-                                    htmlText += text2.Substring(endIndex1);
+                                    htmlText += rest.Substring(nextEnd);
                                 }
                             }
                         }
                     }
                     if (!change)
                     {
-                        string span = GetSpanText(text1);
-                        string text = text1.Replace(span, "");
+                        string span = GetSpanText(block);
+                        string text = block.Replace(span, "");
                         text = text.Replace("</span>", "");
                         text = text.Replace("</span>".ToUpper(), "");
                         if (text.Trim().Length == 0)
@@ -5677,13 +5677,13 @@ namespace LanriRex
             while (true)
             {
                 beginIndex = endIndex = 0;
-                string text1 = GetSpanBlockText(htmlText, ref beginIndex, ref endIndex);
+                string block = GetSpanBlockText(htmlText, ref beginIndex, ref endIndex);
                 if (beginIndex >= 0 && endIndex > beginIndex)
                 {
-                    string span1 = GetSpanText(text1);
-                    if (span1.Length > 0)
+                    string span = GetSpanText(block);
+                    if (span.Length > 0)
                     {
-                        string text = text1.Replace(span1, "");
+                        string text = block.Replace(span, "");
                         text = text.Replace("</span>", "");
                         text = text.Replace("</span>".ToUpper(), "");
                         if (text.Trim().Length == 0)
@@ -5817,7 +5817,7 @@ namespace LanriRex
             {
                 string[] bibs = tempSen.Split(',');
                 string lastBib = "";
-                string lastInx = "";
+                string lastChapter = "";
                 foreach (string text in bibs)
                 {
                     int index = text.IndexOf(" ");
@@ -5834,10 +5834,10 @@ namespace LanriRex
                         {
                             bib = bib + "<span style=\"color: blue\">,</span>" + result + text + tail;
                         }
-                        int index1 = text.IndexOf(":");
-                        if (index1 > 0)
+                        int colonIndex = text.IndexOf(":");
+                        if (colonIndex > 0)
                         {
-                            lastInx = text.Substring(index + 1, index1 - index - 1);
+                            lastChapter = text.Substring(index + 1, colonIndex - index - 1);
                         }
                     }
                     else
@@ -5859,15 +5859,15 @@ namespace LanriRex
                             {
                                 bib = bib + "<span style=\"color: blue\">,</span>" + result + text + tail;
                             }
-                            int index1 = text.IndexOf(":");
-                            if (index1 > 0)
+                            int colonIndex = text.IndexOf(":");
+                            if (colonIndex > 0)
                             {
-                                lastInx = text.Substring(0, index1);
+                                lastChapter = text.Substring(0, colonIndex);
                             }
                         }
                         else
                         {
-                            reff = lastBib + " " + lastInx + ":" + text;
+                            reff = lastBib + " " + lastChapter + ":" + text;
                             result = AddRefAndTitleText(head, reff);
                             if (bib.Length == 0)
                             {
@@ -5931,13 +5931,13 @@ namespace LanriRex
             {
                 string[] firstArray = planText.Split(';');
                 string bib = "";
-                string next = "";
+                string chapter = "";
                 foreach (string first in firstArray)
                 {
-                    string first1 = "";
+                    string lastResult = "";
                     // After a split on '-', a part with no space and no colon is the end of a
-                    // range. The previous single result (first1) is taken back out and rebuilt as
-                    // "first1-end", then expanded below.
+                    // range. The previous single result (lastResult) is taken back out and rebuilt
+                    // as "lastResult-end", then expanded below.
                     string[] previusArray = first.Split('-');
                     foreach (string previus in previusArray)
                     {
@@ -5955,9 +5955,9 @@ namespace LanriRex
                             int colonIndex = item.IndexOf(":");
                             if (colonIndex > 0)
                             {
-                                next = item.Substring(0, colonIndex);
+                                chapter = item.Substring(0, colonIndex);
                                 item = item.Substring(colonIndex + 1);
-                                result = bib + " " + next + ":" + item;
+                                result = bib + " " + chapter + ":" + item;
                             }
                             else if (index > 0)
                             {
@@ -5965,9 +5965,9 @@ namespace LanriRex
                             }
                             else if (secondArray.Length > 1)
                             {
-                                if (next.Length > 0)
+                                if (chapter.Length > 0)
                                 {
-                                    result = bib + " " + next + ":" + item;
+                                    result = bib + " " + chapter + ":" + item;
                                 }
                                 else
                                 {
@@ -5976,8 +5976,8 @@ namespace LanriRex
                             }
                             else
                             {
-                                bibleArray.Remove(first1);
-                                result = first1 + "-" + item;
+                                bibleArray.Remove(lastResult);
+                                result = lastResult + "-" + item;
                             }
 
                             if (result.Contains("-"))
@@ -5990,7 +5990,7 @@ namespace LanriRex
                                     index = item.IndexOf(":");
                                     if (index > 0)
                                     {
-                                        next = item.Substring(0, index);
+                                        chapter = item.Substring(0, index);
                                         item = item.Substring(index + 1);
                                         index = item.IndexOf("-");
                                         if (index > 0)
@@ -6002,10 +6002,10 @@ namespace LanriRex
                                             // than the start adds nothing.
                                             for (int j = Convert.ToInt32(fromVerse); j <= Convert.ToInt32(toVerse); j++)
                                             {
-                                                result = bib + " " + next + ":" + j.ToString();
+                                                result = bib + " " + chapter + ":" + j.ToString();
                                                 if (!bibleArray.Contains(result))
                                                 {
-                                                    first1 = result;
+                                                    lastResult = result;
                                                     bibleArray.Add(result);
                                                 }
                                             }
@@ -6023,7 +6023,7 @@ namespace LanriRex
                                                 result = bib + " " + j.ToString();
                                                 if (!bibleArray.Contains(result))
                                                 {
-                                                    first1 = result;
+                                                    lastResult = result;
                                                     bibleArray.Add(result);
                                                 }
                                             }
@@ -6033,7 +6033,7 @@ namespace LanriRex
                             }
                             else if (!bibleArray.Contains(result))
                             {
-                                first1 = result;
+                                lastResult = result;
                                 bibleArray.Add(result);
                             }
                         }
@@ -6053,7 +6053,7 @@ namespace LanriRex
             if (planText != null && planText.Length > 0)
             {
                 string bib = "";
-                string next = "";
+                string chapter = "";
                 string[] secondArray = planText.Split(character[0]);
                 foreach (string second in secondArray)
                 {
@@ -6065,10 +6065,10 @@ namespace LanriRex
                         bib = second.Substring(0, index);
                         item = second.Substring(index + 1);
                     }
-                    int index1 = item.IndexOf(":");
-                    if (index1 > 0)
+                    int colonIndex = item.IndexOf(":");
+                    if (colonIndex > 0)
                     {
-                        next = item.Substring(0, index1).Trim();
+                        chapter = item.Substring(0, colonIndex).Trim();
                         if (index < 0)
                         {
                             result = bib + " " + item.Trim();
@@ -6077,7 +6077,7 @@ namespace LanriRex
                     else
                     {
                         // A part without a colon is treated as a verse of the last chapter seen.
-                        result = bib + " " + next + ":" + item.Trim();
+                        result = bib + " " + chapter + ":" + item.Trim();
                     }
                     bibleArray.Add(result);
                 }
@@ -6459,22 +6459,22 @@ namespace LanriRex
         {
             System.Text.Encoding enc = System.Text.Encoding.UTF8;
             // The CF_HTML header uses fixed six-digit offsets, so the header has the same byte
-            // length whatever numbers are filled in. count1 is measured on a filled header.
+            // length whatever numbers are filled in. headerLength is measured on a filled header.
             string prebuild = "Version:0.9\r\nStartHTML:{0:000000}\r\nEndHTML:{1:000000}\r\nStartFragment:{2:000000}\r\nEndFragment:{3:000000}\r\n";
             string begin = "<html>\r\n<head>\r\n<meta http-equiv=\"Content-Type\" content=\"text/html; charset="
                 + enc.WebName
                 + "\">\r\n<title>HTML clipboard</title>\r\n</head>\r\n<body>\r\n<!--StartFragment-->";
             string end = "<!--EndFragment-->\r\n</body>\r\n</html>\r\n";
 
-            int count1 = enc.GetByteCount(string.Format(prebuild, 0, 0, 0, 0));
-            int count2 = enc.GetByteCount(begin);
-            int count3 = enc.GetByteCount(html);
-            int count4 = enc.GetByteCount(end);
+            int headerLength = enc.GetByteCount(string.Format(prebuild, 0, 0, 0, 0));
+            int beginLength = enc.GetByteCount(begin);
+            int htmlLength = enc.GetByteCount(html);
+            int endLength = enc.GetByteCount(end);
 
             // The offsets are UTF-8 byte counts, not character counts, measured from the start of
             // the header. For example, with an 89-byte header, a 150-byte begin and a 20-byte
             // fragment, StartFragment is 239 and EndFragment is 259.
-            string prefix = string.Format(prebuild, count1, count1 + count2 + count3 + count4, count1 + count2, count1 + count2 + count3);
+            string prefix = string.Format(prebuild, headerLength, headerLength + beginLength + htmlLength + endLength, headerLength + beginLength, headerLength + beginLength + htmlLength);
             string htmldata = prefix + begin + html + end;
 
             string planText = GetPlanText(html);
