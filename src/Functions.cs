@@ -1523,7 +1523,6 @@ namespace LanriRex
                 string tempSen = "";
                 char prevChar = ' ';
                 int beginIndex = 0;
-                int count = 0;
                 foreach (char currChar in planText)
                 {
                     switch (currChar)
@@ -1595,7 +1594,6 @@ namespace LanriRex
                             break;
                     }
                     prevChar = currChar;
-                    count++;
                 }
                 // Flushes a reference that runs to the very end of the text.
                 CheckAndAddAddBibAddressToText(ref result, ref bib, ref tempSen, ref beginIndex);
@@ -2202,8 +2200,7 @@ namespace LanriRex
         public static string EncodeAndObfuscateSISO(string text)
         {
             string decode = HttpUtility.HtmlDecode(text);
-            string result = EncDecManager.ObfuscateSISO(decode);
-            return result;
+            return EncDecManager.ObfuscateSISO(decode);
         }
 
         public static bool ObfuscateContains(string obfuscateText, string text)
@@ -2365,8 +2362,7 @@ namespace LanriRex
 
         public static string HtmlDecode(string text)
         {
-            string result = HttpUtility.HtmlDecode(text);
-            return result;
+            return HttpUtility.HtmlDecode(text);
         }
 
         /// <summary>
@@ -2761,8 +2757,7 @@ namespace LanriRex
             {
                 if (fileName.ToUpper() == bible.ToUpper())
                 {
-                    string bibleText = GetBibleText(bibVerIndex, fileName);
-                    return bibleText;
+                    return GetBibleText(bibVerIndex, fileName);
                 }
             }
             names = GetBibleNumberName(bibVerIndex);
@@ -2770,8 +2765,7 @@ namespace LanriRex
             {
                 if (fileName.ToUpper() == bible.ToUpper())
                 {
-                    string bibleText = GetBibleText(bibVerIndex, fileName);
-                    return bibleText;
+                    return GetBibleText(bibVerIndex, fileName);
                 }
             }
             return "";
@@ -2829,20 +2823,17 @@ namespace LanriRex
                 int lastIndex = text.IndexOf("@");
                 if (lastIndex >= 0)
                 {
-                    string a = text.Substring(0, lastIndex);
-                    return GetPlanText(a);
+                    return GetPlanText(text.Substring(0, lastIndex));
                 }
                 lastIndex = text.IndexOf("]");
                 if (lastIndex > 0)
                 {
-                    string a = text.Substring(0, lastIndex);
-                    return GetPlanText(a);
+                    return GetPlanText(text.Substring(0, lastIndex));
                 }
                 lastIndex = text.IndexOf("\"");
                 if (lastIndex > 0)
                 {
-                    string a = text.Substring(0, lastIndex);
-                    return GetPlanText(a);
+                    return GetPlanText(text.Substring(0, lastIndex));
                 }
             }
             return "";
@@ -3643,8 +3634,7 @@ namespace LanriRex
                 int lastIndex = text.IndexOf("]");
                 if (lastIndex > 0)
                 {
-                    string a = text.Substring(0, lastIndex);
-                    return a;
+                    return text.Substring(0, lastIndex);
                 }
                 return text;
             }
@@ -3662,8 +3652,7 @@ namespace LanriRex
                 int lastIndex = text.IndexOf("]");
                 if (lastIndex > 0)
                 {
-                    string a = text.Substring(0, lastIndex);
-                    return HtmlDecode(a);
+                    return HtmlDecode(text.Substring(0, lastIndex));
                 }
                 return HtmlDecode(text);
             }
@@ -3701,14 +3690,12 @@ namespace LanriRex
                 int lastIndex = text.IndexOf("@");
                 if (lastIndex >= 0)
                 {
-                    string a = text.Substring(0, lastIndex);
-                    return HtmlDecode(a);
+                    return HtmlDecode(text.Substring(0, lastIndex));
                 }
                 lastIndex = text.IndexOf("]");
                 if (lastIndex > 0)
                 {
-                    string a = text.Substring(0, lastIndex);
-                    return HtmlDecode(a);
+                    return HtmlDecode(text.Substring(0, lastIndex));
                 }
             }
             return "";
@@ -4487,9 +4474,9 @@ namespace LanriRex
 
         public static string GetRGBFromColor(Color backColor)
         {
-            return Convert.ToInt32(backColor.R).ToString() + ","
-                + Convert.ToInt32(backColor.G).ToString() + ","
-                    + Convert.ToInt32(backColor.B).ToString();
+            return backColor.R.ToString() + ","
+                + backColor.G.ToString() + ","
+                    + backColor.B.ToString();
         }
 
         /// <summary>
