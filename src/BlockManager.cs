@@ -58,11 +58,11 @@ namespace LanriRex {
         {
             try
             {
-                int character = bibName.LastIndexOf("_");
-                if (character > 0)
+                int index = bibName.LastIndexOf("_");
+                if (index > 0)
                 {
-                    string typeName = bibName.Substring(0, character);
-                    bibName = bibName.Substring(character + 1);
+                    string typeName = bibName.Substring(0, index);
+                    bibName = bibName.Substring(index + 1);
 
                     string xmlContent = "";
                     if (IOManger._LoadXmlFile(fileName, ref xmlContent))
@@ -548,9 +548,6 @@ namespace LanriRex {
                                     foreach (XmlNode oneNode in childNode.ChildNodes)
                                     {
                                         block.Url = oneNode.Attributes["url"].Value;
-                                        // Assigns the same attribute twice; the second assignment
-                                        // has no effect.
-                                        block.Url = oneNode.Attributes["url"].Value;
                                         if (block.Url == "BODY")
                                         {
                                             if (chapter == 1)
@@ -843,16 +840,16 @@ namespace LanriRex {
 
         /// <summary>
         /// Finds the element by tag oldTypeName and a case-insensitive name match, rewrites its
-        /// attributes, and saves through SavePrivateDocument with the extension from the load. Only
-        /// the first match is changed.
+        /// attributes, and saves through SavePrivateDocument with the temporary file from the load.
+        /// Only the first match is changed.
         /// </summary>
         public static bool SaveBibleInAll(string fileName, string oldTypeName, string oldName, TypeAndStore.BIBLE_INFO bibInfo)
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -874,7 +871,7 @@ namespace LanriRex {
                             // Writing typename changes only the attribute; the element's own tag
                             // stays oldTypeName, so lookups by tag still find it under the old
                             // type.
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -892,9 +889,9 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -917,7 +914,7 @@ namespace LanriRex {
                             oneNode.Attributes["typename"].Value = bibInfo.TypeName;
                             oneNode.Attributes["chapter"].Value = bibInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -1116,7 +1113,7 @@ namespace LanriRex {
             if (File.Exists(fileName))
             {
                 // Url matching ignores case, but a new item stores url in the caller's casing.
-                string newURL = url.ToUpper();
+                string upperUrl = url.ToUpper();
 
                 xmlContent = File.ReadAllText(fileName);
 
@@ -1158,9 +1155,9 @@ namespace LanriRex {
                             // live list would end the walk.
                             foreach (XmlNode childNode in oneNode.ChildNodes.Cast<XmlNode>().ToList())
                             {
-                                string url2 = childNode.Attributes["url"].Value;
+                                string itemUrl = childNode.Attributes["url"].Value;
 
-                                if ((url2 != null) && (url2.ToUpper() == newURL))
+                                if ((itemUrl != null) && (itemUrl.ToUpper() == upperUrl))
                                 {
                                     // attribute must name one of the five attributes every item
                                     // carries. Any other name gets a null from
@@ -1240,7 +1237,7 @@ namespace LanriRex {
         {
             if (File.Exists(fileName))
             {
-                string newURL = url.ToUpper();
+                string upperUrl = url.ToUpper();
 
                 string xmlContent = File.ReadAllText(fileName);
 
@@ -1263,9 +1260,9 @@ namespace LanriRex {
                             // tag elements from the end, so removals skip none.
                             foreach (XmlNode childNode in oneNode.ChildNodes.Cast<XmlNode>().ToList())
                             {
-                                string url2 = childNode.Attributes["url"].Value;
+                                string itemUrl = childNode.Attributes["url"].Value;
 
-                                if ((url2 != null) && (url2.ToUpper() == newURL))
+                                if ((itemUrl != null) && (itemUrl.ToUpper() == upperUrl))
                                 {
                                     saved = true;
 
@@ -1432,9 +1429,9 @@ namespace LanriRex {
                     for (int ii = 0; ii < bokNodes.Count; ii++)
                     {
                         XmlNode parentNode = bokNodes.Item(ii);
-                        string bokName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (bokName2.ToUpper() == bokName.ToUpper())
+                        if (name.ToUpper() == bokName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
@@ -1480,15 +1477,15 @@ namespace LanriRex {
                     for (int ii = 0; ii < bokNodes.Count; ii++)
                     {
                         XmlNode parentNode = bokNodes.Item(ii);
-                        string bokName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (bokName2.ToUpper() == bokName.ToUpper())
+                        if (name.ToUpper() == bokName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
                                 TypeAndStore.BOOK_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = bokName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                 item.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -1521,12 +1518,12 @@ namespace LanriRex {
                     for (int ii = 0; ii < bokNodes.Count; ii++)
                     {
                         XmlNode parentNode = bokNodes.Item(ii);
-                        string bokName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (bokName2.ToUpper() == bokName.ToUpper())
+                        if (name.ToUpper() == bokName.ToUpper())
                         {
                             bokInfo.Text = parentNode.Attributes["text"].Value;
-                            bokInfo.Name = bokName2;
+                            bokInfo.Name = name;
                             bokInfo.Type = parentNode.Attributes["type"].Value;
                             bokInfo.Author = parentNode.Attributes["author"].Value;
                             bokInfo.Publisher = parentNode.Attributes["publisher"].Value;
@@ -1536,7 +1533,7 @@ namespace LanriRex {
                             {
                                 TypeAndStore.BOOK_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = bokName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                 item.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -1697,9 +1694,9 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -1719,7 +1716,7 @@ namespace LanriRex {
                             oneNode.Attributes["publisher"].Value = bokInfo.Publisher;
                             oneNode.Attributes["source"].Value = bokInfo.Source;
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -1737,9 +1734,9 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -1759,7 +1756,7 @@ namespace LanriRex {
                             oneNode.Attributes["publisher"].Value = bokInfo.Publisher;
                             oneNode.Attributes["source"].Value = bokInfo.Source;
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -1959,15 +1956,15 @@ namespace LanriRex {
                     for (int ii = 0; ii < dicNodes.Count; ii++)
                     {
                         XmlNode parentNode = dicNodes.Item(ii);
-                        string dicName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (dicName2.ToUpper() == dicName.ToUpper())
+                        if (name.ToUpper() == dicName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
                                 TypeAndStore.DICTIONARY_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = dicName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                 item.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -2000,9 +1997,9 @@ namespace LanriRex {
                     for (int ii = 0; ii < dicNodes.Count; ii++)
                     {
                         XmlNode parentNode = dicNodes.Item(ii);
-                        string dicName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (dicName2.ToUpper() == dicName.ToUpper())
+                        if (name.ToUpper() == dicName.ToUpper())
                         {
                             character = parentNode.Attributes["character"].Value;
 
@@ -2010,7 +2007,7 @@ namespace LanriRex {
                             {
                                 TypeAndStore.DICTIONARY_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = dicName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                 item.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -2415,10 +2412,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -2439,7 +2436,7 @@ namespace LanriRex {
                             // the catch then returns false and nothing is saved.
                             oneNode.Attributes["chapter"].Value = dicInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -2457,10 +2454,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -2479,7 +2476,7 @@ namespace LanriRex {
                             oneNode.Attributes["character"].Value = dicInfo.Character;
                             oneNode.Attributes["chapter"].Value = dicInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -2647,15 +2644,15 @@ namespace LanriRex {
                     for (int ii = 0; ii < intNodes.Count; ii++)
                     {
                         XmlNode parentNode = intNodes.Item(ii);
-                        string intName2 = parentNode.Attributes["name"].Value;
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (intName2.ToUpper() == intName.ToUpper())
+                        if (name.ToUpper() == intName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
                                 TypeAndStore.INTERPRETATION_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = intName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Name = childNode.Attributes["name"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
@@ -3017,10 +3014,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -3040,7 +3037,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = intInfo.Bible;
                             oneNode.Attributes["chapter"].Value = intInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -3058,10 +3055,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -3081,7 +3078,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = intInfo.Bible;
                             oneNode.Attributes["chapter"].Value = intInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -3608,10 +3605,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -3632,7 +3629,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = comInfo.Bible;
                             oneNode.Attributes["chapter"].Value = comInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -3650,10 +3647,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -3674,7 +3671,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = comInfo.Bible;
                             oneNode.Attributes["chapter"].Value = comInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -3841,12 +3838,12 @@ namespace LanriRex {
                     // Only the first nit element is read, and intName is not checked. It returns
                     // true with whatever blocks that element has, even when there are none.
                     XmlNode parentNode = intNodes.Item(0);
-                    string nitName2 = parentNode.Attributes["name"].Value;
+                    string name = parentNode.Attributes["name"].Value;
                     foreach (XmlNode childNode in parentNode.ChildNodes)
                     {
                         TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION item;
                         item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                        item.Url = nitName2 + " " + childNode.Attributes["url"].Value;
+                        item.Url = name + " " + childNode.Attributes["url"].Value;
                         item.Content = childNode.Attributes["content"].Value;
                         item.Name = childNode.Attributes["name"].Value;
                         item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
@@ -4197,10 +4194,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -4221,7 +4218,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = nitInfo.Bible;
                             oneNode.Attributes["chapter"].Value = nitInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -4239,10 +4236,10 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
@@ -4263,7 +4260,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = nitInfo.Bible;
                             oneNode.Attributes["chapter"].Value = nitInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -4287,15 +4284,15 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode parentNode = intNodes.Item(ii);
+                        XmlNode parentNode = notNodes.Item(ii);
 
-                        string intName = parentNode.Attributes["name"].Value;
+                        string notName = parentNode.Attributes["name"].Value;
                         foreach (XmlNode childNode in parentNode.ChildNodes)
                         {
-                            string itemUrl = intName + " " + childNode.Attributes["url"].Value;
+                            string itemUrl = notName + " " + childNode.Attributes["url"].Value;
 
                             if (itemUrl.ToUpper() == url.ToUpper())
                             {
@@ -4332,19 +4329,19 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode parentNode = intNodes.Item(ii);
+                        XmlNode parentNode = notNodes.Item(ii);
 
-                        string intName = parentNode.Attributes["name"].Value;
+                        string notName = parentNode.Attributes["name"].Value;
                         foreach (XmlNode childNode in parentNode.ChildNodes)
                         {
-                            string itemUrl = intName + " " + childNode.Attributes["url"].Value;
+                            string itemUrl = notName + " " + childNode.Attributes["url"].Value;
 
-                            if (itemUrl == intName + " BODY")
+                            if (itemUrl == notName + " BODY")
                             {
-                                if ((url.ToUpper() == (intName + " 0").ToUpper()) || (url.ToUpper() == (intName + " 1").ToUpper()))
+                                if ((url.ToUpper() == (notName + " 0").ToUpper()) || (url.ToUpper() == (notName + " 1").ToUpper()))
                                 {
                                     block.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
                                     block.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -4357,7 +4354,7 @@ namespace LanriRex {
                                 block.Content = childNode.Attributes["content"].Value;
                                 block.Name = childNode.Attributes["name"].Value;
 
-                                if (url.ToUpper() != (intName + " 1").ToUpper())
+                                if (url.ToUpper() != (notName + " 1").ToUpper())
                                     block.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
 
                                 block.End = System.Convert.ToInt32(childNode.Attributes["end"].Value);
@@ -4366,7 +4363,7 @@ namespace LanriRex {
                             }
                         }
 
-                        if ((url.ToUpper() == (intName + " 0").ToUpper()) || (url.ToUpper() == (intName + " 1").ToUpper()))
+                        if ((url.ToUpper() == (notName + " 0").ToUpper()) || (url.ToUpper() == (notName + " 1").ToUpper()))
                             return true;
                     }
                 }
@@ -4378,7 +4375,7 @@ namespace LanriRex {
             return false;
         }
 
-        public static bool GetNoteInAll(string fileName, string intName, ref TypeAndStore.NOT_SEARCH_BLOCK notSearchBlock)
+        public static bool GetNoteInAll(string fileName, string notName, ref TypeAndStore.NOT_SEARCH_BLOCK notSearchBlock)
         {
             try
             {
@@ -4388,13 +4385,13 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
 
                         string name = oneNode.Attributes["name"].Value;
-                        if (name.ToUpper() == intName.ToUpper())
+                        if (name.ToUpper() == notName.ToUpper())
                         {
                             notSearchBlock.Name = oneNode.Attributes["name"].Value;
                             notSearchBlock.Text = oneNode.Attributes["text"].Value;
@@ -4426,19 +4423,19 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode parentNode = intNodes.Item(ii);
-                        string notName2 = parentNode.Attributes["name"].Value;
+                        XmlNode parentNode = notNodes.Item(ii);
+                        string name = parentNode.Attributes["name"].Value;
 
-                        if (notName2.ToUpper() == notName.ToUpper())
+                        if (name.ToUpper() == notName.ToUpper())
                         {
                             foreach (XmlNode childNode in parentNode.ChildNodes)
                             {
                                 TypeAndStore.NOTE_BLOCK_POSTION item;
                                 item.Type = (TypeAndStore.DOCUMENT_TYPE)System.Convert.ToInt32(childNode.Attributes["type"].Value);
-                                item.Url = notName2 + " " + childNode.Attributes["url"].Value;
+                                item.Url = name + " " + childNode.Attributes["url"].Value;
                                 item.Content = childNode.Attributes["content"].Value;
                                 item.Name = childNode.Attributes["name"].Value;
                                 item.Begin = System.Convert.ToInt32(childNode.Attributes["begin"].Value);
@@ -4469,10 +4466,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode parentNode = intNodes.Item(ii);
+                        XmlNode parentNode = notNodes.Item(ii);
 
                         notInfo.Text = parentNode.Attributes["text"].Value;
                         notInfo.Name = parentNode.Attributes["name"].Value;
@@ -4517,10 +4514,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
 
                         TypeAndStore.NOT_SEARCH_BLOCK item;
                         item.Name = oneNode.Attributes["name"].Value;
@@ -4555,10 +4552,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         TypeAndStore.NOTE_INFO item;
 
                         item.Name = oneNode.Attributes["name"].Value;
@@ -4593,10 +4590,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         string bible = oneNode.Attributes["bible"].Value;
 
                         if (Functions.IsBibleEqual(bible, bibName))
@@ -4635,10 +4632,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         TypeAndStore.NOTE_INFO item;
 
                         item.Text = oneNode.Attributes["text"].Value;
@@ -4653,7 +4650,7 @@ namespace LanriRex {
                         notInfoBlock.Add(item);
                     }
 
-                    return (intNodes.Count > 0);
+                    return (notNodes.Count > 0);
                 }
             }
             catch
@@ -4678,10 +4675,10 @@ namespace LanriRex {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         foreach (XmlNode childNode in oneNode.ChildNodes)
                         {
                             string name = childNode.Attributes["name"].Value;
@@ -4797,18 +4794,18 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         string name = oneNode.Attributes["name"].Value;
 
                         if (name.ToUpper() == oldName.ToUpper())
@@ -4821,7 +4818,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = notInfo.Bible;
                             oneNode.Attributes["chapter"].Value = notInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -4839,18 +4836,18 @@ namespace LanriRex {
         {
             try
             {
-                string extention = "";
+                string tempFileName = "";
                 string xmlContent = "";
 
-                if (IOManger._LoadXmlFile(fileName, ref extention, ref xmlContent))
+                if (IOManger._LoadXmlFile(fileName, ref tempFileName, ref xmlContent))
                 {
                     XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                     xmlDoc.LoadXml(xmlContent);
 
-                    XmlNodeList intNodes = xmlDoc.GetElementsByTagName("not");
-                    for (int ii = 0; ii < intNodes.Count; ii++)
+                    XmlNodeList notNodes = xmlDoc.GetElementsByTagName("not");
+                    for (int ii = 0; ii < notNodes.Count; ii++)
                     {
-                        XmlNode oneNode = intNodes.Item(ii);
+                        XmlNode oneNode = notNodes.Item(ii);
                         string name = oneNode.Attributes["name"].Value;
 
                         if (name.ToUpper() == oldName.ToUpper())
@@ -4863,7 +4860,7 @@ namespace LanriRex {
                             oneNode.Attributes["bible"].Value = notInfo.Bible;
                             oneNode.Attributes["chapter"].Value = notInfo.Chapter.ToString();
 
-                            Functions.SavePrivateDocument(fileName, extention, xmlDoc.InnerXml);
+                            Functions.SavePrivateDocument(fileName, tempFileName, xmlDoc.InnerXml);
 
                             return true;
                         }
@@ -4980,15 +4977,15 @@ namespace LanriRex {
                     XmlNode parentNode = priNoteNodes.Item(ii);
 
                     string bible = parentNode.Attributes["bible"].Value;
-                    string bible2 = bible;
+                    string bibleChapter = bible;
 
                     // The bible attribute is cut at its first ":", so "GEN 3:5" is compared as
                     // "GEN 3" with the requested url.
-                    int index = bible2.IndexOf(":");
+                    int index = bibleChapter.IndexOf(":");
                     if (index > 0)
-                        bible2 = bible2.Substring(0, index);
+                        bibleChapter = bibleChapter.Substring(0, index);
 
-                    if (bible2.ToUpper() == url.ToUpper())
+                    if (bibleChapter.ToUpper() == url.ToUpper())
                     {
                         TypeAndStore.PRIVATE_NOTE_SEARCH_BLOCK item;
                         item.Bible = bible;
@@ -5105,9 +5102,9 @@ namespace LanriRex {
                     item.ContentBlock = new List<TypeAndStore.PRIVATE_NOTE_BLOCK_POSTION>();
                     foreach (XmlNode childNode in parentNode.ChildNodes)
                     {
-                        string tag2 = childNode.Attributes["tag"].Value;
+                        string noteTag = childNode.Attributes["tag"].Value;
 
-                        if (tag2.ToUpper() == tag.ToUpper())
+                        if (noteTag.ToUpper() == tag.ToUpper())
                         {
                             TypeAndStore.PRIVATE_NOTE_BLOCK_POSTION block;
 
@@ -5116,7 +5113,7 @@ namespace LanriRex {
                             block.Date = childNode.Attributes["date"].Value;
                             block.Selected = childNode.Attributes["selected"].Value;
                             block.Content = childNode.Attributes["content"].Value;
-                            block.Tag = tag2;
+                            block.Tag = noteTag;
 
                             item.ContentBlock.Add(block);
 
@@ -5141,10 +5138,10 @@ namespace LanriRex {
                 XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                 xmlDoc.Load(fileName);
 
-                XmlNodeList bibNodes = xmlDoc.GetElementsByTagName("tag");
-                for (int ii = 0; ii < bibNodes.Count; ii++)
+                XmlNodeList tagNodes = xmlDoc.GetElementsByTagName("tag");
+                for (int ii = 0; ii < tagNodes.Count; ii++)
                 {
-                    XmlNode parentNode = bibNodes.Item(ii);
+                    XmlNode parentNode = tagNodes.Item(ii);
                     TypeAndStore.TAG_ENTRY item;
 
                     item.Name = parentNode.Attributes["name"].Value;
@@ -5167,10 +5164,10 @@ namespace LanriRex {
                 XmlDocument xmlDoc = new XmlDocument { XmlResolver = null };
                 xmlDoc.Load(fileName);
 
-                XmlNodeList bibNodes = xmlDoc.GetElementsByTagName("tag");
-                for (int ii = 0; ii < bibNodes.Count; ii++)
+                XmlNodeList tagNodes = xmlDoc.GetElementsByTagName("tag");
+                for (int ii = 0; ii < tagNodes.Count; ii++)
                 {
-                    XmlNode parentNode = bibNodes.Item(ii);
+                    XmlNode parentNode = tagNodes.Item(ii);
 
                     string tag = parentNode.Attributes["name"].Value;
                     if (tag.ToUpper() == tagName.ToUpper()) return parentNode.Attributes["color"].Value;
@@ -5205,12 +5202,12 @@ namespace LanriRex {
 
                     foreach (XmlNode childNode in parentNode.ChildNodes)
                     {
-                        string name = childNode.Attributes["url"].Value;
-                        if (name.ToUpper() == url.ToUpper())
+                        string itemUrl = childNode.Attributes["url"].Value;
+                        if (itemUrl.ToUpper() == url.ToUpper())
                         {
                             TypeAndStore.LAYOUT_BLOCK_POSTION item;
 
-                            item.Url = name;
+                            item.Url = itemUrl;
                             item.Title = childNode.Attributes["title"].Value;
                             item.Time = childNode.Attributes["time"].Value;
                             item.Picture = childNode.Attributes["picture"].Value;
@@ -5642,7 +5639,7 @@ namespace LanriRex {
             return (entry.Length > 0);
         }
 
-        public static bool RemovePrivateDocumentInAll(string fileAllIndexName, string docName, string lastIndexOf)
+        public static bool RemovePrivateDocumentInAll(string fileAllIndexName, string docName, string startTag)
         {
             try
             {
@@ -5652,26 +5649,26 @@ namespace LanriRex {
                     // This cuts text out of the raw file rather than using the XML tree. It
                     // matches the exact text name="docName", with case and quoting exactly as
                     // written on disk, and takes the first hit.
-                    string index = "name=\"" + docName + "\"";
+                    string nameAttribute = "name=\"" + docName + "\"";
 
-                    int indexOf = xmlContent.IndexOf(index);
+                    int index = xmlContent.IndexOf(nameAttribute);
                     // The test is greater than zero, not zero or more, because the name attribute
                     // can never open the file. The element's start tag always comes before it.
-                    if (indexOf > 0)
+                    if (index > 0)
                     {
-                        string xmlBegin = xmlContent.Substring(0, indexOf);
-                        string xmlEnd = xmlContent.Substring(indexOf);
+                        string xmlBegin = xmlContent.Substring(0, index);
+                        string xmlEnd = xmlContent.Substring(index);
 
-                        // lastIndexOf is the start-tag text, for example "<bib". Everything from
+                        // startTag is the start-tag text, for example "<bib". Everything from
                         // the last occurrence of it before the name, up to the first "/>" after
                         // the name, is cut out. The cut only lines up when the element is
                         // self-closing and has no "/>" inside an earlier attribute value.
-                        int lastIndex = xmlBegin.LastIndexOf(lastIndexOf);
-                        indexOf = xmlEnd.IndexOf("/>");
+                        int lastIndex = xmlBegin.LastIndexOf(startTag);
+                        index = xmlEnd.IndexOf("/>");
 
-                        if ((lastIndex > 0) && (indexOf > 0))
+                        if ((lastIndex > 0) && (index > 0))
                         {
-                            xmlContent = xmlBegin.Substring(0, lastIndex) + xmlEnd.Substring(indexOf + "/>".Length);
+                            xmlContent = xmlBegin.Substring(0, lastIndex) + xmlEnd.Substring(index + "/>".Length);
 
                             // The original compressed file is deleted before the new one exists. A
                             // failure from here to CompressFile leaves no index file behind.
