@@ -135,8 +135,8 @@ namespace LanriRex {
             if (begin.Length > 0 && end.Length > 0)
                 return BlockManager.GetBibBlockPosition(file, bookUrl, begin, end, ref blockPos);
 
-            string name2 = Functions.ReplaceBibleNameIntoUrl(url, bookUrl);
-            return BlockManager.GetBibBlockPosition(file, name2, false, ref blockPos);
+            string bibUrl = Functions.ReplaceBibleNameIntoUrl(url, bookUrl);
+            return BlockManager.GetBibBlockPosition(file, bibUrl, false, ref blockPos);
         }
 
         public string Read(bool privateLibrary, string url, bool getBody,
@@ -146,9 +146,9 @@ namespace LanriRex {
             if (url.Length > 0)
             {
                 string bookUrl = url = url.Trim();
-                string from1 = "";
-                string to1 = "";
-                string fromBibleText = "";
+                string chapter = "";
+                string fromUrl = "";
+                string toUrl = "";
                 string toBlock = "";
                 int intPos1 = url.IndexOf(" ");
                 // The address is split at its first space into the book and what follows. With no
@@ -157,25 +157,25 @@ namespace LanriRex {
                 if (intPos1 > 0)
                 {
                     bookUrl = url.Substring(0, intPos1);
-                    from1 = url.Substring(intPos1 + 1);
-                    int intPos2 = from1.IndexOf("-");
+                    chapter = url.Substring(intPos1 + 1);
+                    int intPos2 = chapter.IndexOf("-");
                     if (intPos2 > 0)
                     {
-                        to1 = from1.Substring(0, intPos2);
-                        fromBibleText = from1.Substring(intPos2 + 1);
+                        fromUrl = chapter.Substring(0, intPos2);
+                        toUrl = chapter.Substring(intPos2 + 1);
                         // The text is read up to one past the last wanted verse, in the end's
                         // chapter: "1:5-7" ends at "1:8", "1:2-2:1" at "2:2". A chapter range
                         // starts at verse 1 and ends at the next chapter: "1-2" reads "1:1" to
                         // "3:1". The index block is found by the last wanted verse (toBlock),
                         // because the one after it may not exist.
-                        int intPos3 = fromBibleText.IndexOf(":");
-                        bool chapterRange = (to1.IndexOf(":") < 0 && intPos3 < 0);
-                        if (to1.IndexOf(":") < 0)
-                            to1 += ":1";
-                        string toChapter = Functions.GetFirstShortByCharacter(intPos3 > 0 || chapterRange ? fromBibleText : to1, ":");
-                        int toVerse = (chapterRange ? 1 : Functions.GetChapterOrVerse(fromBibleText.Substring(intPos3 + 1)));
+                        int intPos3 = toUrl.IndexOf(":");
+                        bool chapterRange = (fromUrl.IndexOf(":") < 0 && intPos3 < 0);
+                        if (fromUrl.IndexOf(":") < 0)
+                            fromUrl += ":1";
+                        string toChapter = Functions.GetFirstShortByCharacter(intPos3 > 0 || chapterRange ? toUrl : fromUrl, ":");
+                        int toVerse = (chapterRange ? 1 : Functions.GetChapterOrVerse(toUrl.Substring(intPos3 + 1)));
                         toBlock = toChapter + ":" + toVerse;
-                        fromBibleText = (chapterRange ? (Functions.GetChapterOrVerse(toChapter) + 1) + ":1" : toChapter + ":" + (toVerse + 1));
+                        toUrl = (chapterRange ? (Functions.GetChapterOrVerse(toChapter) + 1) + ":1" : toChapter + ":" + (toVerse + 1));
                     }
                 }
 
@@ -189,14 +189,14 @@ namespace LanriRex {
                 TypeAndStore.BIBLE_BLOCK_POSTION blockPos = new TypeAndStore.BIBLE_BLOCK_POSTION();
                 // A range is read only when both ends are present. Otherwise the whole address,
                 // with its book name replaced, selects the block.
-                if (to1.Length > 0 && fromBibleText.Length > 0)
+                if (fromUrl.Length > 0 && toUrl.Length > 0)
                 {
-                    found = BlockManager.GetBibBlockPosition(file, bookUrl, to1, toBlock, ref blockPos);
+                    found = BlockManager.GetBibBlockPosition(file, bookUrl, fromUrl, toBlock, ref blockPos);
                 }
                 else
                 {
-                    string name2 = Functions.ReplaceBibleNameIntoUrl(url, bookUrl);
-                    found = BlockManager.GetBibBlockPosition(file, name2, getBody, ref blockPos);
+                    string bibUrl = Functions.ReplaceBibleNameIntoUrl(url, bookUrl);
+                    found = BlockManager.GetBibBlockPosition(file, bibUrl, getBody, ref blockPos);
                 }
 
                 // Only when the index gives a block position is the data file opened. If nothing
@@ -208,14 +208,14 @@ namespace LanriRex {
                         (privateLibrary ? ".pftrz" : ".ftrz");
                     fileData = Functions.GetBibleFileName(fileData, privateLibrary, ref bookUrl); // kiểm tra url này có thật trong thư viện này không
 
-                    if (to1.Length > 0 && fromBibleText.Length > 0)
+                    if (fromUrl.Length > 0 && toUrl.Length > 0)
                     {
-                        content = IOManger._ReadBibleFromTo(fileData, bookUrl, to1, fromBibleText, blockPos.Begin, blockPos.End);
+                        content = IOManger._ReadBibleFromTo(fileData, bookUrl, fromUrl, toUrl, blockPos.Begin, blockPos.End);
                     }
                     else
                     {
-                        string name2 = Functions.ReplaceBibleNameIntoUrl(url, bookUrl);
-                        content = IOManger._ReadBibleFromUrl(fileData, name2, blockPos.Begin, blockPos.End, getVerse, getTitle, lineByLine);
+                        string bibUrl = Functions.ReplaceBibleNameIntoUrl(url, bookUrl);
+                        content = IOManger._ReadBibleFromUrl(fileData, bibUrl, blockPos.Begin, blockPos.End, getVerse, getTitle, lineByLine);
                     }
                 }
             }
