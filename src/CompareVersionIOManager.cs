@@ -47,10 +47,10 @@ namespace LanriRex {
             // maxVerseInChapter to the largest verse count among them. Passes 1 through that count
             // each build one table row per verse number. For example, counts of 31 and 25 give
             // rows 1 to 31.
-            for (int chapter = 0; chapter <= maxVerseInChapter; chapter++)
+            for (int verseNumber = 0; verseNumber <= maxVerseInChapter; verseNumber++)
             {
                 String row = "";
-                if (chapter == 0)
+                if (verseNumber == 0)
                 {
                     foreach (string bib in bibles)
                     {
@@ -79,7 +79,7 @@ namespace LanriRex {
                         // Anything after ':' in the address is dropped so that the verse number of
                         // the current row can be appended in its place.
                         address = Functions.GetFirstShortByCharacter(address, ":");
-                        address = address + ":" + chapter;
+                        address = address + ":" + verseNumber;
                         String text = Read(privateLibrary, address, false, true, false, false);
                         if (text.Length > 0)
                         {
@@ -116,7 +116,7 @@ namespace LanriRex {
                 }
 
                 // Pass 0 builds no row, so only verse rows are appended to the table.
-                if (chapter > 0) {
+                if (verseNumber > 0) {
                     src = src + row + "</tr>";
                 }
             }
@@ -135,9 +135,9 @@ namespace LanriRex {
             string src = "";
             // As in the vertical layout, pass 0 sets the upper bound and each later pass handles
             // one verse number.
-            for (int chapter = 0; chapter <= maxVerseInChapter; chapter++)
+            for (int verseNumber = 0; verseNumber <= maxVerseInChapter; verseNumber++)
             {
-                if (chapter == 0)
+                if (verseNumber == 0)
                 {
                     foreach (string bib in bibles)
                     {
@@ -165,7 +165,7 @@ namespace LanriRex {
                         bool privateLibrary = false;
                         string address = Functions.GetAddressShortWithLibAndPri(bib, ref privateLibrary);
                         address = Functions.GetFirstShortByCharacter(address, ":");
-                        address = address + ":" + chapter;
+                        address = address + ":" + verseNumber;
                         string addr = Functions.GetLastAddressShortByCharacter(address, "_");
 
                         row += string.Format("<tr vburl=\"{0}\">", addr);
@@ -188,7 +188,7 @@ namespace LanriRex {
                         row += "</tr>";
                     }
                     // A rule is placed between verse tables but not after the last one.
-                    if(chapter < maxVerseInChapter)
+                    if(verseNumber < maxVerseInChapter)
                         src = src + row + "</table><hr>";
                     else
                         src = src + row + "</table>";
@@ -220,10 +220,10 @@ namespace LanriRex {
             List<string> inputAddress = new List<string>();
             // This loop runs exactly twice. Pass 0 gathers the versions that have verses, and pass
             // 1 builds the single row that holds the verse from each of them.
-            for (int chapter = 0; chapter < 2; chapter++)
+            for (int pass = 0; pass < 2; pass++)
             {
                 String row = "";
-                if (chapter == 0)
+                if (pass == 0)
                 {
                     foreach (string bib in bibles)
                     {
@@ -255,8 +255,8 @@ namespace LanriRex {
                         // stay under their names.
                         if (row.Length == 0)
                         {
-                            string text1 = Functions.GetFirstAddressShortByCharacter(address, "_");
-                            row = string.Format("<tr vburl=\"{0}\">", text1) +
+                            string url = Functions.GetFirstAddressShortByCharacter(address, "_");
+                            row = string.Format("<tr vburl=\"{0}\">", url) +
                                     string.Format("<td valign=\"top\">{0}</td>", text);
                         }
                         else {
@@ -292,10 +292,10 @@ namespace LanriRex {
                     string title = Functions.GetBibleVersionText(input);
                     name.Add(addr);
                     toolTip.Add(title);
-                    string text1 = Functions.AddTitleAndHand(addr, title);
+                    string header = Functions.AddTitleAndHand(addr, title);
                     string url = Functions.GetFirstAddressShortByCharacter(address, "_");
                     string row = string.Format("<tr vburl=\"{0}\">", url) +
-                        string.Format("<th align=\"left\" style=\"color:#984806\">{0}</th>", text1);
+                        string.Format("<th align=\"left\" style=\"color:#984806\">{0}</th>", header);
                     row = row + string.Format("<td align=\"left\">{0}</td>", text) + "</tr>";
                     src = src + row;
                 }
