@@ -197,17 +197,16 @@ namespace LanriRex
         {
             try
             {
-                string idxFileName = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\COM" : @"Data\COM") + @"\ALL" + (privateLibrary ? ".pcomz" : ".comz");
+                string allFileName = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\COM" : @"Data\COM") + @"\ALL" + (privateLibrary ? ".pcomz" : ".comz");
                 List<TypeAndStore.COM_SEARCH_BLOCK> comBlock = new List<TypeAndStore.COM_SEARCH_BLOCK>();
-                if (BlockManager.GetAllComparison(idxFileName, ref comBlock))
+                if (BlockManager.GetAllComparison(allFileName, ref comBlock))
                 {
                     foreach (TypeAndStore.COM_SEARCH_BLOCK block in comBlock)
                     {
-                        // Despite the variable name, this is each comparison's index file. It is
-                        // looked up by the Name stored in ALL.comz.
-                        string ftrFileName = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\COM" : @"Data\COM") + @"\" + block.Name + (privateLibrary ? ".pidxz" : ".idxz");
+                        // Each comparison's index file is looked up by the Name stored in ALL.comz.
+                        string idxFileName = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\COM" : @"Data\COM") + @"\" + block.Name + (privateLibrary ? ".pidxz" : ".idxz");
                         List<TypeAndStore.DOCUMENT_ENTRY> tempList = new List<TypeAndStore.DOCUMENT_ENTRY>();
-                        if (BlockManager.GetComInfoBlock(ftrFileName, topic, ref tempList))
+                        if (BlockManager.GetComInfoBlock(idxFileName, topic, ref tempList))
                         {
                             comInfo.AddRange(tempList);
                         }
@@ -226,15 +225,15 @@ namespace LanriRex
         {
             try
             {
-                string idxFileName = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\COM" : @"Data\COM") + @"\ALL" + (privateLibrary ? ".pcomz" : ".comz");
+                string allFileName = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\COM" : @"Data\COM") + @"\ALL" + (privateLibrary ? ".pcomz" : ".comz");
                 List<TypeAndStore.COM_SEARCH_BLOCK> comBlock = new List<TypeAndStore.COM_SEARCH_BLOCK>();
-                if (BlockManager.GetAllComparisonWithBible(idxFileName, bib, ref comBlock))
+                if (BlockManager.GetAllComparisonWithBible(allFileName, bib, ref comBlock))
                 {
                     foreach (TypeAndStore.COM_SEARCH_BLOCK block in comBlock)
                     {
-                        string ftrFileName = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\COM" : @"Data\COM") + @"\" + block.Name + (privateLibrary ? ".pidxz" : ".idxz");
+                        string idxFileName = m_CurrentDirectory + "\\" + (privateLibrary ? @"Data\PRI\COM" : @"Data\COM") + @"\" + block.Name + (privateLibrary ? ".pidxz" : ".idxz");
                         List<TypeAndStore.DOCUMENT_ENTRY> tempList = new List<TypeAndStore.DOCUMENT_ENTRY>();
-                        if (BlockManager.GetComInfoBlock(ftrFileName, topic, ref tempList))
+                        if (BlockManager.GetComInfoBlock(idxFileName, topic, ref tempList))
                         {
                             comInfo.AddRange(tempList);
                         }
