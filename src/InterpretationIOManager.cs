@@ -343,11 +343,11 @@ namespace LanriRex
             {
                 // For "Phil 1:1" the file filter uses "Phil", while the full topic is still passed
                 // to the search.
-                string _topic = topic;// Phul 1:1
-                int iteam = topic.IndexOf(" ");
-                if (iteam > 0)
+                string bookCode = topic;// Phul 1:1
+                int index = topic.IndexOf(" ");
+                if (index > 0)
                 {
-                    _topic = topic.Substring(0, iteam);// Php
+                    bookCode = topic.Substring(0, index);// Php
                 }
 
                 //Read all inerpretation in folder 
@@ -358,7 +358,7 @@ namespace LanriRex
                 foreach (string item in subItem)
                 {
                     fileName = System.IO.Path.GetFileName(item);
-                    if (fileName.Contains("_" + _topic + "."))
+                    if (fileName.Contains("_" + bookCode + "."))
                     {
                         ext = System.IO.Path.GetExtension(item);
                         // The extension is compared in lower case, so only the index files are

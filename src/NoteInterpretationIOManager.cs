@@ -75,8 +75,8 @@ namespace LanriRex
 
                     // The passage is read from ftrName with the url holding the adjusted name and
                     // the begin and end offsets found in the index.
-                    string _url = Functions.ReplaceBibleNameIntoUrl(url, name);
-                    return IOManger._ReadBibleFromUrl(ftrName, _url, p.Begin, p.End, false,false,false);
+                    string bibUrl = Functions.ReplaceBibleNameIntoUrl(url, name);
+                    return IOManger._ReadBibleFromUrl(ftrName, bibUrl, p.Begin, p.End, false,false,false);
                 }
             }
             
@@ -166,8 +166,8 @@ namespace LanriRex
             {
                 name = url.Substring(0, index);                
                 // The index and the passage text below are both read from the NIT folder.
-                string _idxName = m_CurrentDirectory + "\\" + (privateLibrary ? "Data\\PRI\\NIT" : "Data\\NIT") + "\\" + name + (privateLibrary ? ".pidxz" : ".idxz");
-                if (BlockManager.GetAllNitBlockPosition(_idxName, name, ref nitInfo, ref contentBlock))
+                string idxName = m_CurrentDirectory + "\\" + (privateLibrary ? "Data\\PRI\\NIT" : "Data\\NIT") + "\\" + name + (privateLibrary ? ".pidxz" : ".idxz");
+                if (BlockManager.GetAllNitBlockPosition(idxName, name, ref nitInfo, ref contentBlock))
                 {
                     foreach (TypeAndStore.NOTE_INTERPRETATION_BLOCK_POSTION p in contentBlock)
                     {
@@ -262,10 +262,10 @@ namespace LanriRex
                     // Read Nit Header
                     m_DataFileName = ftrName;
 
-                    string x = IOManger._ReadLine(ftrName, p.BeginHead, p.EndHead);
+                    string header = IOManger._ReadLine(ftrName, p.BeginHead, p.EndHead);
                     // A base reference to the NIT folder is added so relative links in the header
                     // resolve against that folder.
-                    return Functions.AddBaseRefToHeader(m_CurrentDirectory + "\\" + (privateLibrary?"Data\\PRI\\NIT":"Data\\NIT"), x);
+                    return Functions.AddBaseRefToHeader(m_CurrentDirectory + "\\" + (privateLibrary?"Data\\PRI\\NIT":"Data\\NIT"), header);
                 }
             }
             return "";
@@ -308,8 +308,8 @@ namespace LanriRex
                 // The {0} placeholder in these file name patterns is left for
                 // RemovePrivateDocumentInHash to fill.
                 string title = m_CurrentDirectory + "\\Data\\PRI\\NIT\\{0}_TIT_PNIT.hash";
-                string practice = m_CurrentDirectory + "\\Data\\PRI\\NIT\\{0}_PNIT.hash";
-                return BlockManager.RemovePrivateDocumentInHash(m_CurrentDirectory, nitName, title, practice);
+                string contents = m_CurrentDirectory + "\\Data\\PRI\\NIT\\{0}_PNIT.hash";
+                return BlockManager.RemovePrivateDocumentInHash(m_CurrentDirectory, nitName, title, contents);
             }
             catch
             {
