@@ -177,8 +177,8 @@ namespace LanriRex
                    string file = directory + @"\ALL.rlk";
                    string tabName = Functions.GetLibShort(tag);
                    string referenceLink = string.Format(@"<item url=""{0}"" name=""{1}"" link=""{2}"" tag=""{3}""/>",url,name,link,tag);
-                   string staf = string.Format(@"<document name=""{0}"">", tabName);                   
-                   string endstaf = @"</document>";
+                   string openDocument = string.Format(@"<document name=""{0}"">", tabName);                   
+                   string closeDocument = @"</document>";
              
 
                    if (File.Exists(file))
@@ -191,7 +191,7 @@ namespace LanriRex
                            int i = 0;
                            foreach (string line in referenceXml)
                            {
-                               if (line.ToUpper() == staf.ToUpper())
+                               if (line.ToUpper() == openDocument.ToUpper())
                                {
                                    break;
                                }
@@ -203,9 +203,9 @@ namespace LanriRex
                            }
                            else
                            {
-                               referenceXml.Insert(referenceXml.Count - 2, endstaf);
+                               referenceXml.Insert(referenceXml.Count - 2, closeDocument);
                                referenceXml.Insert(referenceXml.Count - 2, referenceLink);
-                               referenceXml.Insert(referenceXml.Count - 2, staf);
+                               referenceXml.Insert(referenceXml.Count - 2, openDocument);
                            }
 
                            _WriteLine(file, referenceXml.ToArray());
@@ -218,13 +218,13 @@ namespace LanriRex
                        {
                            string xmlHeader = @"<?xml version=""1.0"" encoding=""utf-8""?>";
                            writer.WriteLine(xmlHeader);
-                           string documentStaf = string.Format(@"<all>");
-                           writer.WriteLine(documentStaf);
-                           writer.WriteLine(staf);
+                           string openAll = string.Format(@"<all>");
+                           writer.WriteLine(openAll);
+                           writer.WriteLine(openDocument);
                            writer.WriteLine(referenceLink);
-                           writer.WriteLine(endstaf);
-                           string documentEndstaf = @"</all>";
-                           writer.WriteLine(documentEndstaf);
+                           writer.WriteLine(closeDocument);
+                           string closeAll = @"</all>";
+                           writer.WriteLine(closeAll);
                            writer.Close();
                        }
                    }
