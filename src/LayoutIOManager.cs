@@ -97,10 +97,10 @@ namespace LanriRex
                 while (pos > 0)
                 {
                     string tempStr = contentStr.Substring(0, pos);
-                    int pos1 = tempStr.LastIndexOf("@");
-                    if (pos1 >= 0)
+                    int atPos = tempStr.LastIndexOf("@");
+                    if (atPos >= 0)
                     {
-                        tempStr = tempStr.Substring(pos1 + 1);
+                        tempStr = tempStr.Substring(atPos + 1);
                         string textFilePath = m_CurrentDirectory + "\\Data\\PRI\\LAY\\CONTENT\\" + tempStr + ".sme";
                         if (File.Exists(textFilePath))
                             File.Delete(textFilePath);
@@ -150,12 +150,12 @@ namespace LanriRex
                 }
             }
 
-            string folderPicPath = m_CurrentDirectory + "\\Data\\PRI\\LAY";
-            if (!Directory.Exists(folderPicPath))
-                Directory.CreateDirectory(folderPicPath);
+            string layoutFolderPath = m_CurrentDirectory + "\\Data\\PRI\\LAY";
+            if (!Directory.Exists(layoutFolderPath))
+                Directory.CreateDirectory(layoutFolderPath);
 
             //Save info
-            string infoFilePath = folderPicPath + "\\ALL.lay";
+            string infoFilePath = layoutFolderPath + "\\ALL.lay";
 
             if(File.Exists(infoFilePath))
             {
@@ -210,8 +210,8 @@ namespace LanriRex
                         string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>";
                         writer.WriteLine(xml);
                         // tao the mo dau
-                        string startxmlnamespace = string.Format("<layoutlist>");
-                        writer.WriteLine(startxmlnamespace);
+                        string startStr = string.Format("<layoutlist>");
+                        writer.WriteLine(startStr);
 
                         string layoutStr = string.Format("<layout date=\"{0}\" day=\"{1}\">",date,dayOfWeek);
                         writer.WriteLine(layoutStr);
@@ -281,9 +281,9 @@ namespace LanriRex
                 }
             }
 
-            string folderPicPath = m_CurrentDirectory + "\\Data\\PRI\\LAY";
+            string layoutFolderPath = m_CurrentDirectory + "\\Data\\PRI\\LAY";
             //Save info
-            string infoFilePath = folderPicPath + "\\ALL.lay";
+            string infoFilePath = layoutFolderPath + "\\ALL.lay";
             // A missing index is created with its declaration and <layoutlist> lines, which later
             // saves insert after.
             if (!File.Exists(infoFilePath))
