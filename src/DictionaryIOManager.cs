@@ -41,8 +41,8 @@ namespace LanriRex
             if (intPos > 0)
             {
                 sUrl = url.Substring(0, intPos);
-                string sPath1 = sUrl + (privateLibrary ? ".pidxz" : ".idxz");
-                _DeleteDecompressFile(sPath1, true);
+                string sIdxPath = sUrl + (privateLibrary ? ".pidxz" : ".idxz");
+                _DeleteDecompressFile(sIdxPath, true);
             }
             string sPath = sUrl + (privateLibrary ? ".pftrz" : ".ftrz");
             _DeleteDecompressFile(sPath, true);
@@ -83,9 +83,9 @@ namespace LanriRex
                     //Try to find book name and show it in result
                     sFile = Functions.GetBibleFileName(sFile, privateLibrary, ref sUrl);
 
-                    string sCaption = Functions.ReplaceBibleNameIntoUrl(url, sUrl);
+                    string sBibUrl = Functions.ReplaceBibleNameIntoUrl(url, sUrl);
 
-                    return _ReadBibleFromUrl(sFile, sCaption, blockPosition.Begin, blockPosition.End, false, false, false);
+                    return _ReadBibleFromUrl(sFile, sBibUrl, blockPosition.Begin, blockPosition.End, false, false, false);
                 }
             }
             return "";
