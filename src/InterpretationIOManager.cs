@@ -244,8 +244,7 @@ namespace LanriRex
                         // The url match ignores case. Only the first matching block is read.
                         if (iPos.Url.ToUpper() == url.ToUpper())
                         {
-                            string text = _ReadLine(dataFile, iPos.Begin, iPos.End);
-                            return text;
+                            return _ReadLine(dataFile, iPos.Begin, iPos.End);
                         }
                     }
                 }
